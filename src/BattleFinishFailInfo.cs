@@ -1,0 +1,7 @@
+/// <summary>
+/// Wraps the hero info sent when a battle fails.
+/// </summary>
+public class BattleFinishFailInfo
+{
+    public HeroTestInfo heroBasicInfo;
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using Horizon;
+using DorvaRo;
+
+public class DisconnectHandleALertViewAction : BaseViewAction
+{
+    public DisconnectHandleALertViewAction() : base() { }
+
+    public override void HandleNotification(NotificationData notification)
+    {
+    }
+
+    public override List<string> ListNotificationString()
+    {
+        // Empty, so this action subscribes to no notifications.
+        List<string> tempList = new List<string>();
+
+        return tempList;
+    }
+}

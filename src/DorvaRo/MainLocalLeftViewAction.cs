@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+namespace DorvaRo
+{
+    /// <summary>
+    /// Turns a sub-type code and a page number into the matching left-menu tab.
+    /// </summary>
+    public class MainLocalLeftViewAction : BaseViewAction
+    {
+        MainLocalLeftView _view = null;
+        #region Action
+        public override void HandleNotification(NotificationData notification)
+        {
+            _view = (MainLocalLeftView)ViewComponent;
+            switch (notification.Name)
+            {
+                case "LocalViewInitLeftByType":
+                    string type = (string)((object[])notification.Data)[0];
+                    int pageNumber = (int)((object[])notification.Data)[1];
+                    // Page numbers below 1 are raised to 1, for example 0 becomes 1.
+                    if (pageNumber < 1)
+                    {
+                        pageNumber = 1;
+                    }
+                    int index;
+                    // A non-numeric type falls back to 3, which is the local tab.
+                    if (!int.TryParse(type, out index))
+                    {
+                        index = 3;
+                    }
+                    // Codes map as 3→0, 35→1, 34→2, 15→3; any other code opens the local tab.
+                    if (index == 3)
+                    {
+                        App.Instance.StartCoroutine(_view.InitLocalBtn(0,pageNumber));
+                    }
+                    else if (index == 35)
+                    {
+                        App.Instance.StartCoroutine(_view.InitLocalBtn(1, pageNumber));
+                    }
+                    else if (index == 34)
+                    {
+                        App.Instance.StartCoroutine(_view.InitLocalBtn(2, pageNumber));
+                    }
+                    else if (index == 15)
+                    {
+                        App.Instance.StartCoroutine(_view.InitLocalBtn(3, pageNumber));
+                    }
+                    else
+                    {
+                        App.Instance.StartCoroutine(_view.InitLocalBtn(0, pageNumber));
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        public override List<string> ListNotificationString()
+        {
+            List<String> eventNameList = new List<String>();
+            eventNameList.Add("LocalViewInitLeftByType");
+            return eventNameList;
+        }
+        #endregion
+    }
+}

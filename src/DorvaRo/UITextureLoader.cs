@@ -1,0 +1,33 @@
+using UnityEngine;
+using Horizon.Resource;
+
+namespace DorvaRo
+{
+    /// <summary>
+    /// 加载UI图片资源
+    /// </summary>
+    public class UITextureLoader : BaseLoader
+    {
+        private ResMgr _resMgr { get { return App.ResMgr; } }
+
+        override public void Load(BaseLoaderParam param)
+        {
+            loaderParam = param as UITextureParam;
+            _resMgr.GetAssetAsync((loaderParam as UITextureParam).textureName, new AssetLoadListener(this, "OnAssetLoaded"));
+        }
+
+        /// <summary>
+        /// Completes only on a non-null asset. Otherwise LoadFinish is never called, and the error
+        /// code is not read.
+        /// </summary>
+        private void OnAssetLoaded(string name, AssetRef assetRef, int error)
+        {
+            if (assetRef != null && assetRef.Asset != null)
+            {
+                _asset = assetRef;
+                oo = _asset.Asset;
+                LoadFinish();
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class NoneSwitchViewAnim : BaseSwitchViewAnim {
+	public Vector3 fromScale = Vector3.one;
+    public override Sequence PlayAnim(BFViewAnimType curType) {
+        if (_BFViewAnimType == BFViewAnimType.None && curType == BFViewAnimType.None)
+        {
+            Sequence seq = DOTween.Sequence();
+			// Opening takes its size from a sibling BringBack component, which saved the scale
+			// before shrinking. A view shrunk from 1.2 grows back to 1.2.
+			NoneSwitchViewAnim[] NSVAs = gameObject.GetComponents<NoneSwitchViewAnim> ();
+			if (NSVAs != null && NSVAs.Length > 0) {
+				for (int i = 0; i < NSVAs.Length; i++) {
+					if (NSVAs [i]._BFViewAnimType == BFViewAnimType.BringBack)
+						fromScale = NSVAs [i].fromScale;
+				}
+			}
+			seq.Append( transform.DOScale( fromScale, 0.5f).SetEase( Ease.OutSine ) ).SetAutoKill( false );
+            return seq;
+        }
+        else if (_BFViewAnimType == BFViewAnimType.BringBack && curType == BFViewAnimType.BringBack)
+        {
+			// The scale is saved before shrinking to zero so the None component can restore it.
+			fromScale = transform.localScale;
+			Sequence seq = DOTween.Sequence();
+			seq.Append(transform.DOScale(new Vector3(0f,0,0), 0.5f).SetEase(Ease.OutSine)).SetAutoKill(false);
+            return seq;
+        }
+        return null;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoamingAssetRegister : MonoBehaviour
+{
+    public Material m_EnvironmentMat;
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the hotspot label near the view and keeps it upright against head roll.
+/// </summary>
+public class SetHotSpotShowText : MonoBehaviour
+{
+    Transform m_MainCamera;
+    public GameObject m_ShowText;
+    HotSpotSetting m_HS;
+
+    GameObject go;
+
+    Vector3 tp;
+
+    void Start()
+    {
+        m_MainCamera = HeadRaycast.Instance.m_AlroliaHead.transform;
+
+        if (m_MainCamera != null)
+        {
+            transform.SetParent(m_MainCamera.transform, false);
+        }
+
+        // The start position is the fixed offset that FlipScreen rotates each frame.
+        tp = transform.position;
+    }
+
+    void Update()
+    {
+        go = HeadRaycast.Instance.curHitObj;
+
+        if (HeadRaycast.Instance.curHitObj != null)
+        {
+            if (HeadRaycast.Instance.curHitObj.CompareTag("HotSpot"))
+            {
+                SetHotSpot(true);
+            }
+            else
+            {
+                SetHotSpot(false);
+            }
+        }
+        else
+        {
+            // With no hit, only the label is hidden, since there is no object whose texture can be
+            // reset.
+            SetHotSpot(false, false);
+        }
+
+        if (HeadRaycast.Instance.m_AlroliaHead == null)
+        {
+            return;
+        }
+        FlipScreen(HeadRaycast.Instance.m_AlroliaVRHead, this.transform, tp);
+    }
+
+
+    public void FlipScreen(AlroliaVRHead mMvr, Transform mTargert, Vector3 TargetP)
+    {
+        // The offset (0, y, z) is rotated by the head roll: at 90 degrees it becomes (y, 0, z).
+        float mAngle = mMvr.transform.localEulerAngles.z;
+        mTargert.transform.localEulerAngles = new Vector3(0, 0, -mAngle);
+
+        mTargert.transform.localPosition = new Vector3(Mathf.Sin(mAngle * Mathf.Deg2Rad) * TargetP.y, Mathf.Cos(mAngle * Mathf.Deg2Rad) * TargetP.y, TargetP.z);
+    }
+
+    public void DeleteItSelf()
+    {
+        DestroyImmediate(gameObject);
+    }
+
+    /// <summary>
+    /// _tag false skips the texture reset; the hover branch expects HotSpotSetting on the hit
+    /// object.
+    /// </summary>
+    void SetHotSpot(bool _isHover, bool _tag = true)
+    {
+        if (_isHover)
+        {
+            m_HS = go.GetComponent<HotSpotSetting>();
+            m_HS.SetHotSpotTexture(m_HS.m_HotSpotHover);
+            m_HS.SharderSetting(false);
+
+            m_ShowText.GetComponentInChildren<Text>().text = m_HS.m_ShowText;
+            m_ShowText.SetActive(true);
+        }
+        else
+        {
+            m_ShowText.SetActive(false);
+
+            if (_tag)
+            {
+                // Ordinary hit objects without HotSpotSetting are left unchanged.
+                if (go.GetComponent<HotSpotSetting>() == null)
+                {
+                    return;
+                }
+
+                m_HS = go.GetComponent<HotSpotSetting>();
+                m_HS.SetHotSpotTexture(m_HS.m_HotSpotNormal);
+                m_HS.SharderSetting(true);
+            }
+        }
+    }
+}
