@@ -178,6 +178,7 @@ public class GALVETIXInputViewAction : BaseViewAction
                         // and in the system setting.
                         if (PublicService.GetControlMode() == 1)
                         {
+                            isOk = false;
                             ViewInfo viewInfo = App.UIMgr.OpenPopup("DisConnectHandleRemindView", null, false, false);
                             GALVETIXInputManager.Instance.ChangeControlMode(0);
                             Services.PublicService.SetControlMode(0);
@@ -193,6 +194,10 @@ public class GALVETIXInputViewAction : BaseViewAction
                                 });
                             }
                         }
+                    }
+                    if (isOk && notification.Callback != null)
+                    {
+                        notification.Callback(null);
                     }
                 }
                 break;

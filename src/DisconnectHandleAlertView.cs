@@ -10,7 +10,7 @@ public class DisconnectHandleAlertView : BaseView
     public override void ViewBind()
     {
         base.ViewBind();
-        RegisterAction(typeof(InstallConfirmViewAction).Name);
+        RegisterAction(typeof(DisconnectHandleALertViewAction).Name);
     }
 
 

@@ -10,7 +10,7 @@ public class OnlyHandleControlGuideView : BaseView
     public override void ViewBind()
     {
         base.ViewBind();
-        RegisterAction(typeof(InstallConfirmViewAction).Name);
+        RegisterAction(typeof(OnlyHandleControlGuideViewAction).Name);
     }
 
 

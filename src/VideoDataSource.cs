@@ -18,6 +18,8 @@ using UnityEngine;
         /// </summary>
         Video3DType_2d_180_cubemap = 18, //180全景的cubemap 先判断长宽比 非正常
         Video3DType_3d_180_cubemap = 19, //3D180全景的cubemap 先判断长宽比 非正常
+        LocalVendio = -1, //普通视频 平面播放
+        LocalPanorama = 0, //全景视频 从此值起用全景播放器
     }
     //枚举 3d 类型
     public enum Video3DType
@@ -35,6 +37,11 @@ using UnityEngine;
         Video3DType_2d_180_cubemap = 6, //180全景的cubemap 先判断长宽比
         Video3DType_3d_180_cubemap = 7, //3D180全景的cubemap 先判断长宽比
         Video3DType_Standard3D_Up_Down_Left_Right = 8, //左右上下格式
+        None = Video3DType_None, //非3D
+        Video2D = Video3DType_None, //2D
+        VideoLR3D = Video3DType_Standard3D, //左右3D
+        VideoUD3D = Video3DType_Standard3D_Up_Down, //上下3D
+        VideoLR3DNoZoom = 9, //左右3D 不缩放
     }
     //视频模型类
 
@@ -50,6 +57,9 @@ using UnityEngine;
         /// No member has the value 6.
         /// </summary>
         Mode_Cameo = 7, //几何模型
+        Mode_Rect = 8, //平面
+        Mode_Sphere180 = Mode_180, //180球
+        Mode_Box = Mode_Cubemap, //立方体
     }
 
 

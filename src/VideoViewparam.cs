@@ -51,7 +51,7 @@ public class VideoViewparam
             _videoModelType = VideoDataUtils.GetVideoModelTypeEnum((LocalVideoType)value);
     }
 
-    public void SetReportData(string detailUrl, string pageType, int tpos)
+    public void SetReportData(string detailUrl, string pageType, int tpos = 0)
     {
         this.detailUrl = detailUrl;
         this.pageType = pageType;

@@ -109,9 +109,9 @@ namespace DorvaRo
         /// These callbacks stay null until a subscriber assigns one, so callers must check for null
         /// before invoking.
         /// </summary>
-        public Action BrightnessCallback;
-        public Action ChangeCallback;
-        public Action StateCallback;
+        public System.Action BrightnessCallback;
+        public System.Action ChangeCallback;
+        public System.Action StateCallback;
         public Action<PanoramaDetailMoviePageVO> PanoramaDetailMoviePageVOCallBack;
         public Action<DetailLivePageVO> DetailLivePageVO;
         /// <summary>

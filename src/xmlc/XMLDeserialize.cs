@@ -275,7 +275,7 @@ public class xmlDeserializeToClass : MonoBehaviour
     /// XMLClass is a MonoBehaviour created with new, so only its plain methods are used here.
     /// </summary>
     XMLClass m_xml = new XMLClass();
-    public bftour m_bftour = new bftour();
+    public xmlc.bftour m_bftour = new xmlc.bftour();
 
     void Start()
     {

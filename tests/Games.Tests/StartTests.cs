@@ -2,12 +2,45 @@ using Xunit;
 
 namespace Games.Tests
 {
+    /// <summary>
+    /// Jobs A1–A3: the start, the launch redirect and the offline start.
+    /// </summary>
     public class StartTests
     {
         [Fact]
-        public void PlayerRuns()
+        public void StartShowsTheHeaderTabsAndTheRecommendTiles()
         {
-            Assert.Equal(0, Player.Program.Main(new string[0]));
+            Player.Session session = Program.Start();
+            string screen = session.Execute("screen");
+            foreach (string tab in new[] { "推荐", "频道", "商城", "本地" })
+            {
+                Assert.Contains(tab, screen);
+            }
+            Assert.Contains("星际远航", screen);
+            Assert.Contains("极限滑雪360°", screen);
+        }
+
+        [Fact]
+        public void AHierarchyFromTheDeviceOpensThatPage()
+        {
+            Player.Session session = Program.Start(() => Android.Device.SetHierarchy(
+                "[{\"type\":\"9\",\"subType\":\"27\",\"currentNavId\":\"443512\"," +
+                "\"headData\":{\"currentNavId\":\"443512\",\"headUrl\":\"1/nav-index.js\"}," +
+                "\"landscapeUrlBean\":{\"contents\":\"1/page_index/443512.js\",\"nav\":\"1/nav_block/443512.js\"}}]"));
+            string screen = session.Execute("screen");
+            Assert.Contains("极速赛车", screen);
+            Assert.DoesNotContain("星际远航", screen);
+        }
+
+        [Fact]
+        public void OfflineStartShowsTheNetworkPopupAndOkClosesIt()
+        {
+            Player.Session session = Program.Start(() => Android.Device.Set("network", "off"));
+            string screen = session.Execute("screen");
+            Assert.Contains("当前网络不可用", screen);
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
+            session.Execute("wait 0.2");
+            Assert.DoesNotContain("当前网络不可用", session.Execute("screen"));
         }
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the data objects the views are bound to.
+/// </summary>
+public class BaseVO
+{
+}

@@ -1,0 +1,9 @@
+namespace DorvaRo
+{
+    /// <summary>
+    /// A topic's detail document.
+    /// </summary>
+    public class DetailTopicPageVO
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace DorvaRo
+{
+    /// <summary>
+    /// Kinds of service proxy.
+    /// </summary>
+    public enum ProxyType
+    {
+        MovieDetail,
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace DorvaRo
+{
+    /// <summary>
+    /// Display settings that the widgets read: isBlurEdge gives page pictures the soft-edged
+    /// material, isMaskOpen lets the side menus unroll behind a mask instead of switching at once.
+    /// The component copies its fields into them on Awake; without one the defaults apply.
+    /// </summary>
+    public class SettingController : MonoBehaviour
+    {
+        public static bool isBlurEdge = false;
+        public static bool isMaskOpen = true;
+
+        public bool blurEdge = false;
+        public bool maskOpen = true;
+
+        void Awake()
+        {
+            isBlurEdge = blurEdge;
+            isMaskOpen = maskOpen;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace DorvaRo
+{
+    /// <summary>
+    /// One shared instance of T, made on first use.
+    /// </summary>
+    public class Singleton<T> where T : new()
+    {
+        private static T _instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = new T();
+                }
+                return _instance;
+            }
+        }
+    }
+}

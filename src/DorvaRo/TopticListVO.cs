@@ -1,0 +1,9 @@
+namespace DorvaRo
+{
+    /// <summary>
+    /// One page of a topic's list document.
+    /// </summary>
+    public class TopticListVO
+    {
+    }
+}

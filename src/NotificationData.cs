@@ -1,0 +1,32 @@
+using System;
+
+/// <summary>
+/// One notification as the actions receive it. Data is the sender's argument array, or null when
+/// nothing was sent with it; Callback is the sender's answer hook, or null.
+/// </summary>
+public class NotificationData
+{
+    public string Name { get; set; }
+    public object Data { get; set; }
+    public Action<object> Callback { get; set; }
+
+    public NotificationData(string name, object data, Action<object> callback)
+    {
+        Name = name;
+        Data = data;
+        Callback = callback;
+    }
+
+    /// <summary>
+    /// True when no argument was sent, or the first argument is null.
+    /// </summary>
+    public bool IsDataNullOrEmpty()
+    {
+        object[] args = Data as object[];
+        if (Data == null || (args != null && (args.Length == 0 || args[0] == null)))
+        {
+            return true;
+        }
+        return false;
+    }
+}

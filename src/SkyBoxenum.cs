@@ -1,0 +1,7 @@
+/// <summary>
+/// How a roaming scene's panorama is drawn.
+/// </summary>
+public enum SkyBoxenum
+{
+    sphere,
+}
