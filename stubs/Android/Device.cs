@@ -316,6 +316,14 @@ namespace Android
         /// <summary>
         /// The connection code as the device broadcasts it: 0 none, 1 mobile, 2 Wi-Fi.
         /// </summary>
+        /// <summary>
+        /// The program's requests go out through the device: with the network off they fail.
+        /// </summary>
+        internal static bool IsOnline
+        {
+            get { return Network != NetworkOff; }
+        }
+
         internal static int NetworkCode()
         {
             if (Network == NetworkOff)

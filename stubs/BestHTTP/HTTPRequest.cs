@@ -63,6 +63,10 @@ namespace BestHTTP
             Exception error = null;
             try
             {
+                if (!Android.Device.IsOnline)
+                {
+                    throw new HttpRequestException("network is unreachable");
+                }
                 using (HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, Uri))
                 using (HttpResponseMessage answer = await HTTPManager.Client.SendAsync(message, HttpCompletionOption.ResponseHeadersRead, deadline.Token))
                 {

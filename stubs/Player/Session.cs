@@ -290,6 +290,7 @@ namespace Player
             {
                 return "error: no active object at '" + rest + "'";
             }
+            string path = PathOf(target);
             if (_gazed != target)
             {
                 MovePointer(target);
@@ -316,9 +317,9 @@ namespace Player
             Engine.RunFrame();
             if (clicked == null)
             {
-                return "click " + PathOf(target) + ": no click handler";
+                return "click " + path + ": no click handler";
             }
-            return "click " + PathOf(target) + (clicked == target ? "" : " (handled by " + PathOf(clicked) + ")");
+            return "click " + path + (clicked == target ? "" : " (handled by " + PathOf(clicked) + ")");
         }
 
         /// <summary>

@@ -123,6 +123,10 @@ namespace UnityEngine
                         error = "Couldn't open file " + path;
                     }
                 }
+                else if (!Android.Device.IsOnline)
+                {
+                    error = "network is unreachable";
+                }
                 else
                 {
                     using (HttpResponseMessage response = await _client.GetAsync(_url).ConfigureAwait(false))

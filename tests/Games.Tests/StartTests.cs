@@ -38,6 +38,8 @@ namespace Games.Tests
             Player.Session session = Program.Start(() => Android.Device.Set("network", "off"));
             string screen = session.Execute("screen");
             Assert.Contains("当前网络不可用", screen);
+            Assert.Contains("MainHeadView/Tab3 | BFButton[Clickable=true _isSelectable=true", screen);
+            Assert.DoesNotContain("ViewRoot/RecommandView", screen);
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
             session.Execute("wait 0.2");
             Assert.DoesNotContain("当前网络不可用", session.Execute("screen"));
