@@ -44,5 +44,25 @@ namespace Games.Tests
             session.Execute("wait 0.2");
             Assert.DoesNotContain("当前网络不可用", session.Execute("screen"));
         }
+
+        [Fact]
+        public void WithAControllerTheHintComesFirstAndTheNetworkCheckAfterIt()
+        {
+            Player.Session session = Program.Start(() =>
+            {
+                Android.Device.Set("joystick", "on");
+                Android.Device.Set("network", "off");
+            });
+            string screen = session.Execute("screen");
+            Assert.Contains("当头控小圆点对准目标对象时", screen);
+            Assert.DoesNotContain("当前网络不可用", screen);
+
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
+            session.Execute("wait 0.2");
+
+            screen = session.Execute("screen");
+            Assert.DoesNotContain("当头控小圆点对准目标对象时", screen);
+            Assert.Contains("当前网络不可用", screen);
+        }
     }
 }
