@@ -2,13 +2,9 @@
 // build. The declarations keep the imports valid.
 namespace Horizon.Audio { }
 namespace Horizon.DataStructureOpenSource { }
-namespace Horizon.GestureManagement { }
 namespace Horizon.Hire { }
 namespace Horizon.Loader { }
-namespace Horizon.Logger { }
 namespace Horizon.Model { }
 namespace Horizon.Model.Res4 { }
 namespace Horizon.Pool { }
-namespace Horizon.UI.Web { }
-namespace Horizon.XLua { }
 namespace Horizon.XmlPromptSystem { }
