@@ -18,6 +18,8 @@ namespace Games.Tests
             }
             Assert.Contains("星际远航", screen);
             Assert.Contains("极限滑雪360°", screen);
+            Assert.Contains("未登录", screen);
+            Assert.Empty(UnityEngine.Engine.Errors);
         }
 
         [Fact]
