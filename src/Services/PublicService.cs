@@ -13,19 +13,7 @@ namespace Services
     {
         private const string JavaClassName = "com.velnelor.mj.unity.UnityPublicBusiness";
 
-        private static AndroidJavaClass _javaObject;
-
-        private static AndroidJavaClass JavaObject
-        {
-            get
-            {
-                if (_javaObject == null)
-                {
-                    _javaObject = new AndroidJavaClass(JavaClassName);
-                }
-                return _javaObject;
-            }
-        }
+        private static readonly AndroidJavaClass JavaObject = new AndroidJavaClass(JavaClassName);
 
         /// <summary>
         /// 传递AndroidProxy到Android平台: the device reports its changes to it from then on.

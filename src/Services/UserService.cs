@@ -10,19 +10,7 @@ namespace Services
     {
         private const string JavaClassName = "com.velnelor.mj.unity.UnityUserBusiness";
 
-        private static AndroidJavaClass _javaObject;
-
-        private static AndroidJavaClass JavaObject
-        {
-            get
-            {
-                if (_javaObject == null)
-                {
-                    _javaObject = new AndroidJavaClass(JavaClassName);
-                }
-                return _javaObject;
-            }
-        }
+        private static readonly AndroidJavaClass JavaObject = new AndroidJavaClass(JavaClassName);
 
         public static bool CheckUserLogin()
         {
