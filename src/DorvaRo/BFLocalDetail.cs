@@ -741,7 +741,7 @@ namespace DorvaRo
                 return;
             }
             int j = items.IndexOf(p);
-            App.Notifier.SendNotification("OpenInstallConfirmView", _currentPageList[j].resID);            
+            App.Notifier.SendNotification("OpenInstallConfirmView", _currentPageList[j].resID, _currentPageList[j].type, _currentPageList[j].name);            
         }
 
         private IEnumerator DeleteFailedCor()

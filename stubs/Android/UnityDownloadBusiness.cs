@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
@@ -18,7 +19,8 @@ namespace Android
     /// Download states as the device reports them: 0 not downloaded, 1 connecting, 2 downloading,
     /// 3 paused, 4 downloaded, 5 failed. Game states: 0 not downloaded, 2 installable, 3 installed
     /// (playable), 5 downloading. Files go to download/type{TYPE}/ in the storage folder, named by
-    /// the title and the URL's extension; the list of downloads is kept in download/downloads.json.
+    /// the title and the URL's extension; a .zip archive (a tour) is unpacked into a folder named by
+    /// the title. The list of downloads is kept in download/downloads.json.
     /// </summary>
     public static class UnityDownloadBusiness
     {
@@ -190,7 +192,8 @@ namespace Android
                     return (int?)entry["state"] ?? StateUnload;
                 }
             }
-            return File.Exists(getDownloadFilePath(type, id, title, downloadURL)) ? StateDownloaded : StateUnload;
+            string path = getDownloadFilePath(type, id, title, downloadURL);
+            return File.Exists(path) || Directory.Exists(path) ? StateDownloaded : StateUnload;
         }
 
         public static int getGameDownloadState(int resType, string resTitle, string downloadURL, string packageName, int versionCode)
@@ -227,6 +230,10 @@ namespace Android
             if (!string.IsNullOrEmpty(downloadURL) && Uri.TryCreate(downloadURL, UriKind.Absolute, out uri))
             {
                 extension = Path.GetExtension(uri.AbsolutePath);
+            }
+            if (IsArchive(downloadURL))
+            {
+                extension = string.Empty;
             }
             return Path.Combine(FolderOf(type), name + extension);
         }
@@ -294,7 +301,15 @@ namespace Android
                         }
                         total = current;
                     }
-                    File.Move(part, path, true);
+                    if (IsArchive(url))
+                    {
+                        ZipFile.ExtractToDirectory(part, path, true);
+                        TryDelete(part);
+                    }
+                    else
+                    {
+                        File.Move(part, path, true);
+                    }
                     Finish(resId, run, StateDownloaded, total);
                 }
             }
@@ -309,6 +324,32 @@ namespace Android
                 TryDelete(part);
                 Finish(resId, run, StateError, -1L);
             }
+        }
+
+        private static bool IsArchive(string url)
+        {
+            Uri uri;
+            return Uri.TryCreate(url ?? string.Empty, UriKind.Absolute, out uri) && Path.GetExtension(uri.AbsolutePath).ToLowerInvariant() == ".zip";
+        }
+
+        /// <summary>
+        /// Installs the app of a finished game download: what the launcher does when the user
+        /// confirmed the install and left the headset.
+        /// </summary>
+        internal static void Install(string resId)
+        {
+            string packageName;
+            lock (_lock)
+            {
+                JObject entry = Find(Load(), resId);
+                if (entry == null || (int?)entry["state"] != StateDownloaded)
+                {
+                    return;
+                }
+                packageName = (string)entry["package_name"];
+            }
+            Device.InstallPackage(packageName, true);
+            Device.Note("installed " + packageName);
         }
 
         private static void Update(string resId, CancellationTokenSource run, int state, long current, long total)
@@ -435,6 +476,10 @@ namespace Android
                 if (!string.IsNullOrEmpty(path) && File.Exists(path))
                 {
                     File.Delete(path);
+                }
+                else if (!string.IsNullOrEmpty(path) && Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
                 }
             }
             catch (IOException)

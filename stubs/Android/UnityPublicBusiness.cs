@@ -245,6 +245,11 @@ namespace Android
         {
             Device.Note("unityToAndroid type=" + type + " subType=" + subType + " url=" + url + " title=" + title
                 + " resId=" + resId + " data=" + additionalData);
+            // Operation 1 (InstallAPK): the launcher installs the downloaded app.
+            if (!string.IsNullOrEmpty(additionalData) && (int?)JObject.Parse(additionalData)["operate"] == 1)
+            {
+                UnityDownloadBusiness.Install((string)JObject.Parse(additionalData)["resId"]);
+            }
         }
 
         /// <summary>
