@@ -119,6 +119,17 @@ namespace DorvaRo
             }
         }
 
+        /// <summary>
+        /// Redraws the fill image after its owner changed it.
+        /// </summary>
+        public void FreshFillImage()
+        {
+            if (fillImage != null)
+            {
+                fillImage.SetAllDirty();
+            }
+        }
+
         protected override void Select()
         {
             ClearFill();

@@ -6,6 +6,7 @@ namespace DorvaRo
     /// </summary>
     public class CommonNavLeftData
     {
+        public string nav_id; //导航id
         public string title; //标题
         public string type; //类型
         public string subtype; //子类型

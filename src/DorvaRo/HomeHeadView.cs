@@ -59,15 +59,14 @@ namespace DorvaRo
                 {
                     for (int j = 0; j < _headItemList.Count; j++)
                     {
-                        // Compares a ContentItem with a Transform, which are never equal, so every
-                        // tab, including the clicked one, is reset to normal.
-                        if (_headItemList[j] != trans)
+                        if (_headItemList[j].transform != trans)
                         {
                             var otherBtn = _headItemList[j].GetComponent<BFButton>();
                             otherBtn.SetNormal();
                         }
                     }
-                    _currentNavIndex = (int)btn.Data;
+                    // ClickBtnByDirection counts the tabs from 0.
+                    _currentNavIndex = (int)btn.Data - 1;
 
                     if ((int)btn.Data == 4)//本地目录
                     {
@@ -222,7 +221,7 @@ namespace DorvaRo
                     }
                     else
                     {
-                        App.Notifier.SendNotification("OpenHomeVideoView", navdata);
+                        App.Notifier.SendNotification("OpenHomeMarketView", navdata);
                     }
                 };
                 if (i == 0 && curSelectNavId == "-1000")//选择第一个

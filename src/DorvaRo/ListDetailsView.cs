@@ -35,6 +35,11 @@ namespace DorvaRo
 			RegisterAction( typeof( ListDetailsViewAction ).Name );
 		}
 
+		public override void ReOpen()
+		{
+			RegisterAction( typeof( ListDetailsViewAction ).Name );
+		}
+
 		public void Start()
 		{
 			if (_isStart)

@@ -5,5 +5,6 @@ namespace DorvaRo
     /// </summary>
     public class TopticListVO
     {
+        public CommonListData data;
     }
 }

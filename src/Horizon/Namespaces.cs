@@ -1,5 +1,7 @@
 // Parts of the program that the files import with `using` but whose types are not in this
 // build. The declarations keep the imports valid.
+namespace BFWeb { }
+namespace DataInfo { }
 namespace Horizon.Audio { }
 namespace Horizon.DataStructureOpenSource { }
 namespace Horizon.Hire { }
@@ -7,4 +9,6 @@ namespace Horizon.Loader { }
 namespace Horizon.Model { }
 namespace Horizon.Model.Res4 { }
 namespace Horizon.Pool { }
+namespace Horizon.UI.Web { }
+namespace Horizon.XLua { }
 namespace Horizon.XmlPromptSystem { }

@@ -22,7 +22,7 @@
         "bg": "",
         "url": {
           "contents": "1/list/5002.js",
-          "nav": ""
+          "nav": "1/nav/5002.js"
         }
       },
       {

@@ -22,7 +22,7 @@
         "bg": "",
         "url": {
           "contents": "1/list/5002.js",
-          "nav": ""
+          "nav": "1/nav/5002.js"
         }
       },
       {
@@ -37,6 +37,38 @@
           "nav": ""
         }
       }
-    ]
+    ],
+    "right_nav": [
+      {
+        "nav_id": "6201",
+        "title": "海底世界专题",
+        "type": "8",
+        "subtype": "0",
+        "icon": "",
+        "bg": "{server}images/icon.png",
+        "url": {
+          "contents": "1/detail/topic/7001.js",
+          "nav": ""
+        }
+      },
+      {
+        "nav_id": "6202",
+        "title": "星际远航",
+        "type": "1",
+        "subtype": "0",
+        "icon": "",
+        "bg": "{server}images/icon.png",
+        "url": {
+          "contents": "1/detail/movie/1001.js",
+          "nav": ""
+        }
+      }
+    ],
+    "left_high_light": {
+      "id": "0"
+    },
+    "top_high_light": {
+      "id": "443511"
+    }
   }
 }
