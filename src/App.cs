@@ -24,6 +24,8 @@ public class App
     public static ProxyManager ProxyMgr { get; private set; }
     public static UIManager UIMgr { get; private set; }
     public static SkinManager SkinMgr { get; private set; }
+    public static ClientDataManager DataMgr { get; private set; }
+    public static GameQualityManager QualityMgr { get; private set; }
 
     public Main Main { get; set; }
 
@@ -46,12 +48,21 @@ public class App
         Notifier = new NotificationCenter();
         Notifier.Init();
         ProxyMgr = new ProxyManager();
+        // The device's quality settings are chosen before anything is shown.
+        DataMgr = new ClientDataManager();
+        Main.StartCoroutine(DataMgr.Init());
+        QualityMgr = GameQualityManager.Instance;
+        QualityMgr.InitQualitySettings();
 
         foreach (string name in ROOT_LAYOUTS)
         {
             GameObject root = Object.Instantiate(Resources.Load<GameObject>(name));
             root.name = name;
             Object.DontDestroyOnLoad(root);
+        }
+        foreach (Camera camera in GameObject.Find("HeadCtrl").GetComponentsInChildren<Camera>(true))
+        {
+            QualityMgr.RegisterCullLayers(camera.gameObject, PQualityType.camera_cull_layers);
         }
         GameObject canvas = GameObject.Find("MainCanvas");
         UIMgr = new UIManager(canvas);

@@ -116,14 +116,14 @@ public class BFMJVRHeadManager : MonoBehaviour
 
     /// <summary>
     /// Runs on resume only. The glasses info is re-read only when the key differs from the last one
-    /// seen. The key starts null, so the first resume always parses.
+    /// seen. The key starts null, so the first resume with a key always parses.
     /// </summary>
     void OnApplicationPause(bool status)
     {
         if (!status)
         {
             Alrolia.SDK.GlassesKey = Services.PublicService.GetGlassesKey();
-            if (!Alrolia.SDK.GlassesKey.Equals(_curGlassKey))
+            if (!string.Equals(Alrolia.SDK.GlassesKey, _curGlassKey))
             {
                 _curGlassKey = Alrolia.SDK.GlassesKey;
                 OnGlassKeyChange();

@@ -473,7 +473,8 @@ public class GALVETIXInputManager : MonoBehaviour
 
     /// <summary>
     /// true means save power: input off, repeats cancelled, the user's brightness saved, then
-    /// everything dimmed. false restores normal mode and ramps brightness back up.
+    /// everything dimmed. false restores normal mode and ramps brightness back up to the saved
+    /// brightness, when one was saved.
     /// </summary>
     private void OnLightSensorCallback(bool flag)
     {
@@ -488,7 +489,10 @@ public class GALVETIXInputManager : MonoBehaviour
         else
         {
             RegularPattern();
-            StartCoroutine(FadeBrightness(flag));
+            if (_userBrightness != null)
+            {
+                StartCoroutine(FadeBrightness(flag));
+            }
         }
     }
 

@@ -198,7 +198,7 @@ public class GameQualityManager : MagicTtSingleton<GameQualityManager>
                     string[] strlist = l_cullStr.Split(',');
                     for (int i = 0; i < strlist.Length; i++)
                     {
-                        light.cullingMask &= ~(1 << LayerMask.NameToLayer(strlist[i]));
+                        light.cullingMask |= 1 << LayerMask.NameToLayer(strlist[i]);
                     }
                 }
                 break;
@@ -226,7 +226,7 @@ public class GameQualityManager : MagicTtSingleton<GameQualityManager>
                     string[] strlist = cameraCullStr.Split(',');
                     for (int i = 0; i < strlist.Length; i++)
                     {
-                        camera.cullingMask &= ~(1 << LayerMask.NameToLayer(strlist[i]));
+                        camera.cullingMask |= 1 << LayerMask.NameToLayer(strlist[i]);
                     }
                 }
                 break;

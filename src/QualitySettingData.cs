@@ -154,7 +154,7 @@ public class QualitySettingData  {
 
         QualityLevel level ;
 
-        for (level = QualityLevel.Simple; level < QualityLevel.Fast; level++)
+        for (level = QualityLevel.Fastest; level < QualityLevel.Fantastic; level++)
         {
             if (pixelFillrate <= fillratePerPixel * levelTable[(int)level + 1])
                 break;

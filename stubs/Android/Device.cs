@@ -39,6 +39,7 @@ namespace Android
         internal static bool LightSensorOn;
         internal static bool UsbConnected;
         internal static bool Is24Hour;
+        /// <summary>Media volume in percent; VolumeMax is the number of the system's volume steps.</summary>
         internal static int Volume;
         internal static int VolumeMax;
         internal static int Brightness;
@@ -46,6 +47,10 @@ namespace Android
         internal static bool Portrait;
         internal static bool HDAbility;
         internal static string GlassesKey;
+        internal static string Model;
+        internal static int MemorySize;
+        internal static int ScreenWidth;
+        internal static int ScreenHeight;
         internal static string Hierarchy;
         internal static string Account;
         internal static float MagicBeans;
@@ -123,13 +128,17 @@ namespace Android
                 LightSensorOn = false;
                 UsbConnected = false;
                 Is24Hour = true;
-                Volume = 8;
+                Volume = 50;
                 VolumeMax = 15;
                 Brightness = 128;
                 ControlMode = 0;
                 Portrait = false;
                 HDAbility = false;
                 GlassesKey = string.Empty;
+                Model = "Stand-in VR Headset";
+                MemorySize = 3072;
+                ScreenWidth = 1920;
+                ScreenHeight = 1080;
                 Hierarchy = null;
                 Account = null;
                 MagicBeans = 0f;
@@ -150,7 +159,8 @@ namespace Android
         /// <summary>
         /// Changes one state and reports it to the program as the device would. Names and values:
         /// network off|none|on|wifi|mobile|4g|3g|2g; wifi 0-3 (level); battery 0-100;
-        /// joystick, tracker, light (light sensor), usb: on|off; timeformat 12|24.
+        /// joystick, tracker, light (light sensor), usb: on|off; timeformat 12|24; controlmode 0|1
+        /// (1: the controller alone steers the view); glasses KEY (the glasses in use).
         /// Returns false for an unknown name or value.
         /// </summary>
         public static bool Set(string name, string value)
@@ -241,9 +251,33 @@ namespace Android
                     // bar is shown or the program resumes.
                     Is24Hour = text == "24";
                     return true;
+                case "controlmode":
+                    if (text != "0" && text != "1")
+                    {
+                        break;
+                    }
+                    // Read by the program when a controller connects.
+                    ControlMode = text == "1" ? 1 : 0;
+                    return true;
+                case "glasses":
+                    // Read by the program when it resumes.
+                    GlassesKey = value.Trim();
+                    return true;
             }
             Debug.LogWarning("Device: unknown state or value: " + name + " " + value);
             return false;
+        }
+
+        /// <summary>
+        /// Makes the device another phone: its model name, memory in MB and screen size in
+        /// pixels, as the engine reports them (SystemInfo, Screen). Set before the program starts.
+        /// </summary>
+        public static void SetHardware(string model, int memorySize, int screenWidth, int screenHeight)
+        {
+            Model = model;
+            MemorySize = memorySize;
+            ScreenWidth = screenWidth;
+            ScreenHeight = screenHeight;
         }
 
         /// <summary>

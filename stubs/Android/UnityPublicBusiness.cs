@@ -110,11 +110,11 @@ namespace Android
         }
 
         /// <summary>
-        /// Sets the media volume, kept within 0 and the maximum.
+        /// Sets the media volume in percent, kept within 0 and 100.
         /// </summary>
         public static void setVolume(int volume)
         {
-            Device.Volume = Math.Max(0, Math.Min(Device.VolumeMax, volume));
+            Device.Volume = Math.Max(0, Math.Min(100, volume));
         }
 
         /// <summary>

@@ -1,19 +1,19 @@
-// Stands in for the Unity engine: UnityEngine.Screen, the headset's display size.
+// Stands in for the Unity engine: UnityEngine.Screen, the display size of the Android stand-in.
 namespace UnityEngine
 {
     /// <summary>
-    /// The display: a fixed size.
+    /// The display: the device's screen size in pixels.
     /// </summary>
     public sealed class Screen
     {
         public static int width
         {
-            get { return 1920; }
+            get { return Android.Device.ScreenWidth; }
         }
 
         public static int height
         {
-            get { return 1080; }
+            get { return Android.Device.ScreenHeight; }
         }
     }
 }

@@ -1,14 +1,15 @@
-// Stands in for the Unity engine: UnityEngine.SystemInfo, with plain values of a headset.
+// Stands in for the Unity engine: UnityEngine.SystemInfo: the device's model and memory come from
+// the Android stand-in, the graphics facts are plain values of a headset.
 namespace UnityEngine
 {
     /// <summary>
-    /// The device's facts: fixed plain values.
+    /// The device's facts.
     /// </summary>
     public sealed class SystemInfo
     {
         public static string deviceModel
         {
-            get { return "Stand-in VR Headset"; }
+            get { return Android.Device.Model; }
         }
 
         public static int graphicsMemorySize
@@ -18,7 +19,7 @@ namespace UnityEngine
 
         public static int systemMemorySize
         {
-            get { return 3072; }
+            get { return Android.Device.MemorySize; }
         }
 
         public static int graphicsPixelFillrate
