@@ -206,14 +206,17 @@ namespace DorvaRo
             int i = 0;
             for(; i< items.Count ; i++)
             {
-                // Only panels that show data are updated. Every resID on the page must be a key of
-                // downloadProgressList, or the lookup throws.
+                // Only panels that show data are updated; a row whose download left the list keeps
+                // its last progress.
                 if (_currentPageList.Count <= i)
                     break;
+                DownloadingData progressData;
+                if (!downloadProgressList.TryGetValue(_currentPageList[i].resID, out progressData))
+                    continue;
 
                 BFDownloadProgressImage progressImage = _progressImages[i];
-                int percent = downloadProgressList[_currentPageList[i].resID].download_progress;
-                string sizeT = downloadProgressList[_currentPageList[i].resID].current_size + "/" + downloadProgressList[_currentPageList[i].resID].size;
+                int percent = progressData.download_progress;
+                string sizeT = progressData.current_size + "/" + progressData.size;
 
                 SetLabel(items[i].gameObject, "sizeText", percent + "%");
                 SetLabel(items[i].gameObject, "currentSizeText", sizeT);

@@ -68,7 +68,7 @@ namespace DorvaRo
                 AndroidCallback.Instance.DownloadingCallback += new System.Action<DownloadingData[]>(LoadDownloadingCallback);
                 AndroidCallback.Instance.DownLoadCompletedCallback += new System.Action<DownLoadCompletedData>(DownLoadCompletedCallback);
                 //开始请求下载信息
-                Services.DownloadService.GetDownloadInfo();
+                Services.DownloadService.GetAllDownload();
                 _isStartDownload = true;
             }
         }

@@ -115,8 +115,7 @@ namespace DorvaRo
         {
             ViewInfo topViewInf = App.UIMgr.GetTopStackView();
             topViewInf.SetSubType(35.ToString());
-            // The downloading tab passes 34 here while its sub-type is 35.
-            topViewInf.SetHorizonalVersionData(-1, 34);
+            topViewInf.SetHorizonalVersionData(-1, 35);
             localBtn.SetNormal();
             downloadedBtn.SetNormal();
             flyBtn.SetNormal();

@@ -47,14 +47,18 @@ namespace Android
         }
 
         /// <summary>
-        /// Reports the video's 3D/panorama type, told by its file name: "360" 7 (2D 360), "180" 5
-        /// (2D 180), "3d" 1 (side by side), otherwise 0 (plain 2D).
+        /// Reports the video's 3D/panorama type, told by its file name: "cube" 18 (180 cubemap),
+        /// "360" 7 (2D 360), "180" 5 (2D 180), "3d" 1 (side by side), otherwise 0 (plain 2D).
         /// </summary>
         public static void getVideoType(string videoPath)
         {
             string name = Path.GetFileNameWithoutExtension(videoPath ?? string.Empty).ToLowerInvariant();
             int type = 0;
-            if (name.Contains("360"))
+            if (name.Contains("cube"))
+            {
+                type = 18;
+            }
+            else if (name.Contains("360"))
             {
                 type = 7;
             }

@@ -38,6 +38,9 @@ namespace Games.Tests
             }
             string dataRoot = Path.Combine(Path.GetTempPath(), "games-tests-" + System.Guid.NewGuid().ToString("N"));
             Player.Session session = Player.Session.Start(dataRoot);
+            // The program makes Loom's holder once a process, with its device proxy; each fresh
+            // world needs its own.
+            Loom.Initialize();
             session.Execute("wait 1.5");
             return session;
         }

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DorvaRo;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>
+    /// Jobs E1–E7: the local page, local videos, downloads, casting, games, firmware and the
+    /// device's status; then the rules they rest on.
+    /// </summary>
+    public class DeviceTests
+    {
+        private const string Local = "MainCanvas/ViewRoot/HomeLocalView/";
+        private const string Rows = Local + "DetailsView/";
+
+        /// <summary>
+        /// Takes the notifications that open the players.
+        /// </summary>
+        private class PlayerCatcher : BaseViewAction
+        {
+            public List<NotificationData> Received = new List<NotificationData>();
+
+            public override void HandleNotification(NotificationData notification)
+            {
+                Received.Add(notification);
+            }
+
+            public override List<string> ListNotificationString()
+            {
+                return new List<string> { "OpenVideoPlayView", "OpenPanoramaVideoPlayView" };
+            }
+        }
+
+        /// <summary>
+        /// A fresh storage folder holding the named videos, each older and smaller than the next.
+        /// </summary>
+        private static string Storage(params string[] names)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "games-device-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < names.Length; i++)
+            {
+                string path = Path.Combine(folder, names[i]);
+                File.WriteAllBytes(path, new byte[(i + 1) * 1000]);
+                File.SetLastWriteTimeUtc(path, new DateTime(2020, 1, 1).AddDays(i));
+            }
+            return folder;
+        }
+
+        private static Player.Session OpenLocalPage(string storage, Action prepare = null)
+        {
+            Player.Session session = Program.Start(() =>
+            {
+                Android.Device.StorageFolder = storage;
+                if (prepare != null)
+                {
+                    prepare();
+                }
+            });
+            session.Execute("click MainCanvas/PersistentRoot/MainHeadView/Tab3");
+            session.Execute("wait 1");
+            return session;
+        }
+
+        [Fact]
+        public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
+        {
+            Player.Session session = OpenLocalPage(Storage("a.mp4"));
+            string screen = session.Execute("screen");
+            Assert.Contains(Local + "LeftView/LocalBtn | BFButton[Clickable=true _isSelectable=true", screen);
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"a\"", screen);
+
+            session.Execute("click " + Local + "LeftView/DownloadedBtn");
+            session.Execute("wait 0.3");
+            screen = session.Execute("screen");
+            Assert.DoesNotContain(Rows + "Local/Item0", screen);
+            Assert.Contains(Rows + "Text | text \"当前无内容\"", screen);
+            Assert.Equal("34", App.UIMgr.GetTopStackView().HorizonalVersionData.subType);
+        }
+
+        [Fact]
+        public void LocalVideosAreListedSortedDeletedAfterConfirmationAndPlayedByTheirType()
+        {
+            string storage = Storage("b.mp4", "c_cube.mp4", "a.mp4");
+            Player.Session session = OpenLocalPage(storage);
+            PlayerCatcher players = new PlayerCatcher();
+            App.Notifier.RegisterAction(players);
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"a\"", session.Execute("screen"));
+
+            session.Execute("click " + Local + "CategoryView/SortByNameBtn");
+            Assert.Contains(Rows + "Local/Item2/nameText | text \"c_cube\"", session.Execute("screen"));
+
+            session.Execute("gaze " + Rows + "Local/Item2");
+            session.Execute("click " + Rows + "Local/Item2/PlayBtn");
+            session.Execute("gaze " + Rows + "Local/Item0");
+            session.Execute("click " + Rows + "Local/Item0/PlayBtn");
+            session.Execute("wait 0.2");
+            Assert.Equal(new[] { "OpenPanoramaVideoPlayView", "OpenVideoPlayView" }, players.Received.ConvertAll(n => n.Name));
+            Assert.Equal(Path.Combine(storage, "a.mp4"), ((LocalVideoVO)((object[])players.Received[1].Data)[0]).mVideoData.videoPath);
+
+            session.Execute("click " + Rows + "Local/Item0/DeleteBtn");
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
+            session.Execute("wait 0.2");
+            Assert.False(File.Exists(Path.Combine(storage, "a.mp4")));
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"b\"", session.Execute("screen"));
+        }
+    }
+}
