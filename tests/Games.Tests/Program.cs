@@ -32,15 +32,18 @@ namespace Games.Tests
                 _server = CatalogueServer.Start(ServerUri);
             }
             Android.Device.Reset();
+            // As in a fresh process, the device has no program to report to until it starts.
+            Android.UnityPublicBusiness.setUnityCallback(null);
             if (prepare != null)
             {
                 prepare();
             }
             string dataRoot = Path.Combine(Path.GetTempPath(), "games-tests-" + System.Guid.NewGuid().ToString("N"));
             Player.Session session = Player.Session.Start(dataRoot);
-            // The program makes Loom's holder once a process, with its device proxy; each fresh
-            // world needs its own.
+            // The program makes Loom's holder and hands the device its proxy once a process; each
+            // fresh world needs them again.
             Loom.Initialize();
+            Android.UnityPublicBusiness.setUnityCallback(AndroidProxy.Instance);
             session.Execute("wait 1.5");
             return session;
         }
