@@ -53,9 +53,10 @@ namespace DorvaRo
                         {
                             UnityEngine.Debug.LogError("vos.data.left_nav.Length  == 0 ");
                         }
-                        // Both notifications are sent even when left_nav is empty; only the
+                        // The notifications are sent even when left_nav is empty; only the
                         // default nav id is skipped.
                         App.Notifier.SendNotification("CallChannelColumnLeftProxyBack", vos);
+                        App.Notifier.SendNotification("CallMarketNavProxyBack", vos.data.top_nav);
                         App.Notifier.SendNotification("MarketCategorySeries", vos.data.right_nav);
                         
                     });

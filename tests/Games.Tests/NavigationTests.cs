@@ -1,0 +1,226 @@
+using System.Collections.Generic;
+using DorvaRo;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>
+    /// Jobs B1–B6: header tabs, channel and market pages, paged lists, tile routing, topics and
+    /// card buttons, then the rules they rest on.
+    /// </summary>
+    public class NavigationTests
+    {
+        private const string Head = "MainCanvas/PersistentRoot/MainHeadView/";
+        private const string Recommand = "MainCanvas/ViewRoot/RecommandView/";
+        private const string Channel = "MainCanvas/ViewRoot/HomeVideoView/";
+        private const string Market = "MainCanvas/ViewRoot/HomeMarketView/";
+
+        /// <summary>
+        /// Records the notifications it lists with their arguments, beside the program's own
+        /// actions.
+        /// </summary>
+        private class Recorder : BaseViewAction
+        {
+            private List<string> _names;
+            public List<NotificationData> Received = new List<NotificationData>();
+
+            public Recorder(params string[] names)
+            {
+                _names = new List<string>(names);
+                App.Notifier.RegisterAction(this);
+            }
+
+            public override void HandleNotification(NotificationData notification)
+            {
+                Received.Add(notification);
+            }
+
+            public override List<string> ListNotificationString()
+            {
+                return _names;
+            }
+
+            public object Arg(int index, int argIndex = 0)
+            {
+                return ((object[])Received[index].Data)[argIndex];
+            }
+        }
+
+        private static string Run(Player.Session session, string command, float wait = 0.5f)
+        {
+            session.Execute(command);
+            session.Execute("wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            return session.Execute("screen");
+        }
+
+        [Fact]
+        public void HeaderTabsOpenTheirPagesByClickAndByTheController()
+        {
+            Player.Session session = Program.Start();
+            string screen = Run(session, "click " + Head + "Tab1");
+            Assert.Contains(Channel + "ChannelColumnLeftView", screen);
+            Assert.Contains(Head + "Tab1 | BFButton[Clickable=true _isSelectable=true", screen);
+
+            App.Notifier.SendNotification("ClickHeadNavByIndex", 1);
+            session.Execute("wait 0.5");
+            screen = session.Execute("screen");
+            Assert.Contains(Market + "MarketNavigationView", screen);
+            Assert.Contains(Head + "Tab2 | BFButton[Clickable=true _isSelectable=true", screen);
+            Assert.Contains(Head + "Tab1 | BFButton[Clickable=true _isSelectable=false", screen);
+
+            App.Notifier.SendNotification("ClickHeadNavByIndex", -1);
+            session.Execute("wait 0.5");
+            Assert.Contains(Channel + "ChannelColumnLeftView", session.Execute("screen"));
+        }
+
+        [Fact]
+        public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
+        {
+            Player.Session session = Program.Start();
+            Recorder recorder = new Recorder("OpenUserInformationView");
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1");
+            Assert.Contains("ListView/ListCategoryView/Btn0/Text | text \"全景视频\"", screen);
+            Assert.Contains("ListView/ListDetailsView/Item0/ListText | text \"长城日出360°\"", screen);
+
+            screen = Run(session, "click MainCanvas/BottomView/Common/BackBtnLayout/BackBtn");
+            Assert.DoesNotContain("ViewRoot/ListView", screen);
+            Assert.Contains(Recommand + "RecommandLeftView/Btn1", screen);
+
+            Run(session, "click " + Recommand + "RecommandRightView/Btn8");
+            Assert.Single(recorder.Received);
+        }
+
+        [Fact]
+        public void MarketPageShowsItsLeftColumnTopBarAndCategorySidebar()
+        {
+            Player.Session session = Program.Start();
+            string screen = Run(session, "click " + Head + "Tab2");
+            Assert.Contains(Market + "ChannelColumnLeftView/Btn2/Text | text \"排行\"", screen);
+            Assert.Contains(Market + "ChannelColumnLeftView/Btn0 | BFButton[Clickable=true _isSelectable=true", screen);
+            Assert.Contains(Market + "MarketNavigationView/Btn0/Text | text \"游戏\"", screen);
+            Assert.Contains(Market + "MainDetailsView/NormalRoot", screen);
+            Assert.DoesNotContain(Market + "MarketCategorySeriesView", screen);
+
+            screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2");
+            Assert.Contains(Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"", screen);
+        }
+
+        [Fact]
+        public void RankingListPagesWithBadgesOnItsFirstPageOnly()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab2");
+            string screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2");
+            string list = Market + "ListDetailsView/";
+            Assert.Contains(list + "Item0/ListText | text \"太空探险\"", screen);
+            Assert.Contains(list + "Item5/RankImage", screen);
+            Assert.Contains(list + "PageView/Page1/Text | text \"2\"", screen);
+            Assert.DoesNotContain(list + "PageView/Page2", screen);
+
+            screen = Run(session, "click " + list + "PageView/NextBtn");
+            Assert.Contains(list + "Item1/ListText | text \"虚拟画室\"", screen);
+            Assert.DoesNotContain(list + "Item2", screen);
+            Assert.DoesNotContain("RankImage", screen);
+            Assert.Contains(list + "PageView/Page1 | BFButton[Clickable=true _isSelectable=true", screen);
+        }
+
+        [Fact]
+        public void RightFilterNarrowsTheListAndAnotherOptionReplacesTheChoice()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab1");
+            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1");
+            string list = Channel + "ListDetailsView/";
+            Assert.Contains(list + "PageView/Page1", screen);
+
+            screen = Run(session, "gaze " + list + "RightFilter/Item", 0.2f);
+            Assert.Contains(list + "RightFilter/Options/item0/Text | text \"自然\"", screen);
+            screen = Run(session, "click " + list + "RightFilter/Options/item0");
+            Assert.Contains(list + "Item0/ListText | text \"雪山之巅360°\"", screen);
+            Assert.DoesNotContain("长城日出360°", screen);
+            Assert.DoesNotContain(list + "PageView/Page0", screen);
+
+            screen = Run(session, "click " + list + "RightFilter/Options/item1");
+            Assert.Contains(list + "Item0/ListText | text \"长城日出360°\"", screen);
+            Assert.DoesNotContain("雪山之巅360°", screen);
+        }
+
+        [Fact]
+        public void ATileOpensTheDetailOfItsTypeAndOfflineTheNetworkPopup()
+        {
+            Player.Session session = Program.Start();
+            Recorder recorder = new Recorder("OpenOnlineMovieDetailView");
+            Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
+            Assert.Single(recorder.Received);
+            Assert.Equal("星际远航", ((CommonListItemVO)recorder.Arg(0)).title);
+
+            session.Execute("device network off");
+            string screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
+            Assert.Contains("当前网络不可用", screen);
+            Assert.Single(recorder.Received);
+        }
+
+        [Fact]
+        public void TopicPageShowsItsHeaderPagesItsListAndMoreOpensTheDescription()
+        {
+            Player.Session session = Program.Start();
+            Recorder recorder = new Recorder("OpenOnlineDespDetailPopView");
+            string topic = "MainCanvas/ViewRoot/TopicListView/";
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2");
+            Assert.Contains(topic + "TitleText | text \"海底世界专题\"", screen);
+            Assert.Contains(topic + "List/Item5/Text | text \"海底隧道全景\"", screen);
+
+            screen = Run(session, "click " + topic + "PageView/Page1");
+            Assert.Contains(topic + "List/Item1/Text | text \"海洋馆漫游\"", screen);
+            Assert.DoesNotContain(topic + "List/Item2", screen);
+
+            Run(session, "click " + topic + "MoreInfoBtn");
+            Assert.Single(recorder.Received);
+            Assert.Equal("海底世界专题", recorder.Arg(0, 0));
+            Assert.StartsWith("跟随镜头潜入深海", (string)recorder.Arg(0, 1));
+        }
+
+        [Fact]
+        public void DetailRoutingFollowsTheContentType()
+        {
+            Player.Session session = Program.Start();
+            Recorder recorder = new Recorder("OpenOnlineMovieDetailView", "OpenPanoramaPictureDetailView", "OpenPanoramaRoamDetailView",
+                "OpenOnline360MovieDetailView", "OpenLiveDetailView", "OpenGameDetailView", "OpenTopicDetailView");
+            for (int i = 0; i < 8; i++)
+            {
+                session.Execute("click " + Recommand + "MainDetailsView/NormalRoot/Tile" + i);
+            }
+            List<string> names = recorder.Received.ConvertAll(n => n.Name);
+            Assert.Equal(new List<string> { "OpenOnlineMovieDetailView", "OpenOnline360MovieDetailView", "OpenPanoramaPictureDetailView",
+                "OpenPanoramaRoamDetailView", "OpenLiveDetailView", "OpenGameDetailView", "OpenGameDetailView", "OpenTopicDetailView" }, names);
+        }
+
+        [Fact]
+        public void ColumnEntriesRouteByTypeToTheListTheTilesOrTheTopic()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab1");
+            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1");
+            Assert.Contains(Channel + "ListDetailsView/Item0", screen);
+            Assert.DoesNotContain(Channel + "MainDetailsView", screen);
+
+            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn0");
+            Assert.Contains(Channel + "MainDetailsView/BannerRoot", screen);
+            Assert.DoesNotContain(Channel + "ListDetailsView", screen);
+
+            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn2");
+            Assert.Contains("ViewRoot/TopicListView/TitleText | text \"海底世界专题\"", screen);
+        }
+
+        [Fact]
+        public void PagerWindowKeepsTheCurrentPageInTheMiddleWithinThePages()
+        {
+            Assert.Equal(1, PageView.FirstPageOfWindow(1, 9, 5));
+            Assert.Equal(1, PageView.FirstPageOfWindow(3, 9, 5));
+            Assert.Equal(2, PageView.FirstPageOfWindow(4, 9, 5));
+            Assert.Equal(5, PageView.FirstPageOfWindow(7, 9, 5));
+            Assert.Equal(5, PageView.FirstPageOfWindow(9, 9, 5));
+            Assert.Equal(1, PageView.FirstPageOfWindow(2, 3, 5));
+        }
+    }
+}
