@@ -86,7 +86,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/app/6108.js",
+          "contents": "1/detail/app/6007.js",
           "nav": ""
         }
       }

@@ -31,7 +31,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/pic/3003.js",
+          "contents": "1/detail/pic/3001.js",
           "nav": ""
         }
       },
@@ -42,7 +42,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/roam/4003.js",
+          "contents": "1/detail/roam/4001.js",
           "nav": ""
         }
       },
@@ -53,7 +53,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/movie/1003.js",
+          "contents": "1/detail/movie/1001.js",
           "nav": ""
         }
       },
@@ -64,7 +64,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/pic/3004.js",
+          "contents": "1/detail/pic/3002.js",
           "nav": ""
         }
       },
@@ -75,7 +75,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/vr/2013.js",
+          "contents": "1/detail/vr/2012.js",
           "nav": ""
         }
       },
@@ -86,7 +86,7 @@
         "pic_url": "{server}images/poster.png",
         "layout_type": "1-1",
         "url": {
-          "contents": "1/detail/roam/4004.js",
+          "contents": "1/detail/roam/4002.js",
           "nav": ""
         }
       }
