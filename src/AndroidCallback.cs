@@ -81,6 +81,15 @@ public sealed class AndroidCallback
     }
 
     /// <summary>
+    /// Forgets the instance with the handlers of the views that added them; the next Instance
+    /// takes over AndroidProxy's callbacks again.
+    /// </summary>
+    public static void Release()
+    {
+        _instance = null;
+    }
+
+    /// <summary>
     /// Raises the callback on the main thread with a value made now. The callback field is read
     /// when the value is delivered, so the handlers of that moment get it.
     /// </summary>

@@ -88,6 +88,9 @@ public class SkinManager : MonoBehaviour
         nameList.Add(SkinType.Theater, "Theater");
         nameList.Add(SkinType.BigScreen, "bigScreen");
         nameList.Add(SkinType.MMDou, "mmDouCinema");
+
+        tempIndex = CurrentIndex;
+        SetResource(CurrentIndex);
 	}
 
     public void ChangeSkin(int index, float blackTime, bool isBlack)
@@ -120,14 +123,16 @@ public class SkinManager : MonoBehaviour
 		this.isStore = isStore;
 		if (isStore)
 		{
-			// Compares the field directly, without going through the property.
-			if (currentIndex == index)
+			// Compares the field directly, without going through the property. A kept skin chosen
+			// again while another one is previewed is shown again.
+			if (currentIndex == index && tempIndex == index)
 			{
 				return;
 			}
 			else
 			{
 				CurrentIndex = index;
+				tempIndex = index;
 			}
 		}
 		else

@@ -37,8 +37,14 @@ namespace DorvaRo
         /// False makes clicks do nothing and stops the gaze fill.
         /// </summary>
         public bool Clickable = true;
+        /// <summary>
+        /// Keeps the fill image full while the gaze is elsewhere, as the lit levels of the
+        /// brightness bar do.
+        /// </summary>
+        public bool isfillFullAfterExit = false;
 
         private bool _isSelectable = false;
+        private bool _isBlocked = false;
         private bool _isFilled = false;
 
         public override void Awake()
@@ -60,7 +66,7 @@ namespace DorvaRo
         public void OnEnable()
         {
             base.OnEnable();
-            ClearFill();
+            RestFill();
             if (_isSelectable)
             {
                 ShowState(true);
@@ -73,7 +79,7 @@ namespace DorvaRo
             {
                 return;
             }
-            if (!Clickable || joystickStatus)
+            if (!Clickable || _isBlocked || joystickStatus)
             {
                 return;
             }
@@ -88,7 +94,7 @@ namespace DorvaRo
 
         public override void OnClick()
         {
-            if (!Clickable)
+            if (!Clickable || _isBlocked)
             {
                 return;
             }
@@ -113,10 +119,20 @@ namespace DorvaRo
         {
             Awake();
             _isSelectable = false;
+            _isBlocked = false;
             if (!isSelected)
             {
                 ShowState(false);
             }
+        }
+
+        /// <summary>
+        /// The button takes no clicks until SetNormal.
+        /// </summary>
+        public void SetDisable()
+        {
+            Awake();
+            _isBlocked = true;
         }
 
         /// <summary>
@@ -139,7 +155,7 @@ namespace DorvaRo
         protected override void Deselect()
         {
             base.Deselect();
-            ClearFill();
+            RestFill();
             if (_isSelectable)
             {
                 ShowState(true);
@@ -152,6 +168,18 @@ namespace DorvaRo
             if (fillImage != null)
             {
                 fillImage.fillAmount = 0f;
+            }
+        }
+
+        /// <summary>
+        /// The fill at rest: full with isfillFullAfterExit, else empty.
+        /// </summary>
+        private void RestFill()
+        {
+            ClearFill();
+            if (isfillFullAfterExit && fillImage != null)
+            {
+                fillImage.fillAmount = 1f;
             }
         }
 

@@ -77,6 +77,7 @@ namespace DorvaRo
             base.OnOpen();
             // Subscribed only while the view is open.
             AndroidCallback.Instance.CleanApplicationCacheCallback += CleanApplicationCacheCallback;
+            SetBtnClickMethod("ClearBtn", gameObject, "ClearCache", null);
             ShowLabel();
         }
 

@@ -61,8 +61,8 @@ namespace DorvaRo
             {
                 // Rounds down to a multiple of ten: 47 → 40.
                 _text.text = (brightness / 10 * 10).ToString();
-                _settingDataController.SetBrightness(brightness);
             }
+            _settingDataController.SetBrightness(brightness);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace DorvaRo
             // The parent must carry a LightController.
             _parentTransform = transform.parent.GetComponent<Transform>();
             _itemButton = transform.GetComponent<BFButton>();
-            _itemButton.onClick = new Action(() =>
+            _itemButton.onClick = new System.Action(() =>
             {
 
                 Show();

@@ -9,5 +9,6 @@ namespace DorvaRo
         public int allPageCount; //总页数
         public int currentPage; //当前页
         public string clickPageNotify; //翻页消息
+        public int totalData; //数据总数
     }
 }

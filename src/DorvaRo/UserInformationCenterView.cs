@@ -162,12 +162,13 @@ namespace DorvaRo
                         int itemIndex = items.IndexOf(bfItem);
                         Debug.LogError("indexItem"+itemIndex);
                         // The entry is replaced with the online record by video id; a null result
-                        // stops the click.
-                        this._currentPageList[itemIndex] = Services.HistoryService.ReadOnlineHistoryById(this._currentPageList[itemIndex].videoId);
-                        if (this._currentPageList[itemIndex] == null)
+                        // stops the click and leaves the entry.
+                        HistoryData history = Services.HistoryService.ReadOnlineHistoryById(this._currentPageList[itemIndex].videoId);
+                        if (history == null)
                         {
                             return;
                         }
+                        this._currentPageList[itemIndex] = history;
                         // Type 0 entries cannot replay; resType 1 opens the normal player, others
                         // the panorama player.
                         if (this._currentPageList[itemIndex].type != 0)

@@ -12,3 +12,7 @@ namespace Horizon.Pool { }
 namespace Horizon.UI.Web { }
 namespace Horizon.XLua { }
 namespace Horizon.XmlPromptSystem { }
+namespace Horizon.GestureManagement { }
+namespace Beef { }
+namespace Beef.Data { }
+namespace RallaNia { }

@@ -324,7 +324,7 @@ namespace Player
 
         /// <summary>
         /// One line per active object that shows something: its path, its text, its image's
-        /// sprite or texture name, and the state of a button or selectable.
+        /// sprite or texture name (a mesh's texture too), and the state of a button or selectable.
         /// </summary>
         private string Screen()
         {
@@ -369,6 +369,11 @@ namespace Player
                 if (raw != null)
                 {
                     parts.Add("texture " + (raw.texture == null ? "(none)" : raw.texture.name));
+                }
+                Renderer renderer = c as Renderer;
+                if (renderer != null && renderer.enabled && renderer.sharedMaterial != null && renderer.sharedMaterial.mainTexture != null)
+                {
+                    parts.Add("texture " + renderer.sharedMaterial.mainTexture.name);
                 }
                 if (c is Selectable || c.GetType().Name.EndsWith("Button"))
                 {

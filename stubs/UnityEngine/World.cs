@@ -507,19 +507,26 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys every object of the scene at once (quit or a fresh world).
+        /// Destroys every object of the scene at once (quit or a fresh world), with the objects
+        /// made while the others go (in their OnDisable or OnDestroy).
         /// </summary>
         public void DestroyAll()
         {
-            foreach (GameObject root in _roots.ToArray())
+            List<GameObject> done = new List<GameObject>();
+            GameObject[] roots;
+            while ((roots = _roots.FindAll(r => !done.Contains(r)).ToArray()).Length > 0)
             {
-                try
+                foreach (GameObject root in roots)
                 {
-                    DestroyNow(root);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
+                    done.Add(root);
+                    try
+                    {
+                        DestroyNow(root);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
             }
             _pending.Clear();
