@@ -68,9 +68,7 @@ public class App
         UIMgr = new UIManager(canvas);
         SkinMgr = GameObject.Find("SceneObject").GetComponentInChildren<SkinManager>(true);
 
-        // The device gets the callback proxy before anything asks it for state; its callbacks
-        // come through Loom, whose object belongs to the scene.
-        Loom.Initialize();
+        // The device gets the callback proxy before anything asks it for state.
         AndroidCallback callback = AndroidCallback.Instance;
 
         Notifier.SendNotification("OpenBottomView", canvas.transform.Find("BottomView").gameObject);
