@@ -6,7 +6,7 @@ namespace DorvaRo
     /// <summary>
     /// The pager of a paged list: the previous and next buttons and a window of page number
     /// buttons around the current page. Turning a page sends the list's clickPageNotify with the
-    /// page number. A list of one page shows no pager.
+    /// page number and the list's total. A list of one page shows no pager.
     /// </summary>
     public class PageView : BaseView
     {
@@ -85,7 +85,7 @@ namespace DorvaRo
             }
             _info.currentPage = page;
             ResetView();
-            App.Notifier.SendNotification(_info.clickPageNotify, page);
+            App.Notifier.SendNotification(_info.clickPageNotify, page, _info.totalData);
         }
     }
 }

@@ -183,7 +183,8 @@ namespace Games.Tests
         {
             Player.Session session = StartWithHistory(11);
             session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
-            App.Notifier.SendNotification("UserPage", 2, 9);
+            session.Execute("wait 0.5");
+            session.Execute("click " + User + "PageView/NextBtn");
             session.Execute("wait 0.5");
             string screen = session.Execute("screen");
             Assert.Contains(User + "CenterView/Item0/Text | text \"影片2\"", screen);
