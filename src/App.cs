@@ -26,6 +26,8 @@ public class App
     public static SkinManager SkinMgr { get; private set; }
     public static ClientDataManager DataMgr { get; private set; }
     public static GameQualityManager QualityMgr { get; private set; }
+    public static ActorMgr ActorMgr { get; private set; }
+    public static SceneMgr SceneMgr { get; private set; }
 
     public Main Main { get; set; }
 
@@ -48,6 +50,8 @@ public class App
         Notifier = new NotificationCenter();
         Notifier.Init();
         ProxyMgr = new ProxyManager();
+        ActorMgr = new ActorMgr();
+        SceneMgr = new SceneMgr();
         // The device's quality settings are chosen before anything is shown.
         DataMgr = new ClientDataManager();
         Main.StartCoroutine(DataMgr.Init());

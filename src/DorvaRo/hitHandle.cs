@@ -1,0 +1,7 @@
+namespace DorvaRo
+{
+    /// <summary>
+    /// Called when an area item of a skill hits.
+    /// </summary>
+    public delegate void hitHandle();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A hero's basic record, as a battle result carries it.
+/// </summary>
+public class HeroTestInfo
+{
+}
