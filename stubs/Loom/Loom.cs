@@ -64,12 +64,6 @@ public class Loom : MonoBehaviour
         {
             return;
         }
-        // A new scene world (a test's fresh start) has lost the hidden object; the main thread
-        // makes it again.
-        if (_current == null && System.Threading.Thread.CurrentThread.ManagedThreadId == Engine.MainThreadId)
-        {
-            Initialize();
-        }
         lock (_lock)
         {
             if (time > 0f)
