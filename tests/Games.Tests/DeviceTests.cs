@@ -64,6 +64,63 @@ namespace Games.Tests
             return session;
         }
 
+        private static DownloadData Download(string resId, int type, string file)
+        {
+            DownloadData data = new DownloadData();
+            data.res_id = resId;
+            data.type = type;
+            data.title = "Title" + resId;
+            data.download_url = Program.ServerUri + file;
+            data.package_name = "com.example.game" + resId;
+            data.versioncode = "1";
+            return data;
+        }
+
+        [Fact]
+        public void ADownloadShowsItsProgressPausesResumesAndOnCompletionPlaysFromTheDownloadedTab()
+        {
+            Player.Session session = OpenLocalPage(Storage());
+            PlayerCatcher players = new PlayerCatcher();
+            App.Notifier.RegisterAction(players);
+            Services.DownloadService.StartDownload(Download("2001", 1, "media/download.mp4"));
+            session.Execute("click " + Local + "LeftView/DownloadBtn");
+            session.Execute("wait 0.4");
+            Assert.Contains(Rows + "Download/Item0/nameText | text \"Title2001\"", session.Execute("screen"));
+            Assert.Equal(DownloadStateType.Downloading, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
+
+            session.Execute("gaze " + Rows + "Download/Item0");
+            session.Execute("click " + Rows + "Download/Item0/PlayBtn");
+            Assert.Equal(DownloadStateType.Pause, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
+            session.Execute("click " + Rows + "Download/Item0/PlayBtn");
+            session.Execute("wait 3");
+            Assert.DoesNotContain(Rows + "Download/Item0", session.Execute("screen"));
+
+            session.Execute("click " + Local + "LeftView/DownloadedBtn");
+            session.Execute("wait 0.3");
+            session.Execute("gaze " + Rows + "Downloaded/Item0");
+            session.Execute("click " + Rows + "Downloaded/Item0/PlayBtn");
+            LocalVideoVO video = (LocalVideoVO)((object[])players.Received[0].Data)[0];
+            Assert.Equal(524288, new FileInfo(video.mVideoData.videoPath).Length);
+        }
+
+        [Fact]
+        public void ADownloadedGameAsksToInstallAndIsInstalledWhenTheUserLeavesTheHeadset()
+        {
+            Player.Session session = OpenLocalPage(Storage());
+            Services.DownloadService.StartDownload(Download("6001", 6, "images/icon.png"));
+            session.Execute("wait 0.5");
+            session.Execute("click " + Local + "LeftView/DownloadedBtn");
+            session.Execute("wait 0.3");
+            session.Execute("gaze " + Rows + "Downloaded/Item0");
+            session.Execute("click " + Rows + "Downloaded/Item0/PlayBtn");
+            session.Execute("click MainCanvas/PopupRoot/InstallConfirmView/OkBtn");
+            Assert.False(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
+
+            session.Execute("device tracker off");
+            session.Execute("wait 0.2");
+            Assert.True(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
+        }
+
         [Fact]
         public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
         {
