@@ -83,8 +83,9 @@ namespace Games.Tests
             PlayerCatcher players = new PlayerCatcher();
             App.Notifier.RegisterAction(players);
             Services.DownloadService.StartDownload(Download("2001", 1, "media/download.mp4"));
+            session.Execute("wait 0.2");
             session.Execute("click " + Local + "LeftView/DownloadBtn");
-            session.Execute("wait 0.4");
+            session.Execute("wait 0.2");
             Assert.Contains(Rows + "Download/Item0/nameText | text \"Title2001\"", session.Execute("screen"));
             Assert.Equal(DownloadStateType.Downloading, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
 
