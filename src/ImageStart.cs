@@ -62,6 +62,7 @@ public class ImageStart : MonoBehaviour
         if (string.IsNullOrEmpty(_mUrl))
         {
             Debug.LogError("Image url info is null !");
+            return;
         }
 
         // BestHTTP caching is off because this class keeps its own file cache.
@@ -85,6 +86,7 @@ public class ImageStart : MonoBehaviour
             {
                 new HTTPRequest(new Uri(_mUrl), (req, resp) =>
                 {
+                    Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
                     switch (req.State)
                     {
                         case HTTPRequestStates.Finished:
@@ -95,7 +97,6 @@ public class ImageStart : MonoBehaviour
                                 if (!File.Exists(LocalAddress))
                                 {
                                     File.WriteAllBytes(LocalAddress, resp.Data);
-                                    Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
                                     PicturePlayView.Instance.AroundTextureSetting(resp.DataAsTexture2D);
                                 }
                             }

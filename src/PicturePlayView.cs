@@ -124,7 +124,10 @@ public class PicturePlayView : BaseView
         // RoamingPlay.
         if (PicturePlayView_Roaming.activeSelf)
         {
-            m_AudioSource.clip = null;
+            if (m_AudioSource != null)
+            {
+                m_AudioSource.clip = null;
+            }
             Destroy(PicturePlayView_Roaming.GetComponent<RoamingStart>());
             Destroy(PicturePlayView_Roaming.GetComponent<ICode.ICodeBehaviour>());
         }

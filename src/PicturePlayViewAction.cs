@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Horizon.Hire;
 using Horizon.Resource;
 using UnityEngine;
@@ -36,7 +37,7 @@ public class PicturePlayViewAction : BaseViewAction
                     PicturePlayBtn.Instance.OpenBtn(PicturePlayBtn.BtnType._backButton);
                     // pov_heading must be a number text; float.Parse throws on empty or badly
                     // formed values.
-                    _view.NormalPlay(myNormalData.download_url, float.Parse(myNormalData.pov_heading));
+                    _view.NormalPlay(myNormalData.download_url, float.Parse(myNormalData.pov_heading, CultureInfo.InvariantCulture));
                 }
                 if (data[0].ToString() == "PicturePlayView_Roaming")
                 {

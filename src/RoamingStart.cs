@@ -105,6 +105,14 @@ public class RoamingStart : MonoBehaviour
     //将HotSpot的值赋予Position和Rotation，以及id（HotSpot的id0,1,2等暂时来判定这是哪个热点）
     public IEnumerator LoadBySceneId(int _id)
     {
+        // An unknown id leaves the current scene as it is.
+        bftourScene m_Scene = _RoamingDbEntity.GetSence(_id);
+        if (m_Scene == null)
+        {
+            Debug.LogError("RoamingStart: no scene " + _id);
+            yield break;
+        }
+
         // Hotspots of the previous scene are removed before new ones are spawned, so they never
         // stack across scenes.
         m_HotSpot.GetComponent<HotSpotSetting>().DistoryHotSpot();
@@ -113,8 +121,6 @@ public class RoamingStart : MonoBehaviour
         ImgUrl = "file://" + RootPath + "/panos";
         AudioUrl = "file://" + RootPath + "/audios";
 
-        // GetSence returns null for an unknown id, and the next line then throws.
-        bftourScene m_Scene = _RoamingDbEntity.GetSence(_id);
         Vector3 view = m_Scene.view;
 
         // Only non-entry scenes fade out to black first; the fade must finish before the camera

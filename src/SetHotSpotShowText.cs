@@ -44,9 +44,7 @@ public class SetHotSpotShowText : MonoBehaviour
         }
         else
         {
-            // With no hit, only the label is hidden, since there is no object whose texture can be
-            // reset.
-            SetHotSpot(false, false);
+            SetHotSpot(false);
         }
 
         if (HeadRaycast.Instance.m_AlroliaHead == null)
@@ -72,10 +70,10 @@ public class SetHotSpotShowText : MonoBehaviour
     }
 
     /// <summary>
-    /// _tag false skips the texture reset; the hover branch expects HotSpotSetting on the hit
-    /// object.
+    /// The hover branch expects HotSpotSetting on the hit object; leaving it resets the hotspot
+    /// hovered before.
     /// </summary>
-    void SetHotSpot(bool _isHover, bool _tag = true)
+    void SetHotSpot(bool _isHover)
     {
         if (_isHover)
         {
@@ -83,24 +81,18 @@ public class SetHotSpotShowText : MonoBehaviour
             m_HS.SetHotSpotTexture(m_HS.m_HotSpotHover);
             m_HS.SharderSetting(false);
 
-            m_ShowText.GetComponentInChildren<Text>().text = m_HS.m_ShowText;
             m_ShowText.SetActive(true);
+            m_ShowText.GetComponentInChildren<Text>().text = m_HS.m_ShowText;
         }
         else
         {
             m_ShowText.SetActive(false);
 
-            if (_tag)
+            if (m_HS != null)
             {
-                // Ordinary hit objects without HotSpotSetting are left unchanged.
-                if (go.GetComponent<HotSpotSetting>() == null)
-                {
-                    return;
-                }
-
-                m_HS = go.GetComponent<HotSpotSetting>();
                 m_HS.SetHotSpotTexture(m_HS.m_HotSpotNormal);
                 m_HS.SharderSetting(true);
+                m_HS = null;
             }
         }
     }

@@ -22,6 +22,7 @@ namespace Player
 
         private PointerEventData _pointer;
         private GameObject _gazed;
+        private bool _headTurned;
         private bool _finished;
 
         /// <summary>
@@ -261,6 +262,7 @@ namespace Player
         {
             if (rest.Length == 0 || rest == "none")
             {
+                TurnHead(null);
                 MovePointer(null);
                 Engine.RunFrame();
                 return "gaze (none)";
@@ -272,10 +274,37 @@ namespace Player
             }
             if (_gazed != target)
             {
+                TurnHead(target);
                 MovePointer(target);
             }
             Engine.RunFrame();
             return "gaze " + PathOf(target);
+        }
+
+        /// <summary>
+        /// An object in the world (not UI) is gazed at by turning the head to it; gazing at
+        /// nothing turns a head so turned straight ahead again.
+        /// </summary>
+        private void TurnHead(GameObject target)
+        {
+            AlroliaVRHead head = UnityEngine.Object.FindObjectOfType<AlroliaVRHead>();
+            if (head == null || (target != null && target.transform is RectTransform))
+            {
+                return;
+            }
+            if (target == null)
+            {
+                if (_headTurned)
+                {
+                    head.transform.localRotation = Quaternion.identity;
+                }
+                _headTurned = false;
+                return;
+            }
+            Vector3 d = target.transform.position - head.transform.position;
+            float pitch = -(float)Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
+            head.transform.eulerAngles = new Vector3(pitch, (float)Math.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
+            _headTurned = true;
         }
 
         /// <summary>
@@ -324,7 +353,8 @@ namespace Player
 
         /// <summary>
         /// One line per active object that shows something: its path, its text, its image's
-        /// sprite or texture name (a mesh's texture too), and the state of a button or selectable.
+        /// sprite or texture name (a mesh's texture too: its name, else its size), and the state
+        /// of a button or selectable.
         /// </summary>
         private string Screen()
         {
@@ -371,9 +401,10 @@ namespace Player
                     parts.Add("texture " + (raw.texture == null ? "(none)" : raw.texture.name));
                 }
                 Renderer renderer = c as Renderer;
-                if (renderer != null && renderer.enabled && renderer.sharedMaterial != null && renderer.sharedMaterial.mainTexture != null)
+                if (renderer != null && renderer.enabled && renderer.sharedMaterial != null)
                 {
-                    parts.Add("texture " + renderer.sharedMaterial.mainTexture.name);
+                    Texture shown = renderer.sharedMaterial.mainTexture;
+                    parts.Add("texture " + (shown == null ? "(none)" : string.IsNullOrEmpty(shown.name) ? "(" + shown.width + "x" + shown.height + ")" : shown.name));
                 }
                 if (c is Selectable || c.GetType().Name.EndsWith("Button"))
                 {

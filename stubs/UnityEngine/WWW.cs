@@ -95,12 +95,28 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The downloaded sound; its length is read from a WAV file and is 0 for other data.
+        /// </summary>
         public AudioClip audioClip
         {
             get
             {
                 AudioClip clip = new AudioClip();
                 clip.name = _url;
+                // A WAV file's length: its data chunk's size over its bytes a second.
+                byte[] b = bytes;
+                int chunk = 12;
+                while (b.Length >= 44 && chunk + 8 <= b.Length && b[0] == 'R' && b[8] == 'W')
+                {
+                    int size = BitConverter.ToInt32(b, chunk + 4);
+                    if (b[chunk] == 'd' && b[chunk + 1] == 'a')
+                    {
+                        clip.length = (float)size / BitConverter.ToInt32(b, 28);
+                        break;
+                    }
+                    chunk += 8 + size;
+                }
                 return clip;
             }
         }
