@@ -2,6 +2,14 @@
 // is used, but `using X;` compiles only if namespace X exists in a referenced assembly, and a
 // namespace exists only through a type declared in it. So each gets one empty marker type here.
 
+namespace AlroliaUnityTool
+{
+    /// <summary>Marks the namespace (the VR head SDK's Unity tools); BFSwitchComponent.cs imports it.</summary>
+    internal static class NamespaceMarker
+    {
+    }
+}
+
 namespace DG.Tweening.Plugins.Core.PathCore
 {
     /// <summary>Marks the namespace (DOTween's path plugin); BFSideLine.cs imports it.</summary>
