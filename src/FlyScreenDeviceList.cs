@@ -4,13 +4,10 @@ public class FlyScreenDeviceList
 {
     private static FlyScreenDeviceList instance;
 
-    /// <summary>
-    /// FlyScreenDeviceResource.Parse reads ip and port from this field.
-    /// </summary>
     public FlyScreenDevice mFlyScreenDevice;
 
     /// <summary>
-    /// These statics are separate from mFlyScreenDevice, and nothing here keeps them in step.
+    /// The device being browsed; FlyScreenDeviceResource.Parse builds its addresses from them.
     /// </summary>
     public static string CurrentDeviceIP;
     public static string CurrentDeviceport;

@@ -21,8 +21,8 @@ public class FlyScreenDeviceResource
         uri = data["uri"].ToString();
         bDir = data["bDir"].ToString();
         md5Sum = data["md5Sum"].ToString();
-        pic_url = "http://"+ FlyScreenDeviceList.Instance().mFlyScreenDevice.ip + ":" + FlyScreenDeviceList.Instance().mFlyScreenDevice.port + uri+"?snap={\"mode\":\"0\"}&md5Sum=" + md5Sum;
-        path = "http://" + FlyScreenDeviceList.Instance().mFlyScreenDevice.ip + ":" + FlyScreenDeviceList.Instance().mFlyScreenDevice.port + uri;
+        pic_url = "http://"+ FlyScreenDeviceList.CurrentDeviceIP + ":" + FlyScreenDeviceList.CurrentDeviceport + uri+"?snap={\"mode\":\"0\"}&md5=" + md5Sum;
+        path = "http://" + FlyScreenDeviceList.CurrentDeviceIP + ":" + FlyScreenDeviceList.CurrentDeviceport + uri;
     }
 }
 

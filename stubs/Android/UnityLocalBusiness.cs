@@ -1,11 +1,13 @@
 // Stands in for the device's Java class com.velnelor.mj.unity.UnityLocalBusiness: the video files
 // in the device's storage and the "fly screen" (playing from a computer on the local network),
-// which the program's AndroidLocalService asks. No computer runs the fly-screen server here, so
-// the device list is empty and a device's files cannot be reached.
+// which the program's AndroidLocalService asks. The one computer found is the content server
+// replacement, sharing its "fly" folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -19,9 +21,18 @@ namespace Android
         private static readonly string[] VideoExtensions = { ".mp4", ".mkv", ".avi", ".mov", ".flv", ".wmv", ".rmvb", ".3gp", ".m4v", ".ts" };
 
         /// <summary>
-        /// Fly-screen error: the device is not connected.
+        /// Fly-screen errors: the device is not connected; a folder could not be read.
         /// </summary>
         private const int FlyScreenDeviceDisconnect = 6;
+        private const int FlyScreenResourceFail = 7;
+
+        /// <summary>
+        /// The folder the casting device shares.
+        /// </summary>
+        private const string FlyRoot = "/fly/";
+
+        private static readonly HttpClient _http = new HttpClient();
+        private static string _flyFolder;
 
         /// <summary>
         /// Reports the video files in the storage folder: name (without extension), path,
@@ -108,11 +119,20 @@ namespace Android
         }
 
         /// <summary>
-        /// Reports the fly-screen devices found on the network: none.
+        /// Reports the fly-screen devices found on the network: the computer that runs the content
+        /// server replacement, when one runs; it shares the server's "fly" folder.
         /// </summary>
         public static void freshDevlistClick()
         {
-            Device.Report("sendFlyScreenDeviceList", "[]");
+            _flyFolder = null;
+            JArray devices = new JArray();
+            Uri server = FlyServer();
+            if (server != null)
+            {
+                devices.Add(new JObject { { "id", "1" }, { "name", Environment.MachineName }, { "ip", server.Host },
+                    { "port", server.Port.ToString(CultureInfo.InvariantCulture) }, { "icheck", "0" }, { "isLive", "1" } });
+            }
+            Device.Report("sendFlyScreenDeviceList", devices.ToString(Formatting.None));
         }
 
         public static void getFlyScreenData()
@@ -122,43 +142,93 @@ namespace Android
 
         public static void getFlyScreenType(string videoPath)
         {
-            Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            getVideoType(videoPath);
         }
 
+        /// <summary>
+        /// Logs in to the device and reports its web port and its shared folder.
+        /// </summary>
         public static void getDeviceResourceList(string id, bool flag)
         {
-            Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            Uri server = FlyServer();
+            if (server == null)
+            {
+                Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+                return;
+            }
+            Device.Report("sendFlyScreenServerPort", server.Port);
+            forwardDir(FlyRoot);
         }
 
+        /// <summary>
+        /// Opens a folder of the device (its uri) and reports its files.
+        /// </summary>
         public static void forwardDir(string url)
         {
-            Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            Uri server = FlyServer();
+            if (server == null)
+            {
+                Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+                return;
+            }
+            _flyFolder = url;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    string json = await _http.GetStringAsync(new Uri(server, url));
+                    Device.Report("sendFlyScreenDeviceResourceList", json);
+                }
+                catch (HttpRequestException)
+                {
+                    Device.Report("sendFlyScreenException", FlyScreenResourceFail);
+                }
+            });
         }
 
+        /// <summary>
+        /// Goes up a folder; from the shared folder itself, back to the device list.
+        /// </summary>
         public static void backDir()
         {
-            Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            if (_flyFolder == null || _flyFolder == FlyRoot)
+            {
+                freshDevlistClick();
+                return;
+            }
+            string parent = _flyFolder.TrimEnd('/');
+            forwardDir(parent.Substring(0, parent.LastIndexOf('/') + 1));
         }
 
         public static void checkSokect(string ip)
         {
-            Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            if (FlyServer() == null)
+            {
+                Device.Report("sendFlyScreenException", FlyScreenDeviceDisconnect);
+            }
         }
 
         /// <summary>
-        /// Whether a device's folder is open: never, with no device.
+        /// Whether a device's folder is open.
         /// </summary>
         public static bool getCurrentDirectory()
         {
-            return false;
+            return _flyFolder != null;
         }
 
         /// <summary>
-        /// Address of the connected device: none.
+        /// Address of the device's web server, to which a file's uri is added.
         /// </summary>
         public static string getDeviceURL()
         {
-            return string.Empty;
+            Uri server = FlyServer();
+            return server == null ? string.Empty : server.GetLeftPart(UriPartial.Authority);
+        }
+
+        private static Uri FlyServer()
+        {
+            string address = ContentServer.CatalogueServer.Address;
+            return address == null ? null : new Uri(address);
         }
 
         private static List<string> VideoFiles()

@@ -1,10 +1,13 @@
 // Stands in for the product's content server: an HTTP server on this machine that serves the
 // catalogue in the folder ContentServer/data next to the running assembly (navigation, page, list
-// and detail documents, images and media files).
+// and detail documents, images and media files) and lists a folder asked for with a trailing "/",
+// as the casting device on the local network shares its folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -49,6 +52,11 @@ namespace ContentServer
             { ".zip", "application/zip" },
         };
 
+        /// <summary>
+        /// The address of the server started last, e.g. "http://127.0.0.1:18620/"; null before.
+        /// </summary>
+        public static string Address { get; private set; }
+
         private readonly HttpListener _listener;
         private readonly string _dataFolder;
 
@@ -76,6 +84,7 @@ namespace ContentServer
             string folder = Path.Combine(Path.GetDirectoryName(typeof(CatalogueServer).Assembly.Location), "ContentServer", "data");
             CatalogueServer server = new CatalogueServer(prefix, folder);
             server._listener.Start();
+            Address = prefix;
             Task.Run(() => server.Listen());
             return server;
         }
@@ -131,6 +140,11 @@ namespace ContentServer
                 if (file != null && File.Exists(file))
                 {
                     Send(response, 200, ContentTypeOf(file), Content(file, null, context.Request.Url), withBody);
+                    return;
+                }
+                if (file != null && path.EndsWith("/") && Directory.Exists(file))
+                {
+                    Send(response, 200, ContentTypes[".json"], Encoding.UTF8.GetBytes(Listing(file, path)), withBody);
                     return;
                 }
                 Match page = PagePattern.Match(path);
@@ -190,6 +204,25 @@ namespace ContentServer
             }
             string server = requestUrl.GetLeftPart(UriPartial.Authority) + "/";
             return Encoding.UTF8.GetBytes(text.Replace("{server}", server));
+        }
+
+        /// <summary>
+        /// A folder's entries, as a casting device lists a shared folder: name, uri (the path from
+        /// the server's root, a folder's ending in "/"), bDir and md5Sum (a file's MD5, hex).
+        /// </summary>
+        private static string Listing(string folder, string path)
+        {
+            JArray entries = new JArray();
+            foreach (string dir in Directory.GetDirectories(folder).OrderBy(d => d, StringComparer.Ordinal))
+            {
+                entries.Add(new JObject { { "name", Path.GetFileName(dir) }, { "uri", "/" + path + Path.GetFileName(dir) + "/" }, { "bDir", true }, { "md5Sum", string.Empty } });
+            }
+            foreach (string file in Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal))
+            {
+                string md5 = Convert.ToHexString(MD5.HashData(File.ReadAllBytes(file))).ToLowerInvariant();
+                entries.Add(new JObject { { "name", Path.GetFileName(file) }, { "uri", "/" + path + Path.GetFileName(file) }, { "bDir", false }, { "md5Sum", md5 } });
+            }
+            return entries.ToString(Formatting.None);
         }
 
         private static string Slice(string text, int start, int num)

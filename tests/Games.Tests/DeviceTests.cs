@@ -64,6 +64,17 @@ namespace Games.Tests
             return session;
         }
 
+        /// <summary>
+        /// Points at a row, which shows its buttons, and clicks the row's first button.
+        /// </summary>
+        private static string Open(Player.Session session, string row, string button = "PlayBtn")
+        {
+            session.Execute("gaze " + Rows + row);
+            session.Execute("click " + Rows + row + "/" + button);
+            session.Execute("wait 0.3");
+            return session.Execute("screen");
+        }
+
         private static DownloadData Download(string resId, int type, string file)
         {
             DownloadData data = new DownloadData();
@@ -98,8 +109,7 @@ namespace Games.Tests
 
             session.Execute("click " + Local + "LeftView/DownloadedBtn");
             session.Execute("wait 0.3");
-            session.Execute("gaze " + Rows + "Downloaded/Item0");
-            session.Execute("click " + Rows + "Downloaded/Item0/PlayBtn");
+            Open(session, "Downloaded/Item0");
             LocalVideoVO video = (LocalVideoVO)((object[])players.Received[0].Data)[0];
             Assert.Equal(524288, new FileInfo(video.mVideoData.videoPath).Length);
         }
@@ -112,14 +122,34 @@ namespace Games.Tests
             session.Execute("wait 0.5");
             session.Execute("click " + Local + "LeftView/DownloadedBtn");
             session.Execute("wait 0.3");
-            session.Execute("gaze " + Rows + "Downloaded/Item0");
-            session.Execute("click " + Rows + "Downloaded/Item0/PlayBtn");
+            Open(session, "Downloaded/Item0");
             session.Execute("click MainCanvas/PopupRoot/InstallConfirmView/OkBtn");
             Assert.False(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
 
             session.Execute("device tracker off");
             session.Execute("wait 0.2");
             Assert.True(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
+        }
+
+        [Fact]
+        public void CastingListsTheDeviceBrowsesItsFoldersGoesBackAndPlaysAFile()
+        {
+            Player.Session session = OpenLocalPage(Storage());
+            PlayerCatcher players = new PlayerCatcher();
+            App.Notifier.RegisterAction(players);
+            session.Execute("click " + Local + "LeftView/FlyBtn");
+            session.Execute("wait 0.3");
+            Assert.Contains(Rows + "Fly/Item0/nameText | text \"" + Environment.MachineName + "\"", session.Execute("screen"));
+
+            Assert.Contains(Rows + "Fly/Item1/nameText | text \"Movies\"", Open(session, "Fly/Item0"));
+            string screen = Open(session, "Fly/Item1");
+            Assert.Contains(Rows + "Fly/Item0/nameText | text \"返回上级\"", screen);
+            Assert.Contains(Rows + "Fly/Item1/nameText | text \"sea.mp4\"", screen);
+            Assert.Contains(Rows + "Fly/Item2/nameText | text \"pano_cube.mp4\"", Open(session, "Fly/Item0"));
+
+            Open(session, "Fly/Item2");
+            Assert.Equal("OpenPanoramaVideoPlayView", players.Received[0].Name);
+            Assert.Equal(Program.ServerUri + "fly/pano_cube.mp4", ((LocalVideoVO)((object[])players.Received[0].Data)[0]).mVideoData.videoPath);
         }
 
         [Fact]
@@ -150,15 +180,12 @@ namespace Games.Tests
             session.Execute("click " + Local + "CategoryView/SortByNameBtn");
             Assert.Contains(Rows + "Local/Item2/nameText | text \"c_cube\"", session.Execute("screen"));
 
-            session.Execute("gaze " + Rows + "Local/Item2");
-            session.Execute("click " + Rows + "Local/Item2/PlayBtn");
-            session.Execute("gaze " + Rows + "Local/Item0");
-            session.Execute("click " + Rows + "Local/Item0/PlayBtn");
-            session.Execute("wait 0.2");
+            Open(session, "Local/Item2");
+            Open(session, "Local/Item0");
             Assert.Equal(new[] { "OpenPanoramaVideoPlayView", "OpenVideoPlayView" }, players.Received.ConvertAll(n => n.Name));
             Assert.Equal(Path.Combine(storage, "a.mp4"), ((LocalVideoVO)((object[])players.Received[1].Data)[0]).mVideoData.videoPath);
 
-            session.Execute("click " + Rows + "Local/Item0/DeleteBtn");
+            Open(session, "Local/Item0", "DeleteBtn");
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
             session.Execute("wait 0.2");
             Assert.False(File.Exists(Path.Combine(storage, "a.mp4")));
