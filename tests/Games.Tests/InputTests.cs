@@ -67,6 +67,14 @@ namespace Games.Tests
             screen = session.Execute("screen");
             Assert.DoesNotContain(Popup, screen);
             Assert.Contains("HeadCtrl/head/Container/click", screen);
+
+            // Back closes the open popup and stays on the page.
+            Run(session, "button VOLUME_DOWN");
+            Run(session, "button B");
+            screen = session.Execute("screen");
+            Assert.DoesNotContain(Popup, screen);
+            Assert.Contains("MainCanvas/ViewRoot/RecommandView", screen);
+            Assert.Equal(60, PublicService.GetVolumeCurrent());
         }
 
         [Fact]
