@@ -67,11 +67,14 @@ namespace Games.Tests
         [Fact]
         public void UserPageShowsTheAccountAndTheNewestNineHistoryCards()
         {
-            Player.Session session = StartWithHistory(11, () => Android.Device.SignIn("{\"uid\":\"7\",\"nickName\":\"小明\",\"logoUrl\":\"\"}"));
+            Player.Session session = StartWithHistory(11, () => Android.Device.SignIn(
+                "{\"uid\":\"7\",\"nickName\":\"小明\",\"logoUrl\":\"" + Program.ServerUri + "images/icon.png\"}"));
             session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
             session.Execute("wait 0.5");
             string screen = session.Execute("screen");
+
             Assert.Contains(User + "LeftView/Text | text \"小明\"", screen);
+            Assert.Contains(User + "LeftView/icon | texture " + Program.ServerUri + "images/icon.png", screen);
             Assert.Contains(User + "CenterView/Item0/Text | text \"影片11\"", screen);
             Assert.Contains(User + "CenterView/Item8/Text | text \"影片3\"", screen);
             Assert.DoesNotContain("影片2\"", screen);
@@ -193,6 +196,23 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ALocalRecordWithoutAnOnlineOneReplaysNothingAndItsCardStays()
+        {
+            Player.Session session = StartWithHistory(0, () => Android.UnityHistoryBusiness.writeToHistory(
+                "{\"type\":0,\"videoTitle\":\"本地片\",\"videoPlayUrl\":\"/sdcard/a.mp4\",\"playTimestamp\":1}"));
+            RecordingAction player = new RecordingAction();
+            App.Notifier.RegisterAction(player);
+            session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
+            session.Execute("wait 0.5");
+            session.Execute("gaze " + User + "CenterView/Item0");
+            session.Execute("click " + User + "CenterView/Item0/Play");
+            session.Execute("click " + User + "CenterView/Item0/Play");
+            Assert.Empty(player.Received);
+            Assert.Contains(User + "CenterView/Item0/Text | text \"本地片\"", session.Execute("screen"));
+            Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
+        }
+
+        [Fact]
         public void AnEmptyHistoryShowsTheEmptyBackground()
         {
             Player.Session session = StartWithHistory(0);
@@ -201,6 +221,22 @@ namespace Games.Tests
             string screen = session.Execute("screen");
             Assert.Contains(User + "CenterView/bg | sprite history_empty", screen);
             Assert.Null(Line(screen, User + "CenterView/Item0/Text"));
+        }
+
+        [Fact]
+        public void TheBrightnessBarLightsTheLevelsUpToTheDeviceValueAndKeepsThemLitAfterTheGaze()
+        {
+            Player.Session session = Program.Start(() => Android.UnityPublicBusiness.setBrightness(77));
+            session.Execute("click MainCanvas/BottomView/Common/SettingBtnLayout/SettingBtn");
+            session.Execute("gaze " + Setting + "LightItem");
+            string bar = Popup + "LightDetailView/Panel/LightController/";
+            Assert.Contains(Popup + "LightDetailView/Panel/Value | text \"30\"", session.Execute("screen"));
+            session.Execute("gaze " + bar + "Level30");
+            session.Execute("gaze " + bar + "Level40");
+            session.Execute("gaze " + Popup + "LightDetailView/Panel");
+            Assert.Equal(1f, GameObject.Find(bar + "Level30/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
+            Assert.Equal(0f, GameObject.Find(bar + "Level40/Fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
+            Assert.Equal(76, Android.UnityPublicBusiness.getBrightness());
         }
 
         [Fact]
