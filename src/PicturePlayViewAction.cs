@@ -10,8 +10,8 @@ public class PicturePlayViewAction : BaseViewAction
     private PicturePlayView _view;
 
     /// <summary>
-    /// Expects notification.Data as object[] whose first item is another object[]: [mode name,
-    /// detail data, root path for roaming].
+    /// Expects notification.Data as [mode name, detail data, root path for roaming], as the detail
+    /// pages' play buttons send it, or as an object[] whose first item is that array.
     /// </summary>
     public override void HandleNotification(NotificationData notification)
     {
@@ -28,7 +28,11 @@ public class PicturePlayViewAction : BaseViewAction
                     // open.
                     _view = (PicturePlayView)this.ViewComponent;
                 }
-                object[] data = (object[])((object[])notification.Data)[0];
+                object[] data = (object[])notification.Data;
+                if (data[0] is object[])
+                {
+                    data = (object[])data[0];
+                }
                 if (data[0].ToString() == "PicturePlayView_Normal")
                 {
                     PanoramaPictureDetailPageData myNormalData = (PanoramaPictureDetailPageData)data[1];

@@ -97,7 +97,8 @@ namespace Games.Tests
                 PanoramaPictureDetailPageData data = new PanoramaPictureDetailPageData();
                 data.download_url = "file://" + TourPicture();
                 data.pov_heading = "90.5";
-                App.Notifier.SendNotification("PicturePlayView", new object[] { new object[] { "PicturePlayView_Normal", data } });
+                // As a detail page's play button sends it.
+                App.Notifier.SendNotification("PicturePlayView", "PicturePlayView_Normal", data);
             }
             finally
             {
