@@ -150,14 +150,16 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             Recorder recorder = new Recorder("OpenOnlineMovieDetailView");
-            Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
-            Assert.Single(recorder.Received);
-            Assert.Equal("星际远航", ((CommonListItemVO)recorder.Arg(0)).title);
-
             session.Execute("device network off");
             string screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
             Assert.Contains("当前网络不可用", screen);
+            Assert.Empty(recorder.Received);
+
+            Run(session, "click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
+            session.Execute("device network on");
+            screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
             Assert.Single(recorder.Received);
+            Assert.Equal("星际远航", ((CommonListItemVO)recorder.Arg(0)).title);
         }
 
         [Fact]
@@ -188,7 +190,8 @@ namespace Games.Tests
                 "OpenOnline360MovieDetailView", "OpenLiveDetailView", "OpenGameDetailView", "OpenTopicDetailView");
             for (int i = 0; i < 8; i++)
             {
-                session.Execute("click " + Recommand + "MainDetailsView/NormalRoot/Tile" + i);
+                Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile" + i);
+                Run(session, "click MainCanvas/BottomView/Common/BackBtnLayout/BackBtn");
             }
             List<string> names = recorder.Received.ConvertAll(n => n.Name);
             Assert.Equal(new List<string> { "OpenOnlineMovieDetailView", "OpenOnline360MovieDetailView", "OpenPanoramaPictureDetailView",
