@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DorvaRo;
+
 /// <summary>
 /// Conversions between the numbers the device, the history and the streams use and the
 /// player's enums. The device and the history number 3D formats as LocalVideoType does, which
@@ -14,6 +17,24 @@ public static class VideoDataUtils
     /// Upper bandwidth limits, in bits per second, of the slice qualities below 4K, lowest first;
     /// e.g. 1400000 is 480 and 2500000 is 720.
     /// </summary>
+    private static readonly string[] _qualityNames = new string[]
+    {
+        OLVideoPlayerManager.LowQuality,
+        OLVideoPlayerManager.NormalQuality,
+        OLVideoPlayerManager.HighQuality,
+        OLVideoPlayerManager.SuperQuality,
+        OLVideoPlayerManager.Quality4K,
+        AutoQuality,
+    };
+    private static readonly string[] _qualityTitles = new string[] { "流畅", "标清", "高清", "超清", "4K", "自动" };
+    private static readonly VideoModelType[] _panoramaModels = new VideoModelType[]
+    {
+        VideoModelType.Mode_Rect,
+        VideoModelType.Mode_Sphere360,
+        VideoModelType.Mode_Sphere180,
+        VideoModelType.Mode_Box,
+    };
+
     private static readonly int[] _sliceBitLimits = new int[] { 600000, 1800000, 3500000, 8000000 };
     private static readonly string[] _sliceQualityNames = new string[]
     {
@@ -119,11 +140,168 @@ public static class VideoDataUtils
     /// </summary>
     public static string GetQualityStr(VideoQuality quality)
     {
-        if (quality == VideoQuality.QAuto)
+        return GetQualityStr(quality, false);
+    }
+
+    /// <summary>
+    /// The quality's name, or with title its menu title, e.g. Q720P gives "720" or "高清".
+    /// </summary>
+    public static string GetQualityStr(VideoQuality quality, bool title)
+    {
+        int index = (int)quality - 1;
+        if (index < 0 || index >= _qualityNames.Length)
         {
-            return AutoQuality;
+            return string.Empty;
         }
-        return string.Empty;
+        return title ? _qualityTitles[index] : _qualityNames[index];
+    }
+
+    /// <summary>
+    /// The VideoQuality of a quality name or title; QAuto for one that is neither.
+    /// </summary>
+    public static VideoQuality GetQualityEnum(string quality)
+    {
+        for (int i = 0; i < _qualityNames.Length; i++)
+        {
+            if (_qualityNames[i] == quality || _qualityTitles[i] == quality)
+            {
+                return (VideoQuality)(i + 1);
+            }
+        }
+        return VideoQuality.QAuto;
+    }
+
+    /// <summary>
+    /// One quality choice per bandwidth of a sliced stream, in the player's order.
+    /// </summary>
+    public static List<VideoSliceQuality> ParseSliceQualitys(int[] sliceBits)
+    {
+        List<VideoSliceQuality> result = new List<VideoSliceQuality>();
+        foreach (int bits in sliceBits)
+        {
+            VideoSliceQuality item = new VideoSliceQuality();
+            item.mBits = bits;
+            item.mName = GetSliceQualityName(bits);
+            item.mQuality = GetQualityEnum(item.mName);
+            result.Add(item);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The device's 0–255 brightness of a player level: a third, two thirds or all of it.
+    /// </summary>
+    public static int GetBrightValue(VideoBrightness brightness)
+    {
+        return (int)brightness * 85;
+    }
+
+    /// <summary>
+    /// The player level nearest above a device brightness, e.g. 100 gives Middle.
+    /// </summary>
+    public static VideoBrightness GetBrightType(int brightness)
+    {
+        if (brightness <= 85)
+        {
+            return VideoBrightness.Low;
+        }
+        return brightness <= 170 ? VideoBrightness.Middle : VideoBrightness.High;
+    }
+
+    /// <summary>
+    /// One audio track of a local video, as the device's player lists them (getAudioInfo): a JSON
+    /// array of the tracks' stream index and handler name.
+    /// </summary>
+    public class AudioSteamInfo
+    {
+        public int index;
+        public string handler_name;
+    }
+
+    /// <summary>
+    /// The audio tracks in the player's answer; null when it has none.
+    /// </summary>
+    public static AudioSteamInfo[] ParseVideoSteamInfo(string info)
+    {
+        if (string.IsNullOrEmpty(info))
+        {
+            return null;
+        }
+        return LitJson.JsonMapper.ToObject<AudioSteamInfo[]>(info);
+    }
+
+    /// <summary>
+    /// The play parameters of a detail's video_dimension and is_panorama: dimension 2 is left-right
+    /// 3D, 3 top-bottom 3D, others 2D; panorama 0 is flat, 1 a 360 sphere, 2 a 180 sphere, 3 a cube.
+    /// An unknown panorama leaves the model unset.
+    /// </summary>
+    public static VideoViewparam JudgeVideoViewparam(string videoDimension, string isPanorama)
+    {
+        VideoViewparam param = new VideoViewparam();
+        param.mVideo3DType = videoDimension == "2" ? Video3DType.VideoLR3D : (videoDimension == "3" ? Video3DType.VideoUD3D : Video3DType.Video2D);
+        int panorama;
+        if (int.TryParse(isPanorama, out panorama) && panorama >= 0 && panorama < _panoramaModels.Length)
+        {
+            param._videoModelType = _panoramaModels[panorama];
+        }
+        return param;
+    }
+
+    /// <summary>
+    /// The player's form of a movie detail: its albums by quality, each with its episodes.
+    /// </summary>
+    public static OLVideoDetail DecodeDetail(DetailMoviePageVO vo)
+    {
+        OLVideoDetail detail = new OLVideoDetail();
+        detail.Id = vo.data.id;
+        detail.Name = vo.data.title;
+        detail.MovieTypeId = vo.data.typeid;
+        detail.TotalSet = vo.data.total;
+        detail.hpic = vo.data.pic;
+        detail.video3DType = vo.data.is_3d != 0 ? Video3DType.VideoLR3D : Video3DType.Video2D;
+        detail.Albums = new List<AlbumData>();
+        foreach (DetailMovieAlbum album in vo.data.albums)
+        {
+            AlbumData albumData = new AlbumData();
+            albumData.AlbumId = album.id;
+            albumData.HdType = album.hdtype;
+            albumData.SetCount = album.videos.Count;
+            albumData.VideoDatas = new List<VideosData>();
+            foreach (DetailMovieVideo video in album.videos)
+            {
+                VideosData videoData = new VideosData();
+                videoData.Id = video.id;
+                videoData.Seq = video.seq;
+                videoData.Title = video.title;
+                videoData.PlayUrl = video.url;
+                videoData.Start = video.start;
+                videoData.End = video.end;
+                videoData.IsSlice = video.is_slice == 1;
+                albumData.VideoDatas.Add(videoData);
+            }
+            detail.Albums.Add(albumData);
+        }
+        return detail;
+    }
+
+    /// <summary>
+    /// The player's form of a local file; its 3D type and screen come from its video_dimension
+    /// and is_panorama, 2D on a 360 sphere when they are unknown.
+    /// </summary>
+    public static LocalVideoDetail DecodeLocalDetail(LocalData data)
+    {
+        LocalVideoDetail detail = new LocalVideoDetail();
+        detail.name = data.name;
+        detail.duration = data.duration;
+        detail.videoPath = data.videoPath;
+        detail.sourceType = data.sourceType;
+        VideoViewparam param = JudgeVideoViewparam(data.video_dimension.ToString(), data.is_panorama.ToString());
+        detail.video3Dtype = param.mVideo3DType.Value;
+        if (param._videoModelType.HasValue)
+        {
+            detail.videoModelType = param._videoModelType.Value;
+        }
+        return detail;
     }
 
     /// <summary>

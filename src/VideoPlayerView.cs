@@ -208,7 +208,7 @@ public class VideoPlayerView : BaseView
     private void ClosePlayer()
     {
         m_setGroup.Clear();
-        m_videoPlayMgr.Quit();
+        m_videoPlayMgr.Quit(false);
         m_olData = null;
         m_localData = null;
     }
@@ -596,7 +596,7 @@ public class VideoPlayerView : BaseView
                         m_param._videoModelType = VideoModelType.Mode_Sphere360;
                     }
                 }
-                m_videoPlayMgr.SavePlayHistory(forceNew : false,has3Dtype : true);
+                m_videoPlayMgr.SavePlayHistory(isEnd : false, ignoreTime : true);
             };
         }
     }
@@ -918,7 +918,7 @@ public class VideoPlayerView : BaseView
     private void OnNetworkChange(NetworkType type)
     {
         // Network changes are ignored for local files and while the view is inactive.
-        if(m_videoPlayMgr.CurVideoType == VideoPlayerManager.PlayerType.LocalFile) {
+        if(m_videoPlayMgr.CurVideoType == OLVideoPlayerManager.VIDEO_TYPE.PlayLocalVideo) {
             return;
         }
         if(!gameObject.activeInHierarchy) {
@@ -1169,11 +1169,11 @@ public class VideoPlayerView : BaseView
             }
         }
 
-        // HidLoading only clears the tip area when nothing else is showing, so it cannot remove a
+        // HidLoading only clears the tip area while the loading tip shows, so it cannot remove a
         // pause or network tip.
         if (type == VideoTipsType.HidLoading)
         {
-            if (m_TipsType != VideoTipsType.None)
+            if (m_TipsType != VideoTipsType.Loading)
             {
                 return;
             }
@@ -1572,7 +1572,7 @@ public class VideoPlayerView : BaseView
         // A 3D type from the view parameters overrides the type decoded from the local data.
         if (m_param != null && m_param.mVideo3DType != null)
         {
-            localDetail.video3Dtype = (int)m_param.mVideo3DType; 
+            localDetail.video3Dtype = m_param.mVideo3DType.Value;
         }
 
         m_progressBar.CanSeek = false;

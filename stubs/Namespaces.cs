@@ -33,3 +33,11 @@ namespace SimpleJSON
     {
     }
 }
+
+namespace MobileMovieLibrary.Actions
+{
+    /// <summary>Marks the namespace (a movie playback plug-in); VideoPlayerView.cs imports it.</summary>
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -43,7 +43,20 @@ namespace DorvaRo
         /// </summary>
         public bool isfillFullAfterExit = false;
 
-        private bool _isSelectable = false;
+        /// <summary>
+        /// False makes a click on the chosen button (SetSelectable) do nothing.
+        /// </summary>
+        public bool ClickAgain
+        {
+            set { _repeatOnChosen = value; }
+        }
+        protected bool _repeatOnChosen = true;
+        /// <summary>
+        /// Gets where the pointer hits the button, for buttons with HitPositon set.
+        /// </summary>
+        public System.Action<Vector3> setHitPositionAction;
+
+        protected bool _isSelectable = false;
         private bool _isBlocked = false;
         private bool _isFilled = false;
 
@@ -79,7 +92,7 @@ namespace DorvaRo
             {
                 return;
             }
-            if (!Clickable || _isBlocked || joystickStatus)
+            if (!Clickable || _isBlocked || !ShowWaiting || joystickStatus)
             {
                 return;
             }
@@ -94,7 +107,7 @@ namespace DorvaRo
 
         public override void OnClick()
         {
-            if (!Clickable || _isBlocked)
+            if (!Clickable || _isBlocked || (!_repeatOnChosen && _isSelectable))
             {
                 return;
             }
@@ -143,6 +156,14 @@ namespace DorvaRo
             if (fillImage != null)
             {
                 fillImage.SetAllDirty();
+            }
+        }
+
+        public override void SetHitPosition(Vector3 position)
+        {
+            if (setHitPositionAction != null)
+            {
+                setHitPositionAction(position);
             }
         }
 

@@ -8,8 +8,12 @@ namespace DorvaRo
     /// click handlers, and tells CenterCross when a panel gains or loses the focus, so the OK
     /// button of the controller clicks the panel the user looks at.
     /// </summary>
-    public class BFFocusNavigation : MonoBehaviour
+    public class BFFocusNavigation : BFNodeBase
     {
+        /// <summary>
+        /// Whatever the owner keeps with the item for its click handler, such as a track index.
+        /// </summary>
+        public object actionData;
         /// <summary>
         /// Runs on a click, see OnClick.
         /// </summary>
@@ -66,7 +70,7 @@ namespace DorvaRo
         /// <summary>
         /// Runs onClick when one is set.
         /// </summary>
-        public virtual void OnClick()
+        public override void OnClick()
         {
             if (onClick != null)
             {

@@ -12,6 +12,23 @@ namespace DorvaRo
         public static bool isBlurEdge = false;
         public static bool isMaskOpen = true;
 
+        private static Vector3? _canvasInitPos;
+
+        /// <summary>
+        /// Where MainCanvas stands before any player moves it: its position when first asked for.
+        /// </summary>
+        public static Vector3 canvasInitPos
+        {
+            get
+            {
+                if (!_canvasInitPos.HasValue)
+                {
+                    _canvasInitPos = GameObject.Find("MainCanvas").transform.position;
+                }
+                return _canvasInitPos.Value;
+            }
+        }
+
         public bool blurEdge = false;
         public bool maskOpen = true;
 

@@ -9,13 +9,21 @@ namespace Horizon
     {
         /// <summary>
         /// The first descendant (depth first, inactive ones included) whose name is exactly name,
-        /// or null. The root itself is not matched.
+        /// or null. The root itself is not matched. A name with slashes is a path: its first part
+        /// is found so, the rest under it.
         /// </summary>
         public static GameObject GetObjectExactMatch(GameObject root, string name)
         {
             if (root == null)
             {
                 return null;
+            }
+            int slash = name.IndexOf('/');
+            if (slash > 0)
+            {
+                GameObject first = GetObjectExactMatch(root, name.Substring(0, slash));
+                Transform rest = first != null ? first.transform.Find(name.Substring(slash + 1)) : null;
+                return rest != null ? rest.gameObject : null;
             }
             foreach (Transform child in root.transform)
             {

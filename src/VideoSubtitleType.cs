@@ -1,0 +1,6 @@
+/// <summary>
+/// The flat player's subtitle choice.
+/// </summary>
+public enum VideoSubtitleType
+{
+}

@@ -1,0 +1,77 @@
+using DorvaRo;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>
+    /// Jobs D1–D4: the flat and the panorama player, quality, decoder, subtitles and audio tracks,
+    /// and the theatre ads.
+    /// </summary>
+    public class PlaybackTests
+    {
+        private const string Flat = "MainCanvas/ViewRoot/VideoPlayView/";
+
+        /// <summary>
+        /// Opens the flat player as the movie detail page does: the detail, then the episode
+        /// number when one is given.
+        /// </summary>
+        private static void OpenMovie(Player.Session session, int? episode)
+        {
+            App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailMoviePageInfo("1/detail/movie/1001.js", vo =>
+            {
+                if (episode.HasValue)
+                {
+                    App.Notifier.SendNotification("OpenVideoPlayView", vo, episode.Value);
+                }
+                else
+                {
+                    App.Notifier.SendNotification("OpenVideoPlayView", vo);
+                }
+            }, new VideoViewparam());
+            session.Execute("wait 2.5");
+        }
+
+        private static OLVideoPlayerManager FlatPlayer()
+        {
+            return UnityEngine.GameObject.Find("VideoPlayView").GetComponent<VideoPlayerView>().m_videoPlayMgr;
+        }
+
+        [Fact]
+        public void TheFlatPlayerPlaysAnEpisodeAndPausesOnThePlayButton()
+        {
+            Player.Session session = Program.Start();
+            OpenMovie(session, 2);
+            string screen = session.Execute("screen");
+            Assert.Contains(Flat + "Bottom/nameText | text \"星际远航<color=#AAAAAAFF> | 高清</color>\"", screen);
+            Assert.Contains(Flat + "Bottom/totalTimeText | text \"/00:10:00\"", screen);
+            Assert.Contains(Flat + "RightList/list/set2 | BFButton[Clickable=true _isSelectable=true", screen);
+            Assert.DoesNotContain(Flat + "Tips/", screen);
+
+            session.Execute("click " + Flat + "Bottom/commonPanel/PlayBtn");
+            session.Execute("wait 0.6");
+            int paused = FlatPlayer().GetCurrentPosition();
+            session.Execute("wait 1");
+            screen = session.Execute("screen");
+            Assert.Contains(Flat + "Tips/PauseState | text \"暂停\"", screen);
+            Assert.Equal(paused, FlatPlayer().GetCurrentPosition());
+            Assert.Empty(UnityEngine.Engine.Errors);
+        }
+
+        [Fact]
+        public void LeavingTheFlatPlayerSavesTheHistoryAndTheNextPlayResumesThere()
+        {
+            Player.Session session = Program.Start();
+            OpenMovie(session, null);
+            session.Execute("wait 1.5");
+            session.Execute("click " + Flat + "Bottom/BackButton");
+            session.Execute("wait 1");
+            Assert.DoesNotContain(Flat, session.Execute("screen"));
+            HistoryData history = Services.HistoryService.ReadOnlineHistoryById("1001");
+            Assert.True(history.playDuration >= 1000);
+            Assert.Equal("720", history.videoClarity);
+
+            OpenMovie(session, null);
+            Assert.InRange(FlatPlayer().GetCurrentPosition(), history.playDuration, history.playDuration + 3000);
+        }
+    }
+}
