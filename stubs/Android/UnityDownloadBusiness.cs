@@ -41,6 +41,12 @@ namespace Android
         /// </summary>
         private static readonly TimeSpan ReportInterval = TimeSpan.FromMilliseconds(250);
 
+        /// <summary>
+        /// The device's bandwidth: one chunk of this many bytes each ChunkTime (320 KB/s).
+        /// </summary>
+        private const int ChunkSize = 16384;
+        private static readonly TimeSpan ChunkTime = TimeSpan.FromMilliseconds(50);
+
         private static readonly object _lock = new object();
         private static readonly HttpClient _http = new HttpClient();
         private static readonly Dictionary<string, CancellationTokenSource> _running = new Dictionary<string, CancellationTokenSource>();
@@ -285,7 +291,7 @@ namespace Android
                     using (Stream input = await response.Content.ReadAsStreamAsync(token))
                     using (FileStream output = File.Create(part))
                     {
-                        byte[] buffer = new byte[81920];
+                        byte[] buffer = new byte[ChunkSize];
                         long current = 0L;
                         DateTime lastReport = DateTime.UtcNow;
                         int read;
@@ -293,6 +299,7 @@ namespace Android
                         {
                             await output.WriteAsync(buffer, 0, read, token);
                             current += read;
+                            await Task.Delay(ChunkTime, token);
                             if (DateTime.UtcNow - lastReport >= ReportInterval)
                             {
                                 lastReport = DateTime.UtcNow;

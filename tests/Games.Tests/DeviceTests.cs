@@ -64,7 +64,6 @@ namespace Games.Tests
             return session;
         }
 
-<<<<<<< HEAD
         /// <summary>
         /// Points at a row, which shows its buttons, and clicks the row's first button.
         /// </summary>
@@ -132,8 +131,6 @@ namespace Games.Tests
             Assert.True(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
         }
 
-=======
->>>>>>> 96922d8 (D1: the flat player opens from OpenVideoPlayView (VideoPlayerAction), plays online episodes on the device's player stand-in by the clock, pauses and saves and resumes its history)
         [Fact]
         public void CastingListsTheDeviceBrowsesItsFoldersGoesBackAndPlaysAFile()
         {
@@ -190,7 +187,6 @@ namespace Games.Tests
             session.Execute("click MainCanvas/ViewRoot/VideoPlayView/Bottom/BackButton");
             session.Execute("wait 1");
             session.Execute("gaze none");
-            session.Execute("gaze " + Rows + "Local/Item0");
 
             Open(session, "Local/Item0", "DeleteBtn");
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
