@@ -1,3 +1,4 @@
+using System.IO;
 using DorvaRo;
 using Xunit;
 
@@ -72,6 +73,48 @@ namespace Games.Tests
 
             OpenMovie(session, null);
             Assert.InRange(FlatPlayer().GetCurrentPosition(), history.playDuration, history.playDuration + 3000);
+        }
+
+        [Fact]
+        public void AQualityTheHardwareDecoderRefusesRestartsAtTheSamePositionOnTheSoftwareDecoder()
+        {
+            Player.Session session = Program.Start();
+            OpenMovie(session, 1);
+            session.Execute("wait 1");
+            int before = FlatPlayer().GetCurrentPosition();
+            session.Execute("click " + Flat + "Bottom/commonPanel/QualityBtn/quality/node3");
+            session.Execute("wait 2.5");
+            Assert.Equal("1080", FlatPlayer().CurQuality);
+            Assert.Equal(AlvoMex.BraneTroType.CPU_PLAYER, FlatPlayer().DecodeType);
+            Assert.InRange(FlatPlayer().GetCurrentPosition(), before, before + 4000);
+            Assert.Contains(Flat + "Bottom/commonPanel/QualityBtn/Title | text \"超清\"", session.Execute("screen"));
+        }
+
+        [Fact]
+        public void ALocalFileListsItsSubtitleTracksAndFilesAndItsAudioTracksAndShowsTheChosenFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "games-media-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string media = Path.Combine(System.AppContext.BaseDirectory, "ContentServer", "data", "media");
+            File.Copy(Path.Combine(media, "local.mp4"), Path.Combine(folder, "trip.mp4"));
+            File.Copy(Path.Combine(media, "local.srt"), Path.Combine(folder, "trip.srt"));
+            File.Copy(Path.Combine(media, "local.srt"), Path.Combine(folder, "other.srt"));
+            Player.Session session = Program.Start();
+            LocalData file = new LocalData();
+            file.name = "trip";
+            file.videoPath = Path.Combine(folder, "trip.mp4");
+            App.Notifier.SendNotification("OpenVideoPlayView", new LocalVideoVO(file, new VideoViewparam()), null);
+            session.Execute("wait 2.5");
+            session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node1");
+            string screen = session.Execute("screen");
+            Assert.Contains(Flat + "LeftMenu/MenuSubtitle/subList/nodeTemplate(Clone)/text | text \"无字幕\"", screen);
+            Assert.Contains(Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)/text | text \"English\"", screen);
+            Assert.Equal(new[] { "无字幕", "中文", Path.Combine(folder, "trip.srt") },
+                AlvoMex.SubTitleUtils.Instance.GetSubTitleList().ConvertAll(t => t.name));
+
+            UnityEngine.GameObject.Find("MenuSubtitle").transform.Find("subList").GetChild(2).GetComponent<MenuSubItem>().OnClick();
+            session.Execute("wait 0.6");
+            Assert.Contains(Flat + "subTitleText | text \"第一句字幕\"", session.Execute("screen"));
         }
     }
 }
