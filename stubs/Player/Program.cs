@@ -77,7 +77,8 @@ namespace Player
 
         /// <summary>
         /// Starts the content server replacement at the address the program's setting names
-        /// (Resources/Config/server.json, resourceServerUri).
+        /// (Resources/Config/server.json, resourceServerUri), and the ad host's stand-in on the
+        /// next port as the http proxy.
         /// </summary>
         private static void StartContentServer()
         {
@@ -86,6 +87,7 @@ namespace Player
                 string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "server.json"));
                 string uri = (string)JObject.Parse(config)["resourceServerUri"];
                 ContentServer.CatalogueServer.Start(uri);
+                ContentServer.AdServer.Start(new Uri(uri).Port + 1).UseAsProxy();
             }
             catch (Exception e)
             {

@@ -116,5 +116,25 @@ namespace Games.Tests
             session.Execute("wait 0.6");
             Assert.Contains(Flat + "subTitleText | text \"第一句字幕\"", session.Execute("screen"));
         }
+
+        [Fact]
+        public void TheTheatreSkinShowsTheAdsOfItsSceneAndReportsTheirImpressions()
+        {
+            Player.Session session = Program.Start();
+            OpenMovie(session, 1);
+            session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node3");
+            session.Execute("wait 1");
+            string screen = session.Execute("screen");
+            Assert.Contains(Flat + "Bottom/commonPanel/SceneBtn/Title | text \"豪华影院\"", screen);
+            Assert.Contains(Flat + "Ads/Panel0/RawImage | texture http://ads.example/images/banner.png", screen);
+            Assert.Contains(Flat + "Ads/Panel1/RawImage | texture http://ads.example/images/banner.png", screen);
+            Assert.DoesNotContain(Flat + "Ads/Panel2", screen);
+            Assert.Contains("ad=101", Program.Ads.Impressions);
+            Assert.Contains("ad=103", Program.Ads.Impressions);
+            Assert.Empty(UnityEngine.Engine.Errors);
+
+            session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node4");
+            Assert.DoesNotContain(Flat + "Ads/", session.Execute("screen"));
+        }
     }
 }

@@ -21,6 +21,11 @@ namespace Games.Tests
         public static string ServerUri { get; private set; }
 
         /// <summary>
+        /// The ad host's stand-in, the http proxy of the tests.
+        /// </summary>
+        public static AdServer Ads { get; private set; }
+
+        /// <summary>
         /// The device is reset first; prepare, when given, sets its state before the program
         /// starts.
         /// </summary>
@@ -30,6 +35,8 @@ namespace Games.Tests
             {
                 PointSettingAtFreePort();
                 _server = CatalogueServer.Start(ServerUri);
+                Ads = AdServer.Start(0);
+                Ads.UseAsProxy();
             }
             Android.Device.Reset();
             // As in a fresh process, the device has no program to report to until it starts.
