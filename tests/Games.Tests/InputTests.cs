@@ -101,6 +101,23 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void LeftAndRightMoveBetweenTheButtonsOfAConfirmationAndOkClicks()
+        {
+            Player.Session session = Program.Start();
+            BasePopupView.CALLBACK_BUTTON answer = BasePopupView.CALLBACK_BUTTON.BUTTON_CANCEL_OK;
+            App.UIMgr.ShowConfirmationOkCancel(string.Empty, "?", false, BasePopupView.PopupView_Type.OK_CANCEL, "OK", "Cancel",
+                (button, data) => answer = button);
+            Run(session, "button RIGHT");
+            Run(session, "button RIGHT");
+            Run(session, "button LEFT");
+            Assert.Contains("ConfirmationView/OkBtn | BFButton[Clickable=true _isSelectable=false _isSelected=true enabled=true isParentKeepSelected=false isSelected=true]",
+                session.Execute("screen"));
+            Run(session, "button OK");
+            Assert.Equal(BasePopupView.CALLBACK_BUTTON.OK, answer);
+            Assert.DoesNotContain("ConfirmationView", session.Execute("screen"));
+        }
+
+        [Fact]
         public void VolumeAndBrightnessStayWithinTheirBounds()
         {
             Player.Session session = Program.Start();
