@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.IO;
-using DorvaRo;
 using UnityEngine;
 using Xunit;
 
@@ -15,21 +13,6 @@ namespace Games.Tests
         private const string User = "MainCanvas/ViewRoot/UserInformationView/";
         private const string Setting = "MainCanvas/ViewRoot/SettingView/";
         private const string Popup = "MainCanvas/PopupRoot/";
-
-        private class RecordingAction : BaseViewAction
-        {
-            public List<NotificationData> Received = new List<NotificationData>();
-
-            public override void HandleNotification(NotificationData notification)
-            {
-                Received.Add(notification);
-            }
-
-            public override List<string> ListNotificationString()
-            {
-                return new List<string> { "OpenVideoPlayView", "OpenPanoramaVideoPlayView" };
-            }
-        }
 
         /// <summary>
         /// Starts on a device whose storage is a fresh folder holding count online history
@@ -65,7 +48,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void UserPageShowsTheAccountAndTheNewestNineHistoryCards()
+        public void UserPageShowsTheAccountAndTheNewestNineHistoryCardsAndACardReplaysItsItem()
         {
             Player.Session session = StartWithHistory(11, () => Android.Device.SignIn(
                 "{\"uid\":\"7\",\"nickName\":\"小明\",\"logoUrl\":\"" + Program.ServerUri + "images/icon.png\"}"));
@@ -80,6 +63,11 @@ namespace Games.Tests
             Assert.DoesNotContain("影片2\"", screen);
             Assert.Null(Line(screen, User + "CenterView/bg"));
             Assert.Empty(Engine.Errors);
+
+            session.Execute("gaze " + User + "CenterView/Item0");
+            session.Execute("click " + User + "CenterView/Item0/Play");
+            session.Execute("wait 1");
+            Assert.Contains("MainCanvas/ViewRoot/VideoPlayView/Bottom/nameText | text \"星际远航", session.Execute("screen"));
         }
 
         [Fact]
@@ -200,15 +188,15 @@ namespace Games.Tests
         {
             Player.Session session = StartWithHistory(0, () => Android.UnityHistoryBusiness.writeToHistory(
                 "{\"type\":0,\"videoTitle\":\"本地片\",\"videoPlayUrl\":\"/sdcard/a.mp4\",\"playTimestamp\":1}"));
-            RecordingAction player = new RecordingAction();
-            App.Notifier.RegisterAction(player);
             session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
             session.Execute("wait 0.5");
             session.Execute("gaze " + User + "CenterView/Item0");
             session.Execute("click " + User + "CenterView/Item0/Play");
             session.Execute("click " + User + "CenterView/Item0/Play");
-            Assert.Empty(player.Received);
-            Assert.Contains(User + "CenterView/Item0/Text | text \"本地片\"", session.Execute("screen"));
+            session.Execute("wait 0.5");
+            string screen = session.Execute("screen");
+            Assert.DoesNotContain("VideoPlayView", screen);
+            Assert.Contains(User + "CenterView/Item0/Text | text \"本地片\"", screen);
             Assert.DoesNotContain(Engine.Errors, e => e.Contains("Exception"));
         }
 
