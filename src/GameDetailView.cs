@@ -111,7 +111,7 @@ public class GameDetailView : BaseView
                     break;
                 }
                 children[i].gameObject.SetActive(true);
-                this.AddTexture("ContentItem" + i, children[i].gameObject, vo.data.bigimages[i], null, false, false, true);
+                this.AddTexture(children[i].gameObject, vo.data.bigimages[i], null, false, false, true);
 
                 // Copied per iteration, so each click passes its own slot index and not the final
                 // loop value.
@@ -234,11 +234,10 @@ public class GameDetailView : BaseView
         if (type.Equals(GameDownloadStateType.Install) || type.Equals(GameDownloadStateType.Unzip))
         {
             downloadInfoText.SetActive(false);
-            // Wired only while the state is Install or Unzip. The confirmation is sent here
-            // without arguments.
+            // Wired only while the state is Install or Unzip.
             this.SetBtnClickMethod("InstallBtn", downloadControllerObj, delegate()
             {
-                App.Notifier.SendNotification("OpenInstallConfirmView");
+                App.Notifier.SendNotification("OpenInstallConfirmView", _vo.data.res_id, _vo.data.type, _vo.data.title);
             });
         }
         else

@@ -54,6 +54,7 @@ public class GameDetailViewAction : BaseViewAction
                     if (detailVo.data == null)
                     {
                         Debug.LogError("vo.url.contents is null : '" + vo.url.contents + "'");
+                        return;
                     }
 
                     // Runs even when the view is no longer on top.

@@ -7,10 +7,10 @@ using System;
 public class NotificationData
 {
     public string Name { get; set; }
-    public object Data { get; set; }
+    public object[] Data { get; set; }
     public Action<object> Callback { get; set; }
 
-    public NotificationData(string name, object data, Action<object> callback)
+    public NotificationData(string name, object[] data, Action<object> callback)
     {
         Name = name;
         Data = data;
@@ -22,8 +22,7 @@ public class NotificationData
     /// </summary>
     public bool IsDataNullOrEmpty()
     {
-        object[] args = Data as object[];
-        if (Data == null || (args != null && (args.Length == 0 || args[0] == null)))
+        if (Data == null || Data.Length == 0 || Data[0] == null)
         {
             return true;
         }

@@ -60,7 +60,7 @@ public class NotificationManager
             UnityEngine.Debug.LogWarning("notification " + name + " has no action");
             return;
         }
-        object data = (args == null || args.Length == 0) ? null : args;
+        object[] data = (args == null || args.Length == 0) ? null : args;
         NotificationData notification = new NotificationData(name, data, callback);
         foreach (BaseViewAction action in list.ToArray())
         {

@@ -298,7 +298,7 @@ public class Online360MovieDetailView : BaseView
             downloadController.gameObject.SetActive(true);
             playBtn.SetActive(false);
             DownloadStateType state = Services.DownloadService.GetDownloadState((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
-            if (state == DownloadStateType.NO_DOWNLOAD)
+            if (state == DownloadStateType.Unload)
             {
                 bfDownloadBtn.SetNormalType();
             }
@@ -362,7 +362,7 @@ public class Online360MovieDetailView : BaseView
             downloadController.gameObject.SetActive(true);
 
             DownloadStateType state = Services.DownloadService.GetDownloadState((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
-            if (state == DownloadStateType.NO_DOWNLOAD)
+            if (state == DownloadStateType.Unload)
             {
                 bfDownloadBtn.SetNormalType();
             }
@@ -422,12 +422,17 @@ public class Online360MovieDetailView : BaseView
     }
 
     /// <summary>
-    /// Switches the screen to local playback: play is shown and the download controls are hidden.
+    /// For the video shown (id is its res_id), switches the screen to local playback: play is
+    /// shown and the download controls are hidden.
     /// The variant is resolved at click time with the same rule as PlayAndDownload, so the path
     /// lookup uses the same download_url.
     /// </summary>
     public void Refresh(int id)
     {
+        if (_vo == null || int.Parse(_vo.data.res_id) != id)
+        {
+            return;
+        }
         GameObject playBtn = GetChild("PlayBtn", this.gameObject);
         playBtn.SetActive(true);
         GameObject downloadController = GetChild("DownloadController", this.gameObject);

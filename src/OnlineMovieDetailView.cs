@@ -95,7 +95,7 @@ public class OnlineMovieDetailView : BaseView
                     vo.dataEx.mPlaySet = splitIndex;
                 }
 
-                object obj = new object[] { vo, splitIndex };
+                object[] obj = new object[] { vo, splitIndex };
                 App.Notifier.SendNotification(NotificationNames.OpenVideoPlayView, obj);
             });
         }

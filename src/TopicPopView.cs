@@ -22,7 +22,7 @@ public class TopicPopView : BaseView
         var right = GetChild("RightBtn", gameObject);
 
         // Both arrows are shown first, then the one at an end is hidden. With 3 pictures and index
-        // 2, left stays visible and right is hidden.
+        // 2, left stays visible and right is hidden; with one picture both are hidden.
         CheckIsActive(left);
         CheckIsActive(right);
 
@@ -30,7 +30,7 @@ public class TopicPopView : BaseView
         {
             left.SetActive(false);
         }
-        else if (index == urlList.Count - 1)
+        if (index == urlList.Count - 1)
         {
             right.SetActive(false);
         }

@@ -18,6 +18,14 @@ namespace DG.Tweening.Plugins.Core.PathCore
     }
 }
 
+namespace LobLib
+{
+    /// <summary>Marks the namespace; the detail view actions import it.</summary>
+    internal static class NamespaceMarker
+    {
+    }
+}
+
 namespace Mogo.Util
 {
     /// <summary>Marks the namespace; Test.cs and VideoPlayerManager.cs import it.</summary>

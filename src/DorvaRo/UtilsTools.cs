@@ -19,6 +19,15 @@ namespace DorvaRo
         }
 
         /// <summary>
+        /// Milliseconds as hours, minutes and seconds, e.g. 5400000 gives "01:30:00".
+        /// </summary>
+        public static string FormatLongToTimeStr(long millis)
+        {
+            long seconds = millis / 1000;
+            return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+        }
+
+        /// <summary>
         /// Text longer than maxNum characters is cut to its first maxNum characters followed by
         /// "...", e.g. ("长城日出全景视频", 4) gives "长城日出..."; null gives an empty text.
         /// </summary>

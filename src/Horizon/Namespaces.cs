@@ -6,6 +6,7 @@ namespace Horizon.Audio { }
 namespace Horizon.DataStructureOpenSource { }
 namespace Horizon.Hire { }
 namespace Horizon.Loader { }
+namespace Horizon.Logger { }
 namespace Horizon.Model { }
 namespace Horizon.Model.Res4 { }
 namespace Horizon.Pool { }
