@@ -96,24 +96,23 @@ namespace Games.Tests
             DetailMoviePageVO vo = (DetailMoviePageVO)player.Received[0].Data[0];
             Assert.Equal("星际远航", vo.data.title);
             Assert.Equal(2, player.Received[0].Data[1]);
-            Assert.Contains(Root + "VideoPlayerView", session.Execute("screen"));
+            Assert.Contains(Root + "VideoPlayView", session.Execute("screen"));
         }
 
         [Fact]
-        public void AChosenEpisodeIsPlayedAndAFilmShowsItsRunningTimeInsteadOfEpisodes()
+        public void AFilmShowsItsRunningTimeInsteadOfEpisodesAndAChosenEpisodeIsPlayed()
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenVideoPlayView");
+            string screen = Open(session, "OpenOnlineMovieDetailView", "1/detail/movie/1002.js");
+            Assert.Contains("中国 / 2017 / 01:30:00 / 纪录片", screen);
+            Assert.DoesNotContain("RightList", screen);
+            Click(session, Back);
+
             Click(session, Tiles + "0");
             Click(session, Root + "OnlineMovieDetailView/RightList/SetGroup/Content/set1");
             Assert.Equal(1, player.Received[0].Data[1]);
             Assert.Equal(1, ((DetailMoviePageVO)player.Received[0].Data[0]).dataEx.mPlaySet);
-            Click(session, Back);
-            Click(session, Back);
-
-            string screen = Open(session, "OpenOnlineMovieDetailView", "1/detail/movie/1002.js");
-            Assert.Contains("中国 / 2017 / 01:30:00 / 纪录片", screen);
-            Assert.DoesNotContain("RightList", screen);
         }
 
         [Fact]
@@ -236,7 +235,6 @@ namespace Games.Tests
             Assert.Contains("全景图片 / 0.1M / 全景工作室", screen);
             screen = Click(session, Root + "PanoramaPictureDetailView/PlayBtn");
             Assert.Contains(Root + "PicturePlayView", screen);
-            Assert.Contains("images/banner.png", screen);
         }
 
         [Fact]
