@@ -71,6 +71,8 @@ public class App
         GameObject canvas = GameObject.Find("MainCanvas");
         UIMgr = new UIManager(canvas);
         SkinMgr = GameObject.Find("SceneObject").GetComponentInChildren<SkinManager>(true);
+        // The card buttons of every page are wired by this view, so it is there before any page.
+        UIMgr.ShowPersistentView("CommonPersistentView");
 
         // The device gets the callback proxy before anything asks it for state.
         AndroidCallback callback = AndroidCallback.Instance;

@@ -72,10 +72,9 @@ public class CommonPersistentView : BaseView
                         vo.mVideoData.is_panorama = int.Parse(detailVideo.data.is_panorama);
                         vo.mVideoData.video_dimension = int.Parse(detailVideo.data.video_dimension);
 
-                        // Picks the highest definition_id, skipping "7" when HD is not supported.
-                        // Max compares strings, so "10" sorts below "7"; First throws if no
-                        // attribute is left.
-                        PanoramaVideoAttrs temp = detailVideo.data.video_attrs.Where(p => p.definition_id.Equals(detailVideo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Select(e => e.definition_id).Max())).First();
+                        // Picks the highest definition_id by number, skipping "7" when HD is not
+                        // supported; First throws if no attribute is left.
+                        PanoramaVideoAttrs temp = detailVideo.data.video_attrs.Where(p => p.definition_id.Equals(detailVideo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
                         vo.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(detailVideo.data.type), detailVideo.data.res_id, detailVideo.data.title, temp.download_url);
 
                         App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo, null, 0);
@@ -93,12 +92,11 @@ public class CommonPersistentView : BaseView
                     // Re-checks install state first so gameDownloadType is current before the open
                     // handler reads it.
                     _detailAppPageVO[detailAppPageVO].GetComponent<BFDownloadButton>().CheckGameDownloadType(detailAppPageVO.data.res_id, int.Parse(detailAppPageVO.data.type), detailAppPageVO.data.title, detailAppPageVO.data.download_url, detailAppPageVO.data.package_name, int.Parse(detailAppPageVO.data.versioncode));
-                    _detailAppPageVO[detailAppPageVO].GetComponent<BFDownloadButton>().openBtn.onClick = () =>
+                    BFDownloadButton appDownloadBtn = _detailAppPageVO[detailAppPageVO].GetComponent<BFDownloadButton>();
+                    appDownloadBtn.openBtn.onClick = () =>
                     {
-                        // The handler looks the button up in the map at click time, but the entry
-                        // is removed just below, so a later click would throw
-                        // KeyNotFoundException.
-                        if (Application.platform == RuntimePlatform.Android && _detailAppPageVO[detailAppPageVO].GetComponent<BFDownloadButton>().gameDownloadType == GameDownloadStateType.Play && Services.GameService.GetApplicationInstalledByPackageName(detailAppPageVO.data.package_name))
+                        // The button is taken before the entry is removed just below.
+                        if (Application.platform == RuntimePlatform.Android && appDownloadBtn.gameDownloadType == GameDownloadStateType.Play && Services.GameService.GetApplicationInstalledByPackageName(detailAppPageVO.data.package_name))
                         {
                             App.Notifier.SendNotification("StartApp", detailAppPageVO.data.package_name);
                         }
@@ -218,7 +216,7 @@ public class CommonPersistentView : BaseView
 
                     // Same definition choice as in Refresh; both must stay in step or the
                     // refreshed button opens a different file than was downloaded.
-                    PanoramaVideoAttrs temp = detailVo.data.video_attrs.Where(p => p.definition_id.Equals(detailVo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Select(e => e.definition_id).Max())).First();
+                    PanoramaVideoAttrs temp = detailVo.data.video_attrs.Where(p => p.definition_id.Equals(detailVo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
                     _panoramaDetailMoviePageVO[detailVo] = playBtn;
 
                     // Any payment_type other than "0" shows the price badge and disables the
@@ -364,6 +362,14 @@ public class CommonPersistentView : BaseView
             default:
                 break;
         }
+    }
+
+    /// <summary>
+    /// Shows or hides a card's play button.
+    /// </summary>
+    private void SetImageState(GameObject playBtn, bool show)
+    {
+        playBtn.SetActive(show);
     }
 
     #region 付费

@@ -160,6 +160,7 @@ namespace Games.Tests
             screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
             Assert.Single(recorder.Received);
             Assert.Equal("星际远航", ((CommonListItemVO)recorder.Arg(0)).title);
+            Assert.Contains("ViewRoot/OnlineMovieDetailView", screen);
         }
 
         [Fact]
@@ -180,6 +181,30 @@ namespace Games.Tests
             Assert.Single(recorder.Received);
             Assert.Equal("海底世界专题", recorder.Arg(0, 0));
             Assert.StartsWith("跟随镜头潜入深海", (string)recorder.Arg(0, 1));
+        }
+
+        [Fact]
+        public void CardButtonsDownloadAndInstallOrPlayFromATileAndPaidItemsStayLocked()
+        {
+            Player.Session session = Program.Start();
+            Recorder recorder = new Recorder("OpenVideoPlayView");
+            string tiles = Recommand + "MainDetailsView/NormalRoot/";
+            string screen = session.Execute("screen");
+            Assert.Contains(tiles + "Tile8/PaymentImageBg/Text | text \"30魔豆\"", screen);
+            Assert.Contains(tiles + "Tile8/DownloadController/NormalBtn | BFButton[Clickable=false", screen);
+            Assert.DoesNotContain(tiles + "Tile8/DownloadController/OpenBtn", screen);
+
+            session.Execute("click " + tiles + "Tile5/DownloadController/NormalBtn");
+            session.Execute("gaze MainCanvas/TopStatusView");
+            screen = Run(session, "wait 2");
+            Assert.Contains(tiles + "Tile5/DownloadController/InstallBtn", screen);
+            screen = Run(session, "click " + tiles + "Tile5/DownloadController/InstallBtn");
+            Assert.Contains("MainCanvas/PopupRoot/InstallConfirmView/OkBtn", screen);
+            Run(session, "click MainCanvas/PopupRoot/InstallConfirmView/CancelBtn");
+
+            Run(session, "click " + tiles + "Tile0/DownloadController/OpenBtn");
+            Assert.Single(recorder.Received);
+            Assert.Equal("星际远航", ((DetailMoviePageVO)recorder.Arg(0)).data.title);
         }
 
         [Fact]
