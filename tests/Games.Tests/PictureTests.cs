@@ -56,11 +56,11 @@ namespace Games.Tests
         public void APictureIsFetchedKeptInThePictureFolderAndBackClosesIt()
         {
             string storage = null;
-            Player.Session session = Program.Start(() =>
-            {
-                storage = FreshStorage();
-                OpenPictureAtStart(Program.ServerUri + "images/banner.png")();
-            });
+            Player.Session session = Program.Start(() => storage = FreshStorage());
+            session.Execute("click MainCanvas/ViewRoot/RecommandView/MainDetailsView/NormalRoot/Tile2");
+            session.Execute("wait 0.5");
+            session.Execute("click MainCanvas/ViewRoot/PanoramaPictureDetailView/PlayBtn");
+            session.Execute("wait 0.5");
             string screen = session.Execute("screen");
             Assert.Contains("SceneObject/PlayEnvironment | texture (32x12)", screen);
             Assert.DoesNotContain("Loading(Clone)/Root", screen);
@@ -70,7 +70,7 @@ namespace Games.Tests
             session.Execute(Back);
             screen = session.Execute("screen");
             Assert.DoesNotContain("PlayEnvironment", screen);
-            Assert.DoesNotContain("PicturePlayView", screen);
+            Assert.Contains("ViewRoot/PanoramaPictureDetailView/TitleText | text \"桂林山水全景\"", screen);
         }
 
         [Fact]
