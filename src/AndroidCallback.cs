@@ -49,7 +49,7 @@ public sealed class AndroidCallback
         proxy.HistoryCallback = (json) => Raise(() => HistoryCallback, ToHistoryDataList(json));
         proxy.LocalVideoThumbnailCallback = (path) => Raise(() => LocalVideoThumbnailCallback, path);
         proxy.LocalVideoTypeCallback = (type) => Raise(() => LocalVideoTypeCallback, (LocalVideoType)type);
-        proxy.NetworkCallback = (network) => Loom.QueueOnMainThread(() => Invoke(NetworkCallback, ToNetworkType(network)));
+        proxy.NetworkCallback = (network) => Loom.QueueOnMainThread(() => OnNetworkChange(ToNetworkType(network)));
         proxy.BatteryLevelCallback = (level) => Raise(() => BatteryLevelCallback, level);
         proxy.WifiLevelCallback = (level) => Raise(() => WifiLevelCallback, (WifiLevel)level);
         proxy.TrackerCallback = (status) => Raise(() => TrackerCallback, status);
@@ -104,6 +104,18 @@ public sealed class AndroidCallback
         {
             callback(value);
         }
+    }
+
+    /// <summary>
+    /// A lost network shows the network popup before the handlers hear of it.
+    /// </summary>
+    private void OnNetworkChange(NetworkType network)
+    {
+        if (network == NetworkType.None)
+        {
+            App.Notifier.SendNotification("OpenNetErrorViewAction");
+        }
+        Invoke(NetworkCallback, network);
     }
 
     /// <summary>

@@ -102,6 +102,18 @@ namespace DorvaRo
         }
 
         /// <summary>
+        /// The confirmation popup moved depth units along z, in front of what is open for a
+        /// negative depth.
+        /// </summary>
+        public GameObject ShowConfirmationOkCancel(string title, string content, bool isAnimShow, BasePopupView.PopupView_Type type, string okText, string cancelText, Action<BasePopupView.CALLBACK_BUTTON, object> callback, int depth)
+        {
+            GameObject panel = ShowConfirmationOkCancel(title, content, isAnimShow, type, okText, cancelText, callback);
+            Vector3 position = panel.transform.localPosition;
+            panel.transform.localPosition = new Vector3(position.x, position.y, depth);
+            return panel;
+        }
+
+        /// <summary>
         /// Closes the top page view and brings back the one below it.
         /// </summary>
         public void CloseView()

@@ -224,6 +224,10 @@ namespace Android
                     }
                     TrackerOn = flag;
                     Report("sendGlassTrackerStatus", flag);
+                    if (!flag)
+                    {
+                        UnityFirewareBusiness.ApplyUploaded();
+                    }
                     return true;
                 case "light":
                 case "lightsensor":

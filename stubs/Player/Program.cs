@@ -24,6 +24,11 @@ namespace Player
             Console.OutputEncoding = new UTF8Encoding(false);
             StartContentServer();
             Android.Device.Reset();
+            // Arguments NAME VALUE … set the device's state before the program starts.
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                Android.Device.Set(args[i], args[i + 1]);
+            }
             string dataRoot = Path.Combine(Directory.GetCurrentDirectory(), "playerdata");
             Session session = Session.Start(dataRoot);
 

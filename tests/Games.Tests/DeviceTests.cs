@@ -153,6 +153,27 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void DeviceChangesReachTheStatusBarAndALostNetworkShowsThePopup()
+        {
+            Player.Session session = Program.Start();
+            session.Execute("device battery 20");
+            session.Execute("device wifi 1");
+            session.Execute("device joystick on");
+            session.Execute("wait 0.2");
+            string screen = session.Execute("screen");
+            Assert.Contains("TopStatusView/Network/WifiGood", screen);
+            Assert.Contains("TopStatusView/Mode/Joystick", screen);
+            Assert.Equal(20f, UnityEngine.GameObject.Find("MainCanvas").transform.Find("TopStatusView/Battery").GetComponent<UnityEngine.UI.Slider>().value);
+            Assert.DoesNotContain("当前网络不可用", screen);
+
+            session.Execute("device network off");
+            session.Execute("wait 0.2");
+            screen = session.Execute("screen");
+            Assert.Contains("TopStatusView/Network/None", screen);
+            Assert.Contains("当前网络不可用", screen);
+        }
+
+        [Fact]
         public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
         {
             Player.Session session = OpenLocalPage(Storage("a.mp4"));

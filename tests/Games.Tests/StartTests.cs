@@ -42,6 +42,7 @@ namespace Games.Tests
             Assert.Contains("当前网络不可用", screen);
             Assert.Contains("MainHeadView/Tab3 | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.DoesNotContain("ViewRoot/RecommandView", screen);
+            Assert.Contains("ViewRoot/HomeLocalView/LeftView/LocalBtn | BFButton[Clickable=true _isSelectable=true", screen);
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
             session.Execute("wait 0.2");
             Assert.DoesNotContain("当前网络不可用", session.Execute("screen"));
