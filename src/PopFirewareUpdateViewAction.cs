@@ -100,6 +100,7 @@ public class PopFirewareUpdateViewAction : BaseViewAction
                     switch (type)
                     {
                         case BasePopupView.CALLBACK_BUTTON.OK:
+                        case BasePopupView.CALLBACK_BUTTON.BUTTON_CANCEL_OK:
                             // After OK, all input stays off until ClosePopFirewareUpdateView turns
                             // it back on.
                             Services.FirewareService.UpdateFireware(true, firewareType);

@@ -174,6 +174,40 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AnOfferedFirmwareUploadsWithItsProgressAndIsAppliedWhenTheHeadsetIsTakenOff()
+        {
+            Player.Session session = Program.Start(() => Android.Device.OfferFireware(2, 4));
+            Assert.Contains("检测到新的头戴设备固件版本（输入设备）是否升级？", session.Execute("screen"));
+
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
+            session.Execute("wait 3");
+            Assert.Contains("PopFirewareUpdateView/ProgressText | text \" 100%\"", session.Execute("screen"));
+            Assert.Equal(UpgradeStatus.Uplaoded, FirewareUpgrade.CurrentUpgradeStatus);
+
+            session.Execute("device tracker off");
+            session.Execute("wait 0.2");
+            Assert.DoesNotContain("PopFirewareUpdateView", session.Execute("screen"));
+            Assert.Equal(2, Services.FirewareService.GetFirewareVersion(FirewareType.BLE));
+        }
+
+        [Fact]
+        public void TheLocalListShowsSixRowsAPageAndSortsBySizeLargestFirst()
+        {
+            Player.Session session = OpenLocalPage(Storage("a.mp4", "b.mp4", "c.mp4", "d.mp4", "e.mp4", "f.mp4", "g.mp4", "h.mp4"));
+            session.Execute("click " + Local + "PageView/NextBtn");
+            session.Execute("wait 0.2");
+            string screen = session.Execute("screen");
+            Assert.Contains(Rows + "Local/Item1/nameText | text \"a\"", screen);
+            Assert.DoesNotContain(Rows + "Local/Item2", screen);
+
+            session.Execute("click " + Local + "CategoryView/SortBySizeBtn");
+            session.Execute("wait 0.2");
+            screen = session.Execute("screen");
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"h\"", screen);
+            Assert.Contains(Rows + "Local/Item5/nameText | text \"c\"", screen);
+        }
+
+        [Fact]
         public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
         {
             Player.Session session = OpenLocalPage(Storage("a.mp4"));
