@@ -508,7 +508,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every object of the scene at once (quit or a fresh world), with the objects
-        /// made while the others go (in their OnDisable or OnDestroy).
+        /// made while the others go (in their OnDisable or OnDestroy). As the engine does when a
+        /// scene ends, every script gets OnDisable before any gets OnDestroy.
         /// </summary>
         public void DestroyAll()
         {
@@ -516,6 +517,10 @@ namespace UnityEngine
             GameObject[] roots;
             while ((roots = _roots.FindAll(r => !done.Contains(r)).ToArray()).Length > 0)
             {
+                foreach (MonoBehaviour mb in LiveBehaviours())
+                {
+                    Deactivate(mb);
+                }
                 foreach (GameObject root in roots)
                 {
                     done.Add(root);
