@@ -77,7 +77,6 @@ namespace Games.Tests
         public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
         {
             Player.Session session = Program.Start();
-            Recorder recorder = new Recorder("OpenUserInformationView");
             string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1");
             Assert.Contains("ListView/ListCategoryView/Btn0/Text | text \"全景视频\"", screen);
             Assert.Contains("ListView/ListDetailsView/Item0/ListText | text \"长城日出360°\"", screen);
@@ -86,8 +85,8 @@ namespace Games.Tests
             Assert.DoesNotContain("ViewRoot/ListView", screen);
             Assert.Contains(Recommand + "RecommandLeftView/Btn1", screen);
 
-            Run(session, "click " + Recommand + "RecommandRightView/Btn8");
-            Assert.Single(recorder.Received);
+            screen = Run(session, "click " + Recommand + "RecommandRightView/Btn8");
+            Assert.Contains("ViewRoot/UserInformationView", screen);
         }
 
         [Fact]
@@ -167,7 +166,6 @@ namespace Games.Tests
         public void TopicPageShowsItsHeaderPagesItsListAndMoreOpensTheDescription()
         {
             Player.Session session = Program.Start();
-            Recorder recorder = new Recorder("OpenOnlineDespDetailPopView");
             string topic = "MainCanvas/ViewRoot/TopicListView/";
             string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2");
             Assert.Contains(topic + "TitleText | text \"海底世界专题\"", screen);
@@ -177,10 +175,9 @@ namespace Games.Tests
             Assert.Contains(topic + "List/Item1/Text | text \"海洋馆漫游\"", screen);
             Assert.DoesNotContain(topic + "List/Item2", screen);
 
-            Run(session, "click " + topic + "MoreInfoBtn");
-            Assert.Single(recorder.Received);
-            Assert.Equal("海底世界专题", recorder.Arg(0, 0));
-            Assert.StartsWith("跟随镜头潜入深海", (string)recorder.Arg(0, 1));
+            screen = Run(session, "click " + topic + "MoreInfoBtn");
+            Assert.Contains("PopupRoot/OnlineDespDetailPopView/TitleText | text \"海底世界专题\"", screen);
+            Assert.Contains("PopupRoot/OnlineDespDetailPopView/ContentText | text \"跟随镜头潜入深海", screen);
         }
 
         [Fact]
