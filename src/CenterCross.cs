@@ -46,6 +46,14 @@ public class CenterCross : MonoBehaviour
     }
 
     /// <summary>
+    /// The panel under the pointer, as the players ask for it: CurrentNode.
+    /// </summary>
+    public BFSelectablePanel SelectedNode
+    {
+        get { return CurrentNode; }
+    }
+
+    /// <summary>
     /// A new cross starts enabled.
     /// </summary>
     void Awake()

@@ -285,6 +285,74 @@ public static class VideoDataUtils
     }
 
     /// <summary>
+    /// The player's form of a panorama detail: one episode, an album for each quality that has a
+    /// play URL.
+    /// </summary>
+    public static OLVideoDetail DecodePanoramaDetail(PanoramaDetailMoviePageVO vo)
+    {
+        OLVideoDetail detail = new OLVideoDetail();
+        detail.Id = int.Parse(vo.data.res_id);
+        detail.Name = vo.data.title;
+        detail.MovieTypeId = vo.data.type;
+        detail.TotalSet = 1;
+        detail.video3DType = JudgeVideoViewparam(vo.data.video_dimension, vo.data.is_panorama).mVideo3DType.Value;
+        detail.Albums = new List<AlbumData>();
+        foreach (PanoramaVideoAttrs attrs in vo.data.video_attrs)
+        {
+            if (string.IsNullOrEmpty(attrs.play_url))
+            {
+                continue;
+            }
+            AlbumData album = new AlbumData();
+            album.HdType = attrs.definition_name;
+            album.SetCount = 1;
+            VideosData video = new VideosData();
+            video.Id = detail.Id;
+            video.Seq = 1;
+            video.Title = vo.data.title;
+            video.PlayUrl = attrs.play_url;
+            album.VideoDatas = new List<VideosData> { video };
+            detail.Albums.Add(album);
+        }
+        return detail;
+    }
+
+    /// <summary>
+    /// Fetches the live detail at url, relative to the resource server, for the callback.
+    /// </summary>
+    public static void DecodeLiveVO(string url, System.Action<DetailLivePageVO> callback)
+    {
+        App.Server.Get<DetailLivePageVO>(App.Server.currentResourceServerUri + url, new Dictionary<string, string>(), callback);
+    }
+
+    /// <summary>
+    /// The player's form of a live detail: its streams by quality; a room past its
+    /// live_end_time has status 2, ended.
+    /// </summary>
+    public static LiveSteamInfo DecodeLiveStream(DetailLivePageVO vo)
+    {
+        if (vo == null || vo.data == null)
+        {
+            return null;
+        }
+        LiveSteamInfo info = new LiveSteamInfo();
+        info.RoomId = int.Parse(vo.data.id);
+        info.RoomName = vo.data.title;
+        info.VideoName = vo.data.title;
+        long end;
+        info.RoomStatus = long.TryParse(vo.data.live_end_time, out end) && end < UtilsTools.getMillTime() ? 2 : 1;
+        info.Is3D = JudgeVideoViewparam(vo.data.video_dimension, vo.data.is_panorama).mVideo3DType.Value;
+        foreach (PanoramaVideoAttrs attrs in vo.data.video_attrs)
+        {
+            LiveSteamQuality quality = new LiveSteamQuality();
+            quality.Quality = attrs.definition_name;
+            quality.SteamUrl = attrs.play_url;
+            info.QualityList.Add(quality);
+        }
+        return info;
+    }
+
+    /// <summary>
     /// The player's form of a local file; its 3D type and screen come from its video_dimension
     /// and is_panorama, 2D on a 360 sphere when they are unknown.
     /// </summary>

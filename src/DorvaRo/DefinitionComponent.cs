@@ -83,8 +83,8 @@ namespace DorvaRo
             // default.
             if (_videoPlayerManager.IsPlaySliceVideo && sliceQualitys != null) {
                 List<VideoSliceQuality> videoSliceQuality = VideoDataUtils.ParseSliceQualitys(sliceQualitys);
-                foreach (VideoSliceQuality item in videoSliceQuality) {
-                    qualities.Add(item.mQuality);
+                foreach (VideoSliceQuality slice in videoSliceQuality) {
+                    qualities.Add(slice.mQuality);
                 }
             } else {
                 // defaultMin is an index into video_attrs but is later used with qualities, which

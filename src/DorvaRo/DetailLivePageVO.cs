@@ -14,6 +14,7 @@ namespace DorvaRo
     /// </summary>
     public class DetailLivePageData
     {
+        public string id; //直播间id
         public string title; //标题
         public string type; //类型
         public string desc; //简介
@@ -23,6 +24,7 @@ namespace DorvaRo
         public string review_url; //回放详情地址
         public string is_panorama; //是否全景
         public string video_dimension; //3D类型
+        public PanoramaVideoAttrs[] video_attrs; //直播流清晰度列表
         public CommonNavItemUrlVO landscape_url; //横版地址
     }
 }

@@ -42,6 +42,8 @@ namespace DorvaRo
     public class PanoramaVideoAttrs
     {
         public string definition_id; //清晰度
+        public string definition_name; //清晰度名
+        public string play_url; //播放地址
         public string download_url; //下载地址
         public string size; //大小
     }

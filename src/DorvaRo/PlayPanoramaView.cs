@@ -577,8 +577,8 @@ namespace DorvaRo {
                 VideoParameter videoParameter = new VideoParameter();
                 // Start from 2D 360° and only override with the values that the server fields
                 // resolve to.
-                videoParameter.Video3DType = Horizon.Net.Player.Video3DType.Video2D;
-                videoParameter.VideoModelType = Horizon.Net.Player.VideoModelType.Mode_Sphere360;
+                videoParameter.Video3DType = Video3DType.Video2D;
+                videoParameter.VideoModelType = VideoModelType.Mode_Sphere360;
                 _videoViewParam = VideoDataUtils.JudgeVideoViewparam(panoramaDetailMoviePageVO.data.video_dimension.ToString(), panoramaDetailMoviePageVO.data.is_panorama.ToString());
                 if (_videoViewParam.mVideo3DType.HasValue)
                 {
@@ -662,8 +662,8 @@ namespace DorvaRo {
                 // localData is used without a null check, so Data[0] must be LocalVideoVO or
                 // LocalData here.
                 videoParameter.Name = localData.name;
-                videoParameter.Video3DType = Horizon.Net.Player.Video3DType.Video2D;
-                videoParameter.VideoModelType = Horizon.Net.Player.VideoModelType.Mode_Sphere360;
+                videoParameter.Video3DType = Video3DType.Video2D;
+                videoParameter.VideoModelType = VideoModelType.Mode_Sphere360;
                 videoParameter.Url = localData.videoPath;
                 var decode = VideoDataUtils.DecodeLocalDetail(localData);
                 // Data[1], when present, is a VideoViewparam. A type the user already chose (a
@@ -740,7 +740,7 @@ namespace DorvaRo {
                 _playViewDataController.VideoParameter = videoParameter;
                 // 180° files get -90 so that, with the +90 added in JudgeModeType, the front of
                 // the half sphere faces the viewer.
-                if (videoParameter.VideoModelType == Horizon.Net.Player.VideoModelType.Mode_Sphere180)
+                if (videoParameter.VideoModelType == VideoModelType.Mode_Sphere180)
                 {
                     angle = -90;
                 }
@@ -797,7 +797,7 @@ namespace DorvaRo {
             }
             else
             {
-                pattrenComponent.SetPattern(_videoPlayerManager.Video3dMode, Horizon.Net.Player.VideoModelType.Mode_Sphere360);
+                pattrenComponent.SetPattern(_videoPlayerManager.Video3dMode, VideoModelType.Mode_Sphere360);
             }
             decodeComponent.SetDecode(_videoPlayerManager.DecodeType);
             // The controls panel stays locked until the first video start, so Show does nothing
@@ -894,7 +894,7 @@ namespace DorvaRo {
             _videoPlayerManager.SetScreenMesh(_videoPlayerManager._leftmesh.GetComponent<MeshFilter>(),_videoPlayerManager._rightmesh==null? null : _videoPlayerManager._rightmesh.GetComponent<MeshFilter>());
            
         }
-        public void SetDecode(Horizon.Net.Player.Video3DType video3DType, Horizon.Net.Player.VideoModelType videoModelType)
+        public void SetDecode(Video3DType video3DType, VideoModelType videoModelType)
         {
 
             pattrenComponent.SetPattern(video3DType, videoModelType);
@@ -904,23 +904,23 @@ namespace DorvaRo {
         /// This rebuilds the screen meshes for a model type and a 3D type, then turns every mesh to
         /// the stored yaw. angle must already be set for this video.
         /// </summary>
-        public void JudgeModeType(Horizon.Net.Player.Video3DType video3DType, Horizon.Net.Player.VideoModelType videoModelType)
+        public void JudgeModeType(Video3DType video3DType, VideoModelType videoModelType)
         {
             CheckIsDestroy();
             // Mode_Rect uses the same 360 sphere as Mode_Sphere360.
-            if (videoModelType.Equals(Horizon.Net.Player.VideoModelType.Mode_Sphere360) || videoModelType.Equals(Horizon.Net.Player.VideoModelType.Mode_Rect))
+            if (videoModelType.Equals(VideoModelType.Mode_Sphere360) || videoModelType.Equals(VideoModelType.Mode_Rect))
             {
                 _videoPlayerManager._leftmesh = CreateSphere(360, false, 0, _leftTexture);
                 // The starting Y of each new mesh is recorded so the yaw below is added to it
                 // rather than to the previous video's rotation.
                 _leftmeshY = _videoPlayerManager._leftmesh.transform.localEulerAngles.y;
-                if (!video3DType.Equals(Horizon.Net.Player.Video3DType.Video2D))
+                if (!video3DType.Equals(Video3DType.Video2D))
                 {
                     _videoPlayerManager._rightmesh = CreateSphere(360, false, 0, _leftTexture);
                     _rightmeshY = _videoPlayerManager._rightmesh.transform.localEulerAngles.y;
                 }
             }
-            else if (videoModelType.Equals(Horizon.Net.Player.VideoModelType.Mode_Sphere180))
+            else if (videoModelType.Equals(VideoModelType.Mode_Sphere180))
             {
                 // 180° screens always get two eye spheres, even for 2D, plus black back covers on
                 // the eye layers.
@@ -941,7 +941,7 @@ namespace DorvaRo {
                 _rightObj.layer = LayerMask.NameToLayer("layer_right");
                 _rightObj.name = "_rightObj";
             }
-            else if (videoModelType.Equals(Horizon.Net.Player.VideoModelType.Mode_Box))
+            else if (videoModelType.Equals(VideoModelType.Mode_Box))
             {
                 _videoPlayerManager._leftmesh = CreateCube();
                 _leftmeshY = _videoPlayerManager._leftmesh.transform.localEulerAngles.y;
@@ -949,7 +949,7 @@ namespace DorvaRo {
             else {
                 _videoPlayerManager._leftmesh = CreateSphere(360, false, 0, _leftTexture);
                 _leftmeshY = _videoPlayerManager._leftmesh.transform.localEulerAngles.y;
-                if (!video3DType.Equals(Horizon.Net.Player.Video3DType.Video2D))
+                if (!video3DType.Equals(Video3DType.Video2D))
                 {
                     _videoPlayerManager._rightmesh = CreateSphere(360, false, 0, _leftTexture);
                     _rightmeshY = _videoPlayerManager._rightmesh.transform.localEulerAngles.y;
@@ -959,7 +959,7 @@ namespace DorvaRo {
             // This is stored so VideoStart can show the pattern of the built mesh.
             _videoPlayerManager.mModelType = videoModelType;
 
-            if (videoModelType.Equals(Horizon.Net.Player.VideoModelType.Mode_Sphere180))
+            if (videoModelType.Equals(VideoModelType.Mode_Sphere180))
             {
                 if (_videoPlayerManager._leftmesh) {
                     _videoPlayerManager._leftmesh.transform.localEulerAngles = new Vector3(0, _leftmeshY+angle + 90, 0);
@@ -1022,7 +1022,7 @@ namespace DorvaRo {
                 }
                 else
                 {
-                    pattrenComponent.SetPattern(_videoPlayerManager.Video3dMode, Horizon.Net.Player.VideoModelType.Mode_Sphere360);
+                    pattrenComponent.SetPattern(_videoPlayerManager.Video3dMode, VideoModelType.Mode_Sphere360);
                 }
                 _mainCanvas.GetComponent<PanoFollow>().SetEnable(false);
                 _panoSettingView.SetActive(true);
@@ -1144,7 +1144,7 @@ namespace DorvaRo {
             // Auto-hide and the end of a video cannot close it then.
             if (CenterCross.Instance.SelectedNode != null)
             {
-                if (CenterCross.Instance.SelectedNode.parentNode == _parentPanel || CenterCross.Instance.SelectedNode == _parentPanel)
+                if (CenterCross.Instance.SelectedNode.parentPanel == _parentPanel || CenterCross.Instance.SelectedNode == _parentPanel)
                 {
                     return;
                 }

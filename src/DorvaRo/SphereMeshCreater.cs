@@ -11,5 +11,20 @@ namespace DorvaRo
     {
         public float angle = 360f;
         public int widthSize = 40;
+
+        /// <summary>
+        /// Gives the object the mesh and the renderer of its screen.
+        /// </summary>
+        public void CreateMesh()
+        {
+            if (GetComponent<MeshFilter>() == null)
+            {
+                gameObject.AddComponent<MeshFilter>();
+            }
+            if (GetComponent<MeshRenderer>() == null)
+            {
+                gameObject.AddComponent<MeshRenderer>();
+            }
+        }
     }
 }

@@ -136,5 +136,32 @@ namespace Games.Tests
             session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node4");
             Assert.DoesNotContain(Flat + "Ads/", session.Execute("screen"));
         }
+
+        private const string Pano = "MainCanvas/ViewRoot/PanoramaVideoPlayView/";
+
+        [Fact]
+        public void ThePanoramaPlayerPlaysAnOnlineVideoOnAHalfSphereAndSeeksWithTheKeys()
+        {
+            Player.Session session = Program.Start();
+            App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo("1/detail/vr/2001.js",
+                vo => App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo), new VideoViewparam());
+            session.Execute("wait 3");
+            OLVideoPlayerManager player = PanoramaPlayer();
+            Assert.Equal(VideoModelType.Mode_Sphere360, player.mModelType);
+            Assert.Equal("1080", player.CurQuality);
+            Assert.Contains(Pano + "SettingView/Pattern/Video2D_Mode_Sphere360 | BFButton[Clickable=true _isSelectable=true", session.Execute("screen"));
+
+            int before = player.GetCurrentPosition();
+            session.Execute("key RightArrow");
+            session.Execute("wait 2.5");
+            Assert.InRange(player.GetCurrentPosition(), before + 5000, before + 9000);
+            Assert.Contains(Pano + "AllPanel/NormalObj/totalTimeText | text \"/00:05:00\"", session.Execute("screen"));
+            Assert.Empty(UnityEngine.Engine.Errors);
+        }
+
+        private static OLVideoPlayerManager PanoramaPlayer()
+        {
+            return UnityEngine.GameObject.Find("PanoramaVideoPlayView").transform.Find("Player").GetComponent<OLVideoPlayerManager>();
+        }
     }
 }

@@ -1,5 +1,6 @@
 {
   "data": {
+    "id": "5001",
     "title": "星光演唱会直播",
     "type": "5",
     "desc": "星光演唱会直播，全景现场。",
@@ -11,6 +12,9 @@
     "review_url": "",
     "is_panorama": "1",
     "video_dimension": "0",
+    "video_attrs": [
+      { "definition_id": "4", "definition_name": "1080", "play_url": "{server}media/live.m3u8" }
+    ],
     "landscape_url": {
       "contents": "1/detail/live/5001.js",
       "nav": ""

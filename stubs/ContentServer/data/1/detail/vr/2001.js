@@ -19,11 +19,15 @@
     "video_attrs": [
       {
         "definition_id": "4",
+        "definition_name": "1080",
+        "play_url": "{server}media/vr_1080.mp4",
         "download_url": "{server}media/2001.mp4",
         "size": "0.1M"
       },
       {
         "definition_id": "7",
+        "definition_name": "4k",
+        "play_url": "{server}media/vr_4k.mp4",
         "download_url": "{server}media/2001-4k.mp4",
         "size": "0.2M"
       }
