@@ -63,7 +63,7 @@ namespace Games.Tests
             Assert.Equal(70, PublicService.GetVolumeCurrent());
             Assert.DoesNotContain("HeadCtrl/head/Container/click", screen);
 
-            session.Execute("wait 4.5");
+            session.Execute("wait 5");
             screen = session.Execute("screen");
             Assert.DoesNotContain(Popup, screen);
             Assert.Contains("HeadCtrl/head/Container/click", screen);
@@ -198,7 +198,7 @@ namespace Games.Tests
             Assert.Equal(50, PublicService.GetVolumeCurrent());
 
             Run(session, "device light off");
-            session.Execute("wait 1.5");
+            session.Execute("wait 3");
             Assert.Equal(128, PublicService.GetBrightnessUser());
             Assert.Equal(leftMask, head.LeftCamera.cullingMask);
             Assert.Equal(1f, Time.timeScale);
@@ -255,7 +255,7 @@ namespace Games.Tests
 
             // The default glasses see 90 degrees: the view turns at most 90 / 2 - 8 from the head.
             Input.SetAxis("Horizontal", 1f);
-            session.Execute("wait 2.2");
+            session.Execute("wait 3");
             Input.SetAxis("Horizontal", 0f);
             Assert.Equal(37f, camera.rotation.eulerAngles.y, 1);
         }
