@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using DorvaRo;
 using Xunit;
@@ -15,31 +14,6 @@ namespace Games.Tests
         private const string Popup = "MainCanvas/PopupRoot/";
         private const string Tiles = "MainCanvas/ViewRoot/RecommandView/MainDetailsView/NormalRoot/Tile";
         private const string Back = "MainCanvas/BottomView/Common/BackBtnLayout/BackBtn";
-
-        /// <summary>
-        /// Keeps what the program sends under the names it listens to.
-        /// </summary>
-        private class Recorder : BaseViewAction
-        {
-            private readonly List<string> _names;
-            public List<NotificationData> Received = new List<NotificationData>();
-
-            public Recorder(params string[] names)
-            {
-                _names = new List<string>(names);
-                App.Notifier.RegisterAction(this);
-            }
-
-            public override void HandleNotification(NotificationData notification)
-            {
-                Received.Add(notification);
-            }
-
-            public override List<string> ListNotificationString()
-            {
-                return _names;
-            }
-        }
 
         /// <summary>
         /// A fresh device with its own storage; prepare sets more of its state.
@@ -59,21 +33,39 @@ namespace Games.Tests
         /// <summary>
         /// Opens a detail page with the tile data that the tile of that URL hands on.
         /// </summary>
-        private static string Open(Player.Session session, string notification, string url)
+        private static string Open(Player.Session session, string notification, string url, string expect)
         {
             CommonListItemVO item = new CommonListItemVO();
             item.url = new CommonNavItemUrlVO();
             item.url.contents = url;
             App.Notifier.SendNotification(notification, item);
-            session.Execute("wait 0.5");
-            return session.Execute("screen");
+            return Until(session, screen => screen.Contains(expect));
         }
 
-        private static string Click(Player.Session session, string path)
+        /// <summary>
+        /// Clicks and looks away, so the gaze does not click the button again.
+        /// </summary>
+        private static string Click(Player.Session session, string path, string expect = null)
         {
             session.Execute("click " + path);
+            session.Execute("gaze none");
+            return Until(session, screen => expect == null || screen.Contains(expect));
+        }
+
+        /// <summary>
+        /// The screen once done says so, after half a second at least and ten at most, as the
+        /// replies come in.
+        /// </summary>
+        private static string Until(Player.Session session, System.Func<string, bool> done)
+        {
             session.Execute("wait 0.5");
-            return session.Execute("screen");
+            string screen = session.Execute("screen");
+            for (int i = 0; i < 40 && !done(screen); i++)
+            {
+                session.Execute("wait 0.25");
+                screen = session.Execute("screen");
+            }
+            return screen;
         }
 
         [Fact]
@@ -81,7 +73,7 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenVideoPlayView");
-            string screen = Click(session, Tiles + "0");
+            string screen = Click(session, Tiles + "0", "BigDetailIcon | texture");
             Assert.Contains("OnlineMovieDetailView/RealTitleText | text \"星际远航\"", screen);
             Assert.Contains("导演 : 李远", screen);
             Assert.Contains("主演 : 王星, 赵航", screen);
@@ -92,11 +84,11 @@ namespace Games.Tests
             Assert.Contains("RightList/SetGroup/Content/set2/Text | text \"2\"", screen);
             Assert.DoesNotContain("set3", screen);
 
-            Click(session, Root + "OnlineMovieDetailView/DetailPlayBtn");
+            screen = Click(session, Root + "OnlineMovieDetailView/DetailPlayBtn", Root + "VideoPlayView");
             DetailMoviePageVO vo = (DetailMoviePageVO)player.Received[0].Data[0];
             Assert.Equal("星际远航", vo.data.title);
             Assert.Equal(2, player.Received[0].Data[1]);
-            Assert.Contains(Root + "VideoPlayView", session.Execute("screen"));
+            Assert.Contains(Root + "VideoPlayView", screen);
         }
 
         [Fact]
@@ -104,12 +96,12 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenVideoPlayView");
-            string screen = Open(session, "OpenOnlineMovieDetailView", "1/detail/movie/1002.js");
+            string screen = Open(session, "OpenOnlineMovieDetailView", "1/detail/movie/1002.js", "01:30:00");
             Assert.Contains("中国 / 2017 / 01:30:00 / 纪录片", screen);
             Assert.DoesNotContain("RightList", screen);
             Click(session, Back);
 
-            Click(session, Tiles + "0");
+            Click(session, Tiles + "0", "set1");
             Click(session, Root + "OnlineMovieDetailView/RightList/SetGroup/Content/set1");
             Assert.Equal(1, player.Received[0].Data[1]);
             Assert.Equal(1, ((DetailMoviePageVO)player.Received[0].Data[0]).dataEx.mPlaySet);
@@ -120,7 +112,7 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenPanoramaVideoPlayView");
-            string screen = Click(session, Tiles + "1");
+            string screen = Click(session, Tiles + "1", "InfoText | text");
             Assert.Contains("Online360MovieDetailView/TitleText | text \"长城日出360°\"", screen);
             Assert.Contains("全景视频 / 00:02:05 / 0.1M / 全景工作室", screen);
             Assert.DoesNotContain("PurchaseBtn", screen);
@@ -130,8 +122,7 @@ namespace Games.Tests
 
             // C8: the device reports the finished download and the page plays the local file.
             Click(session, Root + "Online360MovieDetailView/DownloadController/NormalBtn");
-            session.Execute("wait 1");
-            screen = session.Execute("screen");
+            screen = Until(session, text => !text.Contains("DownloadController"));
             Assert.DoesNotContain("DownloadController", screen);
             Click(session, Root + "Online360MovieDetailView/PlayBtn");
             LocalVideoVO local = (LocalVideoVO)player.Received[1].Data[0];
@@ -143,14 +134,14 @@ namespace Games.Tests
         public void C2PaidVideoShowsItsPriceAndStaysLockedWhenNotSignedIn()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "8");
+            string screen = Click(session, Tiles + "8", "30魔豆");
             Assert.Contains("PurchaseBtn/Text | text \"30魔豆\"", screen);
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
             Assert.Contains("DownloadController/NormalBtn | BFButton[Clickable=false", screen);
 
             screen = Click(session, Root + "Online360MovieDetailView/PurchaseBtn");
             Assert.Contains("购买该资源需要支付30魔豆", screen);
-            screen = Click(session, Popup + "ConfirmationView/OkBtn");
+            screen = Click(session, Popup + "ConfirmationView/OkBtn", "请先切换到竖屏模式进行登录");
             Assert.Contains("请先切换到竖屏模式进行登录", screen);
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
         }
@@ -159,17 +150,18 @@ namespace Games.Tests
         public void ASignedInUserWhoHasNotPaidStaysLockedAndOneWhoHasPaidMayPlay()
         {
             Player.Session session = Start(() => Android.Device.SignIn("{\"uid\":\"7\",\"nickName\":\"小明\"}"));
-            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js");
+            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "30魔豆");
             Assert.Contains("PurchaseBtn/Text | text \"30魔豆\"", screen);
             Click(session, Root + "Online360MovieDetailView/PurchaseBtn");
-            screen = Click(session, Popup + "ConfirmationView/OkBtn");
+            screen = Click(session, Popup + "ConfirmationView/OkBtn", "您的魔豆余额不足");
             Assert.Contains("您的魔豆余额不足，购买失败", screen);
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
             Click(session, Popup + "ConfirmationView/SingleBtn");
             Click(session, Back);
 
             Android.Device.SetPurchased("2002", true);
-            screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js");
+            Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "InfoText | text");
+            screen = Until(session, text => !text.Contains("PurchaseBtn"));
             Assert.Contains("Online360MovieDetailView/PlayBtn", screen);
             Assert.DoesNotContain("PurchaseBtn", screen);
         }
@@ -178,15 +170,14 @@ namespace Games.Tests
         public void OperationTypeTwoPlaysOnlyAfterTheDownloadAndOtherTypesOnlyStream()
         {
             Player.Session session = Start();
-            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2003.js");
+            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2003.js", "InfoText | text");
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
             Assert.Contains("DownloadController/NormalBtn | BFButton[Clickable=true", screen);
             Click(session, Root + "Online360MovieDetailView/DownloadController/NormalBtn");
-            session.Execute("wait 1");
-            Assert.Contains("Online360MovieDetailView/PlayBtn", session.Execute("screen"));
+            Assert.Contains("Online360MovieDetailView/PlayBtn", Until(session, text => text.Contains("Online360MovieDetailView/PlayBtn")));
             Click(session, Back);
 
-            screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2005.js");
+            screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2005.js", "InfoText | text");
             Assert.Contains("Online360MovieDetailView/PlayBtn", screen);
             Assert.DoesNotContain("DownloadController", screen);
         }
@@ -196,13 +187,14 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenPanoramaVideoPlayView");
-            string screen = Click(session, Tiles + "4");
+            string screen = Click(session, Tiles + "4", "立即查看直播");
             Assert.Contains("OnlineLiveDetailView/PlayBtn/Text | text \"立即查看直播\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
             Assert.Equal("1/detail/live/5001.js", player.Received[0].Data[0]);
             Click(session, Back);
 
-            screen = Open(session, "OpenLiveDetailView", "1/detail/live/5003.js");
+            screen = Open(session, "OpenLiveDetailView", "1/detail/live/5003.js", "观看直播回放");
+            session.Execute("wait 0.5");
             Assert.Contains("PlayBtn/Text | text \"观看直播回放\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
             Assert.Equal("长城日出360°", ((PanoramaDetailMoviePageVO)player.Received[1].Data[0]).data.title);
@@ -213,13 +205,13 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenPanoramaVideoPlayView");
-            string screen = Open(session, "OpenLiveDetailView", "1/detail/live/5002.js");
+            string screen = Open(session, "OpenLiveDetailView", "1/detail/live/5002.js", "等待直播开始");
             Assert.Contains("PlayBtn | BFButton[Clickable=false", screen);
             Assert.Contains("PlayBtn/Text | text \"等待直播开始\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
             Click(session, Back);
 
-            screen = Open(session, "OpenLiveDetailView", "1/detail/live/5004.js");
+            screen = Open(session, "OpenLiveDetailView", "1/detail/live/5004.js", "直播已结束");
             Assert.Contains("PlayBtn | BFButton[Clickable=false", screen);
             Assert.Contains("PlayBtn/Text | text \"直播已结束\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
@@ -230,10 +222,10 @@ namespace Games.Tests
         public void C4PanoramaPictureShowsItsLabelsAndOpensThePicturePlayer()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "2");
+            string screen = Click(session, Tiles + "2", "InfoText | text");
             Assert.Contains("PanoramaPictureDetailView/TitleText | text \"桂林山水全景\"", screen);
             Assert.Contains("全景图片 / 0.1M / 全景工作室", screen);
-            screen = Click(session, Root + "PanoramaPictureDetailView/PlayBtn");
+            screen = Click(session, Root + "PanoramaPictureDetailView/PlayBtn", Root + "PicturePlayView");
             Assert.Contains(Root + "PicturePlayView", screen);
         }
 
@@ -241,12 +233,11 @@ namespace Games.Tests
         public void C5RoamDownloadsTheTourThenOpensItFromTheDevice()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "3");
+            string screen = Click(session, Tiles + "3", "InfoText | text");
             Assert.Contains("全景漫游 / 0.1M / 全景工作室", screen);
             Assert.DoesNotContain("DownloadController/OpenBtn", screen);
-            Click(session, Root + "PanoramaRoamDetailView/DownloadController/NormalBtn");
-            session.Execute("wait 1");
-            screen = Click(session, Root + "PanoramaRoamDetailView/DownloadController/OpenBtn");
+            Click(session, Root + "PanoramaRoamDetailView/DownloadController/NormalBtn", "DownloadController/OpenBtn");
+            screen = Click(session, Root + "PanoramaRoamDetailView/DownloadController/OpenBtn", "panos/1.png");
             Assert.Contains(Root + "PicturePlayView", screen);
             Assert.Contains("panos/1.png", screen);
         }
@@ -255,13 +246,13 @@ namespace Games.Tests
         public void C6GameShowsItsScreenshotsInTheGallery()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "5");
+            string screen = Click(session, Tiles + "5", "ContentItem2 | texture");
             Assert.Contains("GameDetailView/TypeText | text \"单手柄 , 头控    星游工作室    冒险\"", screen);
             Assert.Contains("TextureList/ContentItem1 | texture " + Program.ServerUri + "images/banner.png", screen);
 
-            screen = Click(session, Root + "GameDetailView/TextureList/ContentItem1");
+            screen = Click(session, Root + "GameDetailView/TextureList/ContentItem1", "TopicPopView/BigDetailIcon | texture");
             Assert.Contains("TopicPopView/BigDetailIcon | texture " + Program.ServerUri + "images/banner.png", screen);
-            screen = Click(session, Popup + "TopicPopView/RightBtn");
+            screen = Click(session, Popup + "TopicPopView/RightBtn", "images/icon.png");
             Assert.Contains("TopicPopView/BigDetailIcon | texture " + Program.ServerUri + "images/icon.png", screen);
             Assert.DoesNotContain("TopicPopView/RightBtn", screen);
             screen = Click(session, Popup + "TopicPopView/CloseBtn");
@@ -272,8 +263,8 @@ namespace Games.Tests
         public void AGalleryOfOnePictureShowsNoArrows()
         {
             Player.Session session = Start();
-            Click(session, Tiles + "6");
-            string screen = Click(session, Root + "GameDetailView/TextureList/ContentItem0");
+            Click(session, Tiles + "6", "ContentItem0 | texture");
+            string screen = Click(session, Root + "GameDetailView/TextureList/ContentItem0", "TopicPopView/BigDetailIcon | texture");
             Assert.Contains("TopicPopView/BigDetailIcon", screen);
             Assert.DoesNotContain("LeftBtn", screen);
             Assert.DoesNotContain("RightBtn", screen);
@@ -283,10 +274,9 @@ namespace Games.Tests
         public void C6GameDownloadsThenAsksToInstall()
         {
             Player.Session session = Start();
-            Click(session, Tiles + "5");
-            Click(session, Root + "GameDetailView/DownloadController/NormalBtn");
-            session.Execute("wait 1");
-            string screen = Click(session, Root + "GameDetailView/DownloadController/InstallBtn");
+            Click(session, Tiles + "5", "TypeText | text");
+            Click(session, Root + "GameDetailView/DownloadController/NormalBtn", "DownloadController/InstallBtn");
+            string screen = Click(session, Root + "GameDetailView/DownloadController/InstallBtn", "InstallConfirmView");
             Assert.Contains(Popup + "InstallConfirmView", screen);
             Assert.Equal("6001", App.UIMgr.GetTopStackView().HorizonalVersionData.jaData.resId);
             Click(session, Popup + "InstallConfirmView/OkBtn");
@@ -296,8 +286,8 @@ namespace Games.Tests
         public void C7DescriptionPopupShowsTheWholeTextAndCloseRunsTheCallback()
         {
             Player.Session session = Start();
-            Click(session, Tiles + "0");
-            string screen = Click(session, Root + "OnlineMovieDetailView/MoveInfoBtn");
+            Click(session, Tiles + "0", "RealTitleText | text");
+            string screen = Click(session, Root + "OnlineMovieDetailView/MoveInfoBtn", "OnlineDespDetailPopView/TitleText");
             Assert.Contains("OnlineDespDetailPopView/TitleText | text \"星际远航\"", screen);
             Assert.Contains("寻找新的家园。画面清晰", screen);
             Click(session, Popup + "OnlineDespDetailPopView/CloseBtn");

@@ -15,37 +15,6 @@ namespace Games.Tests
         private const string Channel = "MainCanvas/ViewRoot/HomeVideoView/";
         private const string Market = "MainCanvas/ViewRoot/HomeMarketView/";
 
-        /// <summary>
-        /// Records the notifications it lists with their arguments, beside the program's own
-        /// actions.
-        /// </summary>
-        private class Recorder : BaseViewAction
-        {
-            private List<string> _names;
-            public List<NotificationData> Received = new List<NotificationData>();
-
-            public Recorder(params string[] names)
-            {
-                _names = new List<string>(names);
-                App.Notifier.RegisterAction(this);
-            }
-
-            public override void HandleNotification(NotificationData notification)
-            {
-                Received.Add(notification);
-            }
-
-            public override List<string> ListNotificationString()
-            {
-                return _names;
-            }
-
-            public object Arg(int index, int argIndex = 0)
-            {
-                return ((object[])Received[index].Data)[argIndex];
-            }
-        }
-
         private static string Run(Player.Session session, string command, float wait = 0.5f)
         {
             session.Execute(command);
