@@ -271,7 +271,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void C6GameDownloadsThenAsksToInstall()
+        public void C6GameDownloadsThenAsksToInstallAndAnInstalledGameStarts()
         {
             Player.Session session = Start();
             Click(session, Tiles + "5", "TypeText | text");
@@ -280,6 +280,12 @@ namespace Games.Tests
             Assert.Contains(Popup + "InstallConfirmView", screen);
             Assert.Equal("6001", App.UIMgr.GetTopStackView().HorizonalVersionData.jaData.resId);
             Click(session, Popup + "InstallConfirmView/OkBtn");
+            Click(session, Back);
+
+            Android.Device.InstallPackage("com.vrlauncher.app6001", true);
+            Click(session, Tiles + "5", "DownloadController/OpenBtn");
+            Click(session, Root + "GameDetailView/DownloadController/OpenBtn");
+            Assert.Contains("startPlayApk com.vrlauncher.app6001", Android.Device.Messages);
         }
 
         [Fact]
