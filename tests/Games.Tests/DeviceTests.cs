@@ -208,6 +208,76 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void TheFirmwareHintNamesTheFirmwareAndOnlyAnUnforcedOneCanBeDeclined()
+        {
+            Player.Session session = Program.Start();
+            App.Notifier.SendNotification("OpenFirewareUpdateHintView", 1, 3);
+            string screen = session.Execute("screen");
+            Assert.Contains("检测到新的头戴设备固件版本（传感器设备）立即升级", screen);
+            Assert.DoesNotContain("ConfirmationView/CancelBtn", screen);
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
+            Assert.Contains("updateFireware type 1 forced True", Android.Device.Messages);
+
+            App.Notifier.SendNotification("OpenFirewareUpdateHintView", 2, 4);
+            Assert.Contains("检测到新的头戴设备固件版本（输入设备）是否升级？", session.Execute("screen"));
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/CancelBtn");
+            Assert.Contains("recordFirewareVersion MCU 1 BLE 1", Android.Device.Messages);
+        }
+
+        [Fact]
+        public void AnInstalledGameStartsFromTheDownloadedTab()
+        {
+            Player.Session session = OpenLocalPage(Storage(), () => Android.Device.InstallPackage("com.example.game6002", true));
+            Services.DownloadService.StartDownload(Download("6002", 7, "images/icon.png"));
+            session.Execute("wait 0.5");
+            session.Execute("click " + Local + "LeftView/DownloadedBtn");
+            session.Execute("wait 0.3");
+            Open(session, "Downloaded/Item0");
+            Assert.Contains("startPlayApk com.example.game6002", Android.Device.Messages);
+        }
+
+        private class ProgressWatcher : IObserver
+        {
+            public Dictionary<string, DownloadingData> Progress;
+            public List<string> Finished = new List<string>();
+
+            public void OnUpdate(object obj)
+            {
+                Progress = new Dictionary<string, DownloadingData>((Dictionary<string, DownloadingData>)obj);
+            }
+
+            public void OnFinish(object obj)
+            {
+                Finished.Add(((DownLoadCompletedData)obj).res_id);
+            }
+        }
+
+        [Fact]
+        public void TheProgressTableHoldsTheRunningDownloadsAndAFinishedOneLeavesItForTheDownloadedState()
+        {
+            Player.Session session = Program.Start(() => Android.Device.StorageFolder = Storage());
+            ProgressWatcher watcher = new ProgressWatcher();
+            DownloadProgressSubject.Instance.Attach(watcher);
+            DownloadData slow = Download("2001", 1, "media/download.mp4");
+            DownloadData quick = Download("2002", 1, "images/icon.png");
+            Services.DownloadService.StartDownload(slow);
+            session.Execute("wait 0.3");
+            Services.DownloadService.StartDownload(quick);
+            session.Execute("wait 0.5");
+            DownloadProgressSubject.Instance.Detach(watcher);
+
+            Assert.Equal(new[] { "2002" }, watcher.Finished);
+            Assert.Equal(new[] { "2001" }, new List<string>(watcher.Progress.Keys));
+            Assert.InRange(watcher.Progress["2001"].download_progress, 1, 99);
+            Assert.Equal(DownloadStateType.Downloaded, Services.DownloadService.GetDownloadState(1, "2002", quick.title, quick.download_url));
+
+            Services.DownloadService.PauseDownload(slow);
+            Services.DownloadService.DeleteDownload(quick);
+            Assert.Equal(DownloadStateType.Pause, Services.DownloadService.GetDownloadState(1, "2001", slow.title, slow.download_url));
+            Assert.Equal(DownloadStateType.Unload, Services.DownloadService.GetDownloadState(1, "2002", quick.title, quick.download_url));
+        }
+
+        [Fact]
         public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
         {
             Player.Session session = OpenLocalPage(Storage("a.mp4"));
