@@ -119,6 +119,7 @@ namespace Games.Tests
 
             Click(session, Root + "Online360MovieDetailView/PlayBtn");
             Assert.IsType<PanoramaDetailMoviePageVO>(player.Received[0].Data[0]);
+            Click(session, "MainCanvas/ViewRoot/PanoramaVideoPlayView/ButtonPanel/BackBtn");
 
             // C8: the device reports the finished download and the page plays the local file.
             Click(session, Root + "Online360MovieDetailView/DownloadController/NormalBtn");
@@ -191,6 +192,7 @@ namespace Games.Tests
             Assert.Contains("OnlineLiveDetailView/PlayBtn/Text | text \"立即查看直播\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
             Assert.Equal("1/detail/live/5001.js", player.Received[0].Data[0]);
+            Click(session, "MainCanvas/ViewRoot/PanoramaVideoPlayView/ButtonPanel/BackBtn");
             Click(session, Back);
 
             screen = Open(session, "OpenLiveDetailView", "1/detail/live/5003.js", "观看直播回放");

@@ -306,6 +306,8 @@ namespace Games.Tests
             Assert.Contains(Rows + "Local/Item2/nameText | text \"c_cube\"", session.Execute("screen"));
 
             Open(session, "Local/Item2");
+            session.Execute("click MainCanvas/ViewRoot/PanoramaVideoPlayView/ButtonPanel/BackBtn");
+            session.Execute("wait 0.3");
             Open(session, "Local/Item0");
             Assert.Equal(new[] { "OpenPanoramaVideoPlayView", "OpenVideoPlayView" }, players.Received.ConvertAll(n => n.Name));
             Assert.Equal(Path.Combine(storage, "a.mp4"), ((LocalVideoVO)((object[])players.Received[1].Data)[0]).mVideoData.videoPath);
