@@ -73,7 +73,7 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenVideoPlayView");
-            string screen = Click(session, Tiles + "0", "BigDetailIcon | texture");
+            string screen = Click(session, Tiles + "0", "BigDetailIcon | texture http");
             Assert.Contains("OnlineMovieDetailView/RealTitleText | text \"星际远航\"", screen);
             Assert.Contains("导演 : 李远", screen);
             Assert.Contains("主演 : 王星, 赵航", screen);
