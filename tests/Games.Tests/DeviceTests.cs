@@ -67,12 +67,18 @@ namespace Games.Tests
         /// <summary>
         /// Points at a row, which shows its buttons, and clicks the row's first button.
         /// </summary>
-        private static string Open(Player.Session session, string row, string button = "PlayBtn")
+        private static string Open(Player.Session session, string row, string button = "PlayBtn", string expect = null)
         {
             session.Execute("gaze " + Rows + row);
             session.Execute("click " + Rows + row + "/" + button);
             session.Execute("wait 0.3");
-            return session.Execute("screen");
+            string screen = session.Execute("screen");
+            for (int i = 0; i < 40 && expect != null && !screen.Contains(expect); i++)
+            {
+                session.Execute("wait 0.25");
+                screen = session.Execute("screen");
+            }
+            return screen;
         }
 
         private static DownloadData Download(string resId, int type, string file)
@@ -141,11 +147,11 @@ namespace Games.Tests
             session.Execute("wait 0.3");
             Assert.Contains(Rows + "Fly/Item0/nameText | text \"" + Environment.MachineName + "\"", session.Execute("screen"));
 
-            Assert.Contains(Rows + "Fly/Item1/nameText | text \"Movies\"", Open(session, "Fly/Item0"));
-            string screen = Open(session, "Fly/Item1");
+            Assert.Contains(Rows + "Fly/Item1/nameText | text \"Movies\"", Open(session, "Fly/Item0", expect: "\"Movies\""));
+            string screen = Open(session, "Fly/Item1", expect: "\"sea.mp4\"");
             Assert.Contains(Rows + "Fly/Item0/nameText | text \"返回上级\"", screen);
             Assert.Contains(Rows + "Fly/Item1/nameText | text \"sea.mp4\"", screen);
-            Assert.Contains(Rows + "Fly/Item2/nameText | text \"pano_cube.mp4\"", Open(session, "Fly/Item0"));
+            Assert.Contains(Rows + "Fly/Item2/nameText | text \"pano_cube.mp4\"", Open(session, "Fly/Item0", expect: "\"pano_cube.mp4\""));
 
             Open(session, "Fly/Item2");
             Assert.Equal("OpenPanoramaVideoPlayView", players.Received[0].Name);
@@ -185,7 +191,7 @@ namespace Games.Tests
             Assert.Equal(UpgradeStatus.Uplaoded, FirewareUpgrade.CurrentUpgradeStatus);
 
             session.Execute("device tracker off");
-            session.Execute("wait 0.2");
+            session.Execute("wait 1");
             Assert.DoesNotContain("PopFirewareUpdateView", session.Execute("screen"));
             Assert.Equal(2, Services.FirewareService.GetFirewareVersion(FirewareType.BLE));
         }

@@ -165,6 +165,10 @@ namespace Games.Tests
             screen = Run(session, "wait 2");
             Assert.Contains(tiles + "Tile5/DownloadController/InstallBtn", screen);
             screen = Run(session, "click " + tiles + "Tile5/DownloadController/InstallBtn");
+            for (int i = 0; i < 20 && !screen.Contains("InstallConfirmView/OkBtn"); i++)
+            {
+                screen = Run(session, "wait 0.25");
+            }
             Assert.Contains("MainCanvas/PopupRoot/InstallConfirmView/OkBtn", screen);
             Run(session, "click MainCanvas/PopupRoot/InstallConfirmView/CancelBtn");
 

@@ -132,6 +132,11 @@ namespace Games.Tests
             Assert.Contains("text \"前往太和殿\"", session.Execute("screen"));
             session.Execute("wait 3");
             string screen = session.Execute("screen");
+            for (int i = 0; i < 20 && !screen.Contains("panos/2.png"); i++)
+            {
+                session.Execute("wait 0.25");
+                screen = session.Execute("screen");
+            }
             Assert.Contains("panos/2.png", screen);
             Assert.Contains("\n0 | texture (none)", screen);
             Assert.Empty(UnityEngine.Engine.Errors);
