@@ -167,7 +167,7 @@ namespace Games.Tests
             screen = Run(session, "click " + tiles + "Tile5/DownloadController/InstallBtn");
             for (int i = 0; i < 20 && !screen.Contains("InstallConfirmView/OkBtn"); i++)
             {
-                screen = Run(session, "wait 0.25");
+                screen = Run(session, i % 4 == 3 ? "click " + tiles + "Tile5/DownloadController/InstallBtn" : "wait 0.25");
             }
             Assert.Contains("MainCanvas/PopupRoot/InstallConfirmView/OkBtn", screen);
             Run(session, "click MainCanvas/PopupRoot/InstallConfirmView/CancelBtn");
