@@ -39,7 +39,7 @@ namespace Games.Tests
             item.url = new CommonNavItemUrlVO();
             item.url.contents = url;
             App.Notifier.SendNotification(notification, item);
-            return Until(session, screen => screen.Contains(expect));
+            return Program.Until(session, screen => screen.Contains(expect));
         }
 
         /// <summary>
@@ -49,23 +49,7 @@ namespace Games.Tests
         {
             session.Execute("click " + path);
             session.Execute("gaze none");
-            return Until(session, screen => expect == null || screen.Contains(expect));
-        }
-
-        /// <summary>
-        /// The screen once done says so, after half a second at least and ten at most, as the
-        /// replies come in.
-        /// </summary>
-        private static string Until(Player.Session session, System.Func<string, bool> done)
-        {
-            session.Execute("wait 0.5");
-            string screen = session.Execute("screen");
-            for (int i = 0; i < 40 && !done(screen); i++)
-            {
-                session.Execute("wait 0.25");
-                screen = session.Execute("screen");
-            }
-            return screen;
+            return Program.Until(session, screen => expect == null || screen.Contains(expect));
         }
 
         [Fact]
@@ -112,7 +96,7 @@ namespace Games.Tests
         {
             Player.Session session = Start();
             Recorder player = new Recorder("OpenPanoramaVideoPlayView");
-            string screen = Click(session, Tiles + "1", "InfoText | text");
+            string screen = Click(session, Tiles + "1", "InfoText | text \"全");
             Assert.Contains("Online360MovieDetailView/TitleText | text \"长城日出360°\"", screen);
             Assert.Contains("全景视频 / 00:02:05 / 0.1M / 全景工作室", screen);
             Assert.DoesNotContain("PurchaseBtn", screen);
@@ -123,7 +107,7 @@ namespace Games.Tests
 
             // C8: the device reports the finished download and the page plays the local file.
             Click(session, Root + "Online360MovieDetailView/DownloadController/NormalBtn");
-            screen = Until(session, text => !text.Contains("DownloadController"));
+            screen = Program.Until(session, text => !text.Contains("DownloadController"));
             Assert.DoesNotContain("DownloadController", screen);
             Click(session, Root + "Online360MovieDetailView/PlayBtn");
             LocalVideoVO local = (LocalVideoVO)player.Received[1].Data[0];
@@ -161,8 +145,8 @@ namespace Games.Tests
             Click(session, Back);
 
             Android.Device.SetPurchased("2002", true);
-            Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "InfoText | text");
-            screen = Until(session, text => !text.Contains("PurchaseBtn"));
+            Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "TitleText | text \"极限滑雪360°\"");
+            screen = Program.Until(session, text => !text.Contains("PurchaseBtn"));
             Assert.Contains("Online360MovieDetailView/PlayBtn", screen);
             Assert.DoesNotContain("PurchaseBtn", screen);
         }
@@ -171,14 +155,14 @@ namespace Games.Tests
         public void OperationTypeTwoPlaysOnlyAfterTheDownloadAndOtherTypesOnlyStream()
         {
             Player.Session session = Start();
-            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2003.js", "InfoText | text");
+            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2003.js", "TitleText | text \"深海探秘360°\"");
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
             Assert.Contains("DownloadController/NormalBtn | BFButton[Clickable=true", screen);
             Click(session, Root + "Online360MovieDetailView/DownloadController/NormalBtn");
-            Assert.Contains("Online360MovieDetailView/PlayBtn", Until(session, text => text.Contains("Online360MovieDetailView/PlayBtn")));
+            Assert.Contains("Online360MovieDetailView/PlayBtn", Program.Until(session, text => text.Contains("Online360MovieDetailView/PlayBtn")));
             Click(session, Back);
 
-            screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2005.js", "InfoText | text");
+            screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2005.js", "TitleText | text \"草原奔马360°\"");
             Assert.Contains("Online360MovieDetailView/PlayBtn", screen);
             Assert.DoesNotContain("DownloadController", screen);
         }
@@ -224,7 +208,7 @@ namespace Games.Tests
         public void C4PanoramaPictureShowsItsLabelsAndOpensThePicturePlayer()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "2", "InfoText | text");
+            string screen = Click(session, Tiles + "2", "InfoText | text \"全");
             Assert.Contains("PanoramaPictureDetailView/TitleText | text \"桂林山水全景\"", screen);
             Assert.Contains("全景图片 / 0.1M / 全景工作室", screen);
             screen = Click(session, Root + "PanoramaPictureDetailView/PlayBtn", Root + "PicturePlayView");
@@ -235,7 +219,7 @@ namespace Games.Tests
         public void C5RoamDownloadsTheTourThenOpensItFromTheDevice()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "3", "InfoText | text");
+            string screen = Click(session, Tiles + "3", "InfoText | text \"全");
             Assert.Contains("全景漫游 / 0.1M / 全景工作室", screen);
             Assert.DoesNotContain("DownloadController/OpenBtn", screen);
             Click(session, Root + "PanoramaRoamDetailView/DownloadController/NormalBtn", "DownloadController/OpenBtn");

@@ -55,6 +55,31 @@ namespace Games.Tests
             return session;
         }
 
+        /// <summary>
+        /// The screen once done says so, after half a second at least and fifteen at
+        /// most: the replies of the server, the device and the players come in on their own time.
+        /// </summary>
+        public static string Until(Player.Session session, System.Func<string, bool> done)
+        {
+            session.Execute("wait 0.5");
+            string screen = session.Execute("screen");
+            for (int i = 0; i < 60 && !done(screen); i++)
+            {
+                session.Execute("wait 0.25");
+                screen = session.Execute("screen");
+            }
+            return screen;
+        }
+
+        /// <summary>
+        /// Runs the command and gives the screen once it holds expect.
+        /// </summary>
+        public static string Until(Player.Session session, string command, string expect)
+        {
+            session.Execute(command);
+            return Until(session, screen => screen.Contains(expect));
+        }
+
         private static void PointSettingAtFreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
