@@ -180,9 +180,9 @@ namespace Games.Tests
             Click(session, Back);
 
             screen = Open(session, "OpenLiveDetailView", "1/detail/live/5003.js", "观看直播回放");
-            session.Execute("wait 0.5");
             Assert.Contains("PlayBtn/Text | text \"观看直播回放\"", screen);
-            Click(session, Root + "OnlineLiveDetailView/PlayBtn");
+            session.Execute("click " + Root + "OnlineLiveDetailView/PlayBtn");
+            Program.Until(session, text => player.Received.Count > 1);
             Assert.Equal("长城日出360°", ((PanoramaDetailMoviePageVO)player.Received[1].Data[0]).data.title);
         }
 

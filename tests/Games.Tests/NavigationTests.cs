@@ -15,38 +15,38 @@ namespace Games.Tests
         private const string Channel = "MainCanvas/ViewRoot/HomeVideoView/";
         private const string Market = "MainCanvas/ViewRoot/HomeMarketView/";
 
-        private static string Run(Player.Session session, string command, float wait = 0.5f)
+        /// <summary>
+        /// Runs the command and gives the screen once it holds expect, or after half a second.
+        /// </summary>
+        private static string Run(Player.Session session, string command, string expect = null)
         {
             session.Execute(command);
-            session.Execute("wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            return session.Execute("screen");
+            return Program.Until(session, screen => expect == null || screen.Contains(expect));
         }
 
         [Fact]
         public void HeaderTabsOpenTheirPagesByClickAndByTheController()
         {
             Player.Session session = Program.Start();
-            string screen = Run(session, "click " + Head + "Tab1");
+            string screen = Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView");
             Assert.Contains(Channel + "ChannelColumnLeftView", screen);
             Assert.Contains(Head + "Tab1 | BFButton[Clickable=true _isSelectable=true", screen);
 
             App.Notifier.SendNotification("ClickHeadNavByIndex", 1);
-            session.Execute("wait 0.5");
-            screen = session.Execute("screen");
+            screen = Program.Until(session, text => text.Contains(Market + "MarketNavigationView"));
             Assert.Contains(Market + "MarketNavigationView", screen);
             Assert.Contains(Head + "Tab2 | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.Contains(Head + "Tab1 | BFButton[Clickable=true _isSelectable=false", screen);
 
             App.Notifier.SendNotification("ClickHeadNavByIndex", -1);
-            session.Execute("wait 0.5");
-            Assert.Contains(Channel + "ChannelColumnLeftView", session.Execute("screen"));
+            Assert.Contains(Channel + "ChannelColumnLeftView", Program.Until(session, text => text.Contains(Channel + "ChannelColumnLeftView")));
         }
 
         [Fact]
         public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
         {
             Player.Session session = Program.Start();
-            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1");
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1", "ListDetailsView/Item0/ListText");
             Assert.Contains("ListView/ListCategoryView/Btn0/Text | text \"全景视频\"", screen);
             Assert.Contains("ListView/ListDetailsView/Item0/ListText | text \"长城日出360°\"", screen);
 
@@ -54,7 +54,7 @@ namespace Games.Tests
             Assert.DoesNotContain("ViewRoot/ListView", screen);
             Assert.Contains(Recommand + "RecommandLeftView/Btn1", screen);
 
-            screen = Run(session, "click " + Recommand + "RecommandRightView/Btn8");
+            screen = Run(session, "click " + Recommand + "RecommandRightView/Btn8", "ViewRoot/UserInformationView");
             Assert.Contains("ViewRoot/UserInformationView", screen);
         }
 
@@ -62,14 +62,14 @@ namespace Games.Tests
         public void MarketPageShowsItsLeftColumnTopBarAndCategorySidebar()
         {
             Player.Session session = Program.Start();
-            string screen = Run(session, "click " + Head + "Tab2");
+            string screen = Run(session, "click " + Head + "Tab2", Market + "MarketNavigationView/Btn0/Text");
             Assert.Contains(Market + "ChannelColumnLeftView/Btn2/Text | text \"排行\"", screen);
             Assert.Contains(Market + "ChannelColumnLeftView/Btn0 | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.Contains(Market + "MarketNavigationView/Btn0/Text | text \"游戏\"", screen);
             Assert.Contains(Market + "MainDetailsView/NormalRoot", screen);
             Assert.DoesNotContain(Market + "MarketCategorySeriesView", screen);
 
-            screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2");
+            screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "MarketCategorySeriesView/Btn0/Text");
             Assert.Contains(Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"", screen);
         }
 
@@ -77,15 +77,15 @@ namespace Games.Tests
         public void RankingListPagesWithBadgesOnItsFirstPageOnly()
         {
             Player.Session session = Program.Start();
-            Run(session, "click " + Head + "Tab2");
-            string screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2");
+            Run(session, "click " + Head + "Tab2", Market + "ChannelColumnLeftView/Btn2");
+            string screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "ListDetailsView/Item5/RankImage");
             string list = Market + "ListDetailsView/";
             Assert.Contains(list + "Item0/ListText | text \"太空探险\"", screen);
             Assert.Contains(list + "Item5/RankImage", screen);
             Assert.Contains(list + "PageView/Page1/Text | text \"2\"", screen);
             Assert.DoesNotContain(list + "PageView/Page2", screen);
 
-            screen = Run(session, "click " + list + "PageView/NextBtn");
+            screen = Run(session, "click " + list + "PageView/NextBtn", list + "Item1/ListText | text \"虚拟画室\"");
             Assert.Contains(list + "Item1/ListText | text \"虚拟画室\"", screen);
             Assert.DoesNotContain(list + "Item2", screen);
             Assert.DoesNotContain("RankImage", screen);
@@ -96,19 +96,19 @@ namespace Games.Tests
         public void RightFilterNarrowsTheListAndAnotherOptionReplacesTheChoice()
         {
             Player.Session session = Program.Start();
-            Run(session, "click " + Head + "Tab1");
-            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1");
+            Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
             string list = Channel + "ListDetailsView/";
+            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1", list + "PageView/Page1");
             Assert.Contains(list + "PageView/Page1", screen);
 
-            screen = Run(session, "gaze " + list + "RightFilter/Item", 0.2f);
+            screen = Run(session, "gaze " + list + "RightFilter/Item", list + "RightFilter/Options/item0/Text");
             Assert.Contains(list + "RightFilter/Options/item0/Text | text \"自然\"", screen);
-            screen = Run(session, "click " + list + "RightFilter/Options/item0");
+            screen = Run(session, "click " + list + "RightFilter/Options/item0", list + "Item0/ListText | text \"雪山之巅360°\"");
             Assert.Contains(list + "Item0/ListText | text \"雪山之巅360°\"", screen);
             Assert.DoesNotContain("长城日出360°", screen);
             Assert.DoesNotContain(list + "PageView/Page0", screen);
 
-            screen = Run(session, "click " + list + "RightFilter/Options/item1");
+            screen = Run(session, "click " + list + "RightFilter/Options/item1", list + "Item0/ListText | text \"长城日出360°\"");
             Assert.Contains(list + "Item0/ListText | text \"长城日出360°\"", screen);
             Assert.DoesNotContain("雪山之巅360°", screen);
         }
@@ -119,13 +119,13 @@ namespace Games.Tests
             Player.Session session = Program.Start();
             Recorder recorder = new Recorder("OpenOnlineMovieDetailView");
             session.Execute("device network off");
-            string screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
+            string screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0", "当前网络不可用");
             Assert.Contains("当前网络不可用", screen);
             Assert.Empty(recorder.Received);
 
             Run(session, "click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
             session.Execute("device network on");
-            screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0");
+            screen = Run(session, "click " + Recommand + "MainDetailsView/NormalRoot/Tile0", "ViewRoot/OnlineMovieDetailView");
             Assert.Single(recorder.Received);
             Assert.Equal("星际远航", ((CommonListItemVO)recorder.Arg(0)).title);
             Assert.Contains("ViewRoot/OnlineMovieDetailView", screen);
@@ -136,39 +136,37 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             string topic = "MainCanvas/ViewRoot/TopicListView/";
-            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2");
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2", topic + "List/Item5/Text");
             Assert.Contains(topic + "TitleText | text \"海底世界专题\"", screen);
             Assert.Contains(topic + "List/Item5/Text | text \"海底隧道全景\"", screen);
 
-            screen = Run(session, "click " + topic + "PageView/Page1");
+            screen = Run(session, "click " + topic + "PageView/Page1", topic + "List/Item1/Text | text \"海洋馆漫游\"");
             Assert.Contains(topic + "List/Item1/Text | text \"海洋馆漫游\"", screen);
             Assert.DoesNotContain(topic + "List/Item2", screen);
 
-            screen = Run(session, "click " + topic + "MoreInfoBtn");
+            screen = Run(session, "click " + topic + "MoreInfoBtn", "PopupRoot/OnlineDespDetailPopView/ContentText");
             Assert.Contains("PopupRoot/OnlineDespDetailPopView/TitleText | text \"海底世界专题\"", screen);
             Assert.Contains("PopupRoot/OnlineDespDetailPopView/ContentText | text \"跟随镜头潜入深海", screen);
         }
 
-        [Fact(Skip = "Fails now and then in the whole suite, passes alone: order or timing dependence not yet found")]
+        [Fact]
         public void CardButtonsDownloadAndInstallOrPlayFromATileAndPaidItemsStayLocked()
         {
-            Player.Session session = Program.Start();
+            Player.Session session = Program.Start(() => Android.Device.StorageFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "games-tests-device-" + System.Guid.NewGuid().ToString("N")));
             Recorder recorder = new Recorder("OpenVideoPlayView");
             string tiles = Recommand + "MainDetailsView/NormalRoot/";
-            string screen = session.Execute("screen");
-            Assert.Contains(tiles + "Tile8/PaymentImageBg/Text | text \"30魔豆\"", screen);
+            string screen = Program.Until(session, text => text.Contains(tiles + "Tile8/PaymentImageBg/Text | text \"30魔豆\""));
             Assert.Contains(tiles + "Tile8/DownloadController/NormalBtn | BFButton[Clickable=false", screen);
             Assert.DoesNotContain(tiles + "Tile8/DownloadController/OpenBtn", screen);
 
             session.Execute("click " + tiles + "Tile5/DownloadController/NormalBtn");
             session.Execute("gaze MainCanvas/TopStatusView");
-            screen = Run(session, "wait 2");
+            screen = Program.Until(session, text => text.Contains(tiles + "Tile5/DownloadController/InstallBtn"));
             Assert.Contains(tiles + "Tile5/DownloadController/InstallBtn", screen);
-            screen = Run(session, "click " + tiles + "Tile5/DownloadController/InstallBtn");
-            for (int i = 0; i < 20 && !screen.Contains("InstallConfirmView/OkBtn"); i++)
-            {
-                screen = Run(session, i % 4 == 3 ? "click " + tiles + "Tile5/DownloadController/InstallBtn" : "wait 0.25");
-            }
+            // The cards are made again on the way back, from the device's state.
+            Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
+            Run(session, "click " + Head + "Tab0", tiles + "Tile5/DownloadController/InstallBtn");
+            screen = Run(session, "click " + tiles + "Tile5/DownloadController/InstallBtn", "InstallConfirmView/OkBtn");
             Assert.Contains("MainCanvas/PopupRoot/InstallConfirmView/OkBtn", screen);
             Run(session, "click MainCanvas/PopupRoot/InstallConfirmView/CancelBtn");
 
@@ -197,16 +195,16 @@ namespace Games.Tests
         public void ColumnEntriesRouteByTypeToTheListTheTilesOrTheTopic()
         {
             Player.Session session = Program.Start();
-            Run(session, "click " + Head + "Tab1");
-            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1");
+            Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
+            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1", Channel + "ListDetailsView/Item0");
             Assert.Contains(Channel + "ListDetailsView/Item0", screen);
             Assert.DoesNotContain(Channel + "MainDetailsView", screen);
 
-            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn0");
+            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn0", Channel + "MainDetailsView/BannerRoot");
             Assert.Contains(Channel + "MainDetailsView/BannerRoot", screen);
             Assert.DoesNotContain(Channel + "ListDetailsView", screen);
 
-            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn2");
+            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn2", "ViewRoot/TopicListView/TitleText");
             Assert.Contains("ViewRoot/TopicListView/TitleText | text \"海底世界专题\"", screen);
         }
 

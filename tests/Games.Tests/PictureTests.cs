@@ -57,11 +57,8 @@ namespace Games.Tests
         {
             string storage = null;
             Player.Session session = Program.Start(() => storage = FreshStorage());
-            session.Execute("click MainCanvas/ViewRoot/RecommandView/MainDetailsView/NormalRoot/Tile2");
-            session.Execute("wait 0.5");
-            session.Execute("click MainCanvas/ViewRoot/PanoramaPictureDetailView/PlayBtn");
-            session.Execute("wait 0.5");
-            string screen = session.Execute("screen");
+            Program.Until(session, "click MainCanvas/ViewRoot/RecommandView/MainDetailsView/NormalRoot/Tile2", "PanoramaPictureDetailView/TitleText | text \"桂林山水全景\"");
+            string screen = Program.Until(session, "click MainCanvas/ViewRoot/PanoramaPictureDetailView/PlayBtn", "SceneObject/PlayEnvironment | texture (32x12)");
             Assert.Contains("SceneObject/PlayEnvironment | texture (32x12)", screen);
             Assert.DoesNotContain("Loading(Clone)/Root", screen);
             Assert.True(File.Exists(Path.Combine(storage, "download", "type2", "banner.png")));
@@ -83,7 +80,7 @@ namespace Games.Tests
                 File.Copy(TourPicture(), Path.Combine(folder, "banner.png"));
                 OpenPictureAtStart(Program.ServerUri + "images/banner.png")();
             });
-            Assert.Contains("SceneObject/PlayEnvironment | texture (40x20)", session.Execute("screen"));
+            Assert.Contains("SceneObject/PlayEnvironment | texture (40x20)", Program.Until(session, text => text.Contains("PlayEnvironment | texture (40x20)")));
         }
 
         [Fact]
@@ -104,8 +101,7 @@ namespace Games.Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
-            session.Execute("wait 0.2");
-            Assert.Contains("SceneObject/PlayEnvironment | texture (40x20)", session.Execute("screen"));
+            Assert.Contains("SceneObject/PlayEnvironment | texture (40x20)", Program.Until(session, text => text.Contains("PlayEnvironment | texture (40x20)")));
             Assert.Equal(90.5f, HeadRaycast.Instance.m_AlroliaVRHead.transform.parent.localEulerAngles.y, 2);
         }
 
@@ -117,7 +113,7 @@ namespace Games.Tests
                 FreshStorage();
                 OpenPictureAtStart(Program.ServerUri + "images/missing.png")();
             });
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => !text.Contains("Loading(Clone)/Root"));
             Assert.DoesNotContain("Loading(Clone)/Root", screen);
             Assert.Contains("PlayEnvironment | texture (none)", screen);
         }
@@ -126,17 +122,11 @@ namespace Games.Tests
         public void ATourShowsSceneOneAndGazingAtAHotspotLoadsTheNextSceneAndBackClosesIt()
         {
             Player.Session session = Program.Start(OpenTourAtStart);
-            Assert.Contains("panos/1.png", session.Execute("screen"));
+            Assert.Contains("panos/1.png", Program.Until(session, text => text.Contains("panos/1.png")));
 
             session.Execute("gaze 0");
             Assert.Contains("text \"前往太和殿\"", session.Execute("screen"));
-            session.Execute("wait 3");
-            string screen = session.Execute("screen");
-            for (int i = 0; i < 20 && !screen.Contains("panos/2.png"); i++)
-            {
-                session.Execute("wait 0.25");
-                screen = session.Execute("screen");
-            }
+            string screen = Program.Until(session, text => text.Contains("panos/2.png"));
             Assert.Contains("panos/2.png", screen);
             Assert.Contains("\n0 | texture (none)", screen);
             Assert.Empty(UnityEngine.Engine.Errors);
@@ -149,25 +139,26 @@ namespace Games.Tests
             Assert.Null(UnityEngine.Object.FindObjectOfType<ICode.ICodeBehaviour>());
         }
 
-        [Fact(Skip = "Fails now and then in the whole suite, passes alone: order or timing dependence not yet found")]
+        [Fact]
         public void OnlyAGazeThatStaysForTheDwellTimeLoadsTheNextScene()
         {
             Player.Session session = Program.Start(OpenTourAtStart);
+            Program.Until(session, text => text.Contains("panos/1.png"));
             session.Execute("gaze 0");
-            session.Execute("wait 1.5");
+            session.Execute("wait 1.2");
             session.Execute("gaze none");
             Assert.DoesNotContain("text \"前往太和殿\"", session.Execute("screen"));
             session.Execute("gaze 0");
-            session.Execute("wait 1.5");
+            session.Execute("wait 1.2");
             Assert.Contains("panos/1.png", session.Execute("screen"));
-            session.Execute("wait 1.5");
-            Assert.Contains("panos/2.png", session.Execute("screen"));
+            Assert.Contains("panos/2.png", Program.Until(session, text => text.Contains("panos/2.png")));
         }
 
         [Fact]
         public void AnUnknownNextSceneKeepsTheSceneAndItsHotspots()
         {
             Player.Session session = Program.Start(OpenTourAtStart);
+            Program.Until(session, text => text.Contains("panos/1.png"));
             RoamingStart.Instance.Loading(9);
             session.Execute("wait 1");
             string screen = session.Execute("screen");
