@@ -63,13 +63,13 @@ namespace Games.Tests
             Assert.Same(second, App.UIMgr.GetTopStackView());
 
             App.UIMgr.CloseView();
-            session.Execute("wait 0.5");
+            string screen = Program.Until(session, text => text.Contains("TitleText | text \"星际远航\""));
 
             Assert.Same(home, App.UIMgr.GetTopStackView());
             Assert.True(home.viewPanel.activeSelf);
             Assert.Null(second.viewPanel);
             Assert.Equal("x", ((object[])action.Received[0].Data)[0]);
-            Assert.Contains("星际远航", session.Execute("screen"));
+            Assert.Contains("星际远航", screen);
         }
 
         [Fact]
@@ -77,12 +77,11 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start(() => Android.Device.SetHierarchy(
                 "[" + Level("443510") + "," + Level("443512") + "]"));
-            Assert.Contains("极速赛车", session.Execute("screen"));
+            Assert.Contains("极速赛车", Program.Until(session, text => text.Contains("极速赛车")));
 
             App.UIMgr.CloseView();
-            session.Execute("wait 1");
 
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("TitleText | text \"星际远航\""));
             Assert.Contains("星际远航", screen);
             Assert.DoesNotContain("极速赛车", screen);
         }

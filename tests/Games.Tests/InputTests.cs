@@ -63,7 +63,7 @@ namespace Games.Tests
             Assert.Equal(70, PublicService.GetVolumeCurrent());
             Assert.DoesNotContain("HeadCtrl/head/Container/click", screen);
 
-            session.Execute("wait 5");
+            session.Execute("wait 6");
             screen = session.Execute("screen");
             Assert.DoesNotContain(Popup, screen);
             Assert.Contains("HeadCtrl/head/Container/click", screen);
@@ -198,7 +198,10 @@ namespace Games.Tests
             Assert.Equal(50, PublicService.GetVolumeCurrent());
 
             Run(session, "device light off");
-            session.Execute("wait 3");
+            for (int i = 0; i < 60 && PublicService.GetBrightnessUser() != 128; i++)
+            {
+                session.Execute("wait 0.25");
+            }
             Assert.Equal(128, PublicService.GetBrightnessUser());
             Assert.Equal(leftMask, head.LeftCamera.cullingMask);
             Assert.Equal(1f, Time.timeScale);

@@ -14,7 +14,7 @@ namespace Games.Tests
 
         /// <summary>
         /// Opens the flat player as the movie detail page does: the detail, then the episode
-        /// number when one is given.
+        /// number when one is given; done once the video has its length and plays.
         /// </summary>
         private static void OpenMovie(Player.Session session, int? episode)
         {
@@ -29,7 +29,20 @@ namespace Games.Tests
                     App.Notifier.SendNotification("OpenVideoPlayView", vo);
                 }
             }, new VideoViewparam());
-            session.Execute("wait 2.5");
+            Program.Until(session, screen => screen.Contains(Flat + "Bottom/totalTimeText | text \"/00:10:00\"")
+                && !screen.Contains(Flat + "Tips/Loading"));
+        }
+
+        /// <summary>
+        /// Runs frames until done says so, fifteen seconds at most: the players answer on their
+        /// own time.
+        /// </summary>
+        private static void WaitUntil(Player.Session session, System.Func<bool> done)
+        {
+            for (int i = 0; i < 60 && !done(); i++)
+            {
+                session.Execute("wait 0.25");
+            }
         }
 
         private static OLVideoPlayerManager FlatPlayer()
@@ -63,7 +76,7 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             OpenMovie(session, null);
-            session.Execute("wait 1.5");
+            WaitUntil(session, () => FlatPlayer().GetCurrentPosition() >= 1500);
             session.Execute("click " + Flat + "Bottom/BackButton");
             session.Execute("wait 1");
             Assert.DoesNotContain(Flat, session.Execute("screen"));
@@ -83,7 +96,7 @@ namespace Games.Tests
             session.Execute("wait 1");
             int before = FlatPlayer().GetCurrentPosition();
             session.Execute("click " + Flat + "Bottom/commonPanel/QualityBtn/quality/node3");
-            session.Execute("wait 2.5");
+            WaitUntil(session, () => FlatPlayer().DecodeType == AlvoMex.BraneTroType.CPU_PLAYER);
             Assert.Equal("1080", FlatPlayer().CurQuality);
             Assert.Equal(AlvoMex.BraneTroType.CPU_PLAYER, FlatPlayer().DecodeType);
             Assert.InRange(FlatPlayer().GetCurrentPosition(), before, before + 4000);
@@ -104,17 +117,16 @@ namespace Games.Tests
             file.name = "trip";
             file.videoPath = Path.Combine(folder, "trip.mp4");
             App.Notifier.SendNotification("OpenVideoPlayView", new LocalVideoVO(file, new VideoViewparam()), null);
-            session.Execute("wait 2.5");
-            session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node1");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, "click " + Flat + "Bottom/commonPanel/SceneBtn/node1",
+                Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)/text | text \"English\"");
             Assert.Contains(Flat + "LeftMenu/MenuSubtitle/subList/nodeTemplate(Clone)/text | text \"无字幕\"", screen);
             Assert.Contains(Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)/text | text \"English\"", screen);
             Assert.Equal(new[] { "无字幕", "中文", Path.Combine(folder, "trip.srt") },
                 AlvoMex.SubTitleUtils.Instance.GetSubTitleList().ConvertAll(t => t.name));
 
             UnityEngine.GameObject.Find("MenuSubtitle").transform.Find("subList").GetChild(2).GetComponent<MenuSubItem>().OnClick();
-            session.Execute("wait 0.6");
-            Assert.Contains(Flat + "subTitleText | text \"第一句字幕\"", session.Execute("screen"));
+            screen = Program.Until(session, text => text.Contains(Flat + "subTitleText | text \"第一句字幕\""));
+            Assert.Contains(Flat + "subTitleText | text \"第一句字幕\"", screen);
         }
 
         [Fact]
@@ -123,12 +135,13 @@ namespace Games.Tests
             Player.Session session = Program.Start();
             OpenMovie(session, 1);
             session.Execute("click " + Flat + "Bottom/commonPanel/SceneBtn/node3");
-            session.Execute("wait 1");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains(Flat + "Ads/Panel0/RawImage | texture http://ads.example/images/banner.png")
+                && text.Contains(Flat + "Ads/Panel1/RawImage | texture http://ads.example/images/banner.png"));
             Assert.Contains(Flat + "Bottom/commonPanel/SceneBtn/Title | text \"豪华影院\"", screen);
             Assert.Contains(Flat + "Ads/Panel0/RawImage | texture http://ads.example/images/banner.png", screen);
             Assert.Contains(Flat + "Ads/Panel1/RawImage | texture http://ads.example/images/banner.png", screen);
             Assert.DoesNotContain(Flat + "Ads/Panel2", screen);
+            WaitUntil(session, () => Program.Ads.Impressions.Contains("ad=101") && Program.Ads.Impressions.Contains("ad=103"));
             Assert.Contains("ad=101", Program.Ads.Impressions);
             Assert.Contains("ad=103", Program.Ads.Impressions);
             Assert.Empty(UnityEngine.Engine.Errors);
@@ -145,7 +158,8 @@ namespace Games.Tests
             Player.Session session = Program.Start();
             App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo("1/detail/vr/2001.js",
                 vo => App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo), new VideoViewparam());
-            session.Execute("wait 3");
+            // The view unlocks its controls a frame after the player starts; a second of play is past that.
+            WaitUntil(session, () => UnityEngine.GameObject.Find("PanoramaVideoPlayView") != null && PanoramaPlayer().GetCurrentPosition() >= 1000);
             OLVideoPlayerManager player = PanoramaPlayer();
             Assert.Equal(VideoModelType.Mode_Sphere360, player.mModelType);
             Assert.Equal("1080", player.CurQuality);
@@ -153,7 +167,9 @@ namespace Games.Tests
 
             int before = player.GetCurrentPosition();
             session.Execute("key RightArrow");
-            session.Execute("wait 2.5");
+            // The position stays at the seek's target until the player has done the seek.
+            int target = player.GetCurrentPosition();
+            WaitUntil(session, () => player.GetCurrentPosition() != target);
             Assert.InRange(player.GetCurrentPosition(), before + 5000, before + 9000);
             Assert.Contains(Pano + "AllPanel/NormalObj/totalTimeText | text \"/00:05:00\"", session.Execute("screen"));
             Assert.Empty(UnityEngine.Engine.Errors);

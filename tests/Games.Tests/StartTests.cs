@@ -11,7 +11,8 @@ namespace Games.Tests
         public void StartShowsTheHeaderTabsAndTheRecommendTiles()
         {
             Player.Session session = Program.Start();
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("Tab2/Text | text \"商城\"")
+                && text.Contains("TitleText | text \"星际远航\"") && text.Contains("TitleText | text \"极限滑雪360°\""));
             foreach (string tab in new[] { "推荐", "频道", "商城", "本地" })
             {
                 Assert.Contains(tab, screen);
@@ -29,7 +30,7 @@ namespace Games.Tests
                 "[{\"type\":\"9\",\"subType\":\"27\",\"currentNavId\":\"443512\"," +
                 "\"headData\":{\"currentNavId\":\"443512\",\"headUrl\":\"1/nav-index.js\"}," +
                 "\"landscapeUrlBean\":{\"contents\":\"1/page_index/443512.js\",\"nav\":\"1/nav_block/443512.js\"}}]"));
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("极速赛车"));
             Assert.Contains("极速赛车", screen);
             Assert.DoesNotContain("星际远航", screen);
         }
@@ -38,7 +39,8 @@ namespace Games.Tests
         public void OfflineStartShowsTheNetworkPopupAndOkClosesIt()
         {
             Player.Session session = Program.Start(() => Android.Device.Set("network", "off"));
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("当前网络不可用")
+                && text.Contains("ViewRoot/HomeLocalView/LeftView/LocalBtn | BFButton[Clickable=true _isSelectable=true"));
             Assert.Contains("当前网络不可用", screen);
             Assert.Contains("MainHeadView/Tab3 | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.DoesNotContain("ViewRoot/RecommandView", screen);
@@ -56,14 +58,13 @@ namespace Games.Tests
                 Android.Device.Set("joystick", "on");
                 Android.Device.Set("network", "off");
             });
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("当头控小圆点对准目标对象时"));
             Assert.Contains("当头控小圆点对准目标对象时", screen);
             Assert.DoesNotContain("当前网络不可用", screen);
 
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/SingleBtn");
-            session.Execute("wait 0.2");
 
-            screen = session.Execute("screen");
+            screen = Program.Until(session, text => text.Contains("当前网络不可用"));
             Assert.DoesNotContain("当头控小圆点对准目标对象时", screen);
             Assert.Contains("当前网络不可用", screen);
         }
