@@ -81,6 +81,18 @@ namespace Games.Tests
             return screen;
         }
 
+        /// <summary>
+        /// Lets the program run until done holds, fifteen seconds at most: the device and the
+        /// players answer on their own time.
+        /// </summary>
+        private static void WaitFor(Player.Session session, Func<bool> done)
+        {
+            for (int i = 0; i < 60 && !done(); i++)
+            {
+                session.Execute("wait 0.25");
+            }
+        }
+
         private static DownloadData Download(string resId, int type, string file)
         {
             DownloadData data = new DownloadData();
@@ -101,21 +113,21 @@ namespace Games.Tests
             App.Notifier.RegisterAction(players);
             Services.DownloadService.StartDownload(Download("2001", 1, "media/download.mp4"));
             session.Execute("wait 0.2");
-            session.Execute("click " + Local + "LeftView/DownloadBtn");
-            session.Execute("wait 0.2");
-            Assert.Contains(Rows + "Download/Item0/nameText | text \"Title2001\"", session.Execute("screen"));
+            WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloading);
+            string row = Rows + "Download/Item0/nameText | text \"Title2001\"";
+            Assert.Contains(row, Program.Until(session, "click " + Local + "LeftView/DownloadBtn", row));
             Assert.Equal(DownloadStateType.Downloading, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
 
             session.Execute("gaze " + Rows + "Download/Item0");
             session.Execute("click " + Rows + "Download/Item0/PlayBtn");
             Assert.Equal(DownloadStateType.Pause, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
             session.Execute("click " + Rows + "Download/Item0/PlayBtn");
-            session.Execute("wait 3");
-            Assert.DoesNotContain(Rows + "Download/Item0", session.Execute("screen"));
+            WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloaded);
+            Assert.DoesNotContain(Rows + "Download/Item0", Program.Until(session, screen => !screen.Contains(Rows + "Download/Item0")));
 
-            session.Execute("click " + Local + "LeftView/DownloadedBtn");
-            session.Execute("wait 0.3");
+            Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title2001\"");
             Open(session, "Downloaded/Item0");
+            WaitFor(session, () => players.Received.Count > 0);
             LocalVideoVO video = (LocalVideoVO)((object[])players.Received[0].Data)[0];
             Assert.Equal(524288, new FileInfo(video.mVideoData.videoPath).Length);
         }
@@ -125,15 +137,14 @@ namespace Games.Tests
         {
             Player.Session session = OpenLocalPage(Storage());
             Services.DownloadService.StartDownload(Download("6001", 6, "images/icon.png"));
-            session.Execute("wait 0.5");
-            session.Execute("click " + Local + "LeftView/DownloadedBtn");
-            session.Execute("wait 0.3");
-            Open(session, "Downloaded/Item0");
+            WaitFor(session, () => Services.DownloadService.GetDownloadState(6, "6001", "Title6001", null) == DownloadStateType.Downloaded);
+            Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title6001\"");
+            Open(session, "Downloaded/Item0", expect: "InstallConfirmView/OkBtn");
             session.Execute("click MainCanvas/PopupRoot/InstallConfirmView/OkBtn");
             Assert.False(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
 
             session.Execute("device tracker off");
-            session.Execute("wait 0.2");
+            WaitFor(session, () => Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
             Assert.True(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
         }
 
@@ -143,9 +154,8 @@ namespace Games.Tests
             Player.Session session = OpenLocalPage(Storage());
             PlayerCatcher players = new PlayerCatcher();
             App.Notifier.RegisterAction(players);
-            session.Execute("click " + Local + "LeftView/FlyBtn");
-            session.Execute("wait 0.3");
-            Assert.Contains(Rows + "Fly/Item0/nameText | text \"" + Environment.MachineName + "\"", session.Execute("screen"));
+            string device = Rows + "Fly/Item0/nameText | text \"" + Environment.MachineName + "\"";
+            Assert.Contains(device, Program.Until(session, "click " + Local + "LeftView/FlyBtn", device));
 
             Assert.Contains(Rows + "Fly/Item1/nameText | text \"Movies\"", Open(session, "Fly/Item0", expect: "\"Movies\""));
             string screen = Open(session, "Fly/Item1", expect: "\"sea.mp4\"");
@@ -154,6 +164,7 @@ namespace Games.Tests
             Assert.Contains(Rows + "Fly/Item2/nameText | text \"pano_cube.mp4\"", Open(session, "Fly/Item0", expect: "\"pano_cube.mp4\""));
 
             Open(session, "Fly/Item2");
+            WaitFor(session, () => players.Received.Count > 0);
             Assert.Equal("OpenPanoramaVideoPlayView", players.Received[0].Name);
             Assert.Equal(Program.ServerUri + "fly/pano_cube.mp4", ((LocalVideoVO)((object[])players.Received[0].Data)[0]).mVideoData.videoPath);
         }
@@ -165,16 +176,14 @@ namespace Games.Tests
             session.Execute("device battery 20");
             session.Execute("device wifi 1");
             session.Execute("device joystick on");
-            session.Execute("wait 0.2");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("TopStatusView/Network/WifiGood") && text.Contains("TopStatusView/Mode/Joystick"));
             Assert.Contains("TopStatusView/Network/WifiGood", screen);
             Assert.Contains("TopStatusView/Mode/Joystick", screen);
             Assert.Equal(20f, UnityEngine.GameObject.Find("MainCanvas").transform.Find("TopStatusView/Battery").GetComponent<UnityEngine.UI.Slider>().value);
             Assert.DoesNotContain("当前网络不可用", screen);
 
             session.Execute("device network off");
-            session.Execute("wait 0.2");
-            screen = session.Execute("screen");
+            screen = Program.Until(session, text => text.Contains("TopStatusView/Network/None") && text.Contains("当前网络不可用"));
             Assert.Contains("TopStatusView/Network/None", screen);
             Assert.Contains("当前网络不可用", screen);
         }
@@ -183,16 +192,17 @@ namespace Games.Tests
         public void AnOfferedFirmwareUploadsWithItsProgressAndIsAppliedWhenTheHeadsetIsTakenOff()
         {
             Player.Session session = Program.Start(() => Android.Device.OfferFireware(2, 4));
-            Assert.Contains("检测到新的头戴设备固件版本（输入设备）是否升级？", session.Execute("screen"));
+            string offer = "检测到新的头戴设备固件版本（输入设备）是否升级？";
+            Assert.Contains(offer, Program.Until(session, screen => screen.Contains(offer)));
 
-            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
-            session.Execute("wait 3");
-            Assert.Contains("PopFirewareUpdateView/ProgressText | text \" 100%\"", session.Execute("screen"));
+            string uploaded = "PopFirewareUpdateView/ProgressText | text \" 100%\"";
+            Assert.Contains(uploaded, Program.Until(session, "click MainCanvas/PopupRoot/ConfirmationView/OkBtn", uploaded));
             Assert.Equal(UpgradeStatus.Uplaoded, FirewareUpgrade.CurrentUpgradeStatus);
 
+            // The headset holds the firmware once its upload has ended, a moment after the last report.
+            WaitFor(session, () => !Services.FirewareService.GetUpgrageProgress(FirewareType.BLE));
             session.Execute("device tracker off");
-            session.Execute("wait 1");
-            Assert.DoesNotContain("PopFirewareUpdateView", session.Execute("screen"));
+            Assert.DoesNotContain("PopFirewareUpdateView", Program.Until(session, screen => !screen.Contains("PopFirewareUpdateView")));
             Assert.Equal(2, Services.FirewareService.GetFirewareVersion(FirewareType.BLE));
         }
 
@@ -200,15 +210,12 @@ namespace Games.Tests
         public void TheLocalListShowsSixRowsAPageAndSortsBySizeLargestFirst()
         {
             Player.Session session = OpenLocalPage(Storage("a.mp4", "b.mp4", "c.mp4", "d.mp4", "e.mp4", "f.mp4", "g.mp4", "h.mp4"));
-            session.Execute("click " + Local + "PageView/NextBtn");
-            session.Execute("wait 0.2");
-            string screen = session.Execute("screen");
+            Program.Until(session, text => text.Contains(Rows + "Local/Item0/nameText | text \"h\""));
+            string screen = Program.Until(session, "click " + Local + "PageView/NextBtn", Rows + "Local/Item1/nameText | text \"a\"");
             Assert.Contains(Rows + "Local/Item1/nameText | text \"a\"", screen);
             Assert.DoesNotContain(Rows + "Local/Item2", screen);
 
-            session.Execute("click " + Local + "CategoryView/SortBySizeBtn");
-            session.Execute("wait 0.2");
-            screen = session.Execute("screen");
+            screen = Program.Until(session, "click " + Local + "CategoryView/SortBySizeBtn", Rows + "Local/Item0/nameText | text \"h\"");
             Assert.Contains(Rows + "Local/Item0/nameText | text \"h\"", screen);
             Assert.Contains(Rows + "Local/Item5/nameText | text \"c\"", screen);
         }
@@ -235,10 +242,10 @@ namespace Games.Tests
         {
             Player.Session session = OpenLocalPage(Storage(), () => Android.Device.InstallPackage("com.example.game6002", true));
             Services.DownloadService.StartDownload(Download("6002", 7, "images/icon.png"));
-            session.Execute("wait 0.5");
-            session.Execute("click " + Local + "LeftView/DownloadedBtn");
-            session.Execute("wait 0.3");
+            WaitFor(session, () => Services.DownloadService.GetDownloadState(7, "6002", "Title6002", null) == DownloadStateType.Downloaded);
+            Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title6002\"");
             Open(session, "Downloaded/Item0");
+            WaitFor(session, () => Android.Device.Messages.Contains("startPlayApk com.example.game6002"));
             Assert.Contains("startPlayApk com.example.game6002", Android.Device.Messages);
         }
 
@@ -269,7 +276,8 @@ namespace Games.Tests
             Services.DownloadService.StartDownload(slow);
             session.Execute("wait 0.3");
             Services.DownloadService.StartDownload(quick);
-            session.Execute("wait 0.5");
+            WaitFor(session, () => watcher.Finished.Contains("2002") && watcher.Progress != null && !watcher.Progress.ContainsKey("2002")
+                && watcher.Progress.ContainsKey("2001") && watcher.Progress["2001"].download_progress > 0);
             DownloadProgressSubject.Instance.Detach(watcher);
 
             Assert.Equal(new[] { "2002" }, watcher.Finished);
@@ -287,13 +295,11 @@ namespace Games.Tests
         public void TheHeaderLocalTabOpensTheLocalPageWhoseTabsSwitchTheList()
         {
             Player.Session session = OpenLocalPage(Storage("a.mp4"));
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains(Rows + "Local/Item0/nameText | text \"a\""));
             Assert.Contains(Local + "LeftView/LocalBtn | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.Contains(Rows + "Local/Item0/nameText | text \"a\"", screen);
 
-            session.Execute("click " + Local + "LeftView/DownloadedBtn");
-            session.Execute("wait 0.3");
-            screen = session.Execute("screen");
+            screen = Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Text | text \"当前无内容\"");
             Assert.DoesNotContain(Rows + "Local/Item0", screen);
             Assert.Contains(Rows + "Text | text \"当前无内容\"", screen);
             Assert.Equal("34", App.UIMgr.GetTopStackView().HorizonalVersionData.subType);
@@ -306,26 +312,23 @@ namespace Games.Tests
             Player.Session session = OpenLocalPage(storage);
             PlayerCatcher players = new PlayerCatcher();
             App.Notifier.RegisterAction(players);
-            Assert.Contains(Rows + "Local/Item0/nameText | text \"a\"", session.Execute("screen"));
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"a\"", Program.Until(session, text => text.Contains(Rows + "Local/Item0/nameText | text \"a\"")));
 
             session.Execute("click " + Local + "CategoryView/SortByNameBtn");
             Assert.Contains(Rows + "Local/Item2/nameText | text \"c_cube\"", session.Execute("screen"));
 
-            Open(session, "Local/Item2");
-            session.Execute("click MainCanvas/ViewRoot/PanoramaVideoPlayView/ButtonPanel/BackBtn");
-            session.Execute("wait 0.3");
-            Open(session, "Local/Item0");
+            Open(session, "Local/Item2", expect: "MainCanvas/ViewRoot/PanoramaVideoPlayView");
+            Program.Until(session, "click MainCanvas/ViewRoot/PanoramaVideoPlayView/ButtonPanel/BackBtn", Rows + "Local/Item0/nameText | text \"a\"");
+            Open(session, "Local/Item0", expect: "MainCanvas/ViewRoot/VideoPlayView");
             Assert.Equal(new[] { "OpenPanoramaVideoPlayView", "OpenVideoPlayView" }, players.Received.ConvertAll(n => n.Name));
             Assert.Equal(Path.Combine(storage, "a.mp4"), ((LocalVideoVO)((object[])players.Received[1].Data)[0]).mVideoData.videoPath);
-            session.Execute("click MainCanvas/ViewRoot/VideoPlayView/Bottom/BackButton");
-            session.Execute("wait 1");
+            Program.Until(session, "click MainCanvas/ViewRoot/VideoPlayView/Bottom/BackButton", Rows + "Local/Item0/nameText | text \"a\"");
             session.Execute("gaze none");
 
-            Open(session, "Local/Item0", "DeleteBtn");
-            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/OkBtn");
-            session.Execute("wait 0.2");
+            Open(session, "Local/Item0", "DeleteBtn", "ConfirmationView/OkBtn");
+            string screen = Program.Until(session, "click MainCanvas/PopupRoot/ConfirmationView/OkBtn", Rows + "Local/Item0/nameText | text \"b\"");
             Assert.False(File.Exists(Path.Combine(storage, "a.mp4")));
-            Assert.Contains(Rows + "Local/Item0/nameText | text \"b\"", session.Execute("screen"));
+            Assert.Contains(Rows + "Local/Item0/nameText | text \"b\"", screen);
         }
     }
 }

@@ -53,8 +53,8 @@ namespace Games.Tests
             Player.Session session = StartWithHistory(11, () => Android.Device.SignIn(
                 "{\"uid\":\"7\",\"nickName\":\"小明\",\"logoUrl\":\"" + Program.ServerUri + "images/icon.png\"}"));
             session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
-            session.Execute("wait 0.5");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains(User + "LeftView/icon | texture " + Program.ServerUri + "images/icon.png")
+                && text.Contains(User + "CenterView/Item8/Text | text \"影片3\""));
 
             Assert.Contains(User + "LeftView/Text | text \"小明\"", screen);
             Assert.Contains(User + "LeftView/icon | texture " + Program.ServerUri + "images/icon.png", screen);
@@ -65,9 +65,8 @@ namespace Games.Tests
             Assert.Empty(Engine.Errors);
 
             session.Execute("gaze " + User + "CenterView/Item0");
-            session.Execute("click " + User + "CenterView/Item0/Play");
-            session.Execute("wait 1");
-            Assert.Contains("MainCanvas/ViewRoot/VideoPlayView/Bottom/nameText | text \"星际远航", session.Execute("screen"));
+            string title = "MainCanvas/ViewRoot/VideoPlayView/Bottom/nameText | text \"星际远航";
+            Assert.Contains(title, Program.Until(session, "click " + User + "CenterView/Item0/Play", title));
         }
 
         [Fact]
@@ -104,11 +103,9 @@ namespace Games.Tests
         public void AChosenSkinIsShownOnTheBackdropAndKeptAcrossARestart()
         {
             Player.Session session = Program.Start();
-            Assert.Contains("SceneObject/Skin | texture launch06", session.Execute("screen"));
+            Assert.Contains("SceneObject/Skin | texture launch06", Program.Until(session, text => text.Contains("SceneObject/Skin | texture launch06")));
             session.Execute("click MainCanvas/ViewRoot/RecommandView/RecommandRightView/Btn9");
-            session.Execute("click MainCanvas/ViewRoot/SkinPeelerView/Skin2/Btn");
-            session.Execute("wait 0.6");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, "click MainCanvas/ViewRoot/SkinPeelerView/Skin2/Btn", "SceneObject/Skin | texture familyCinema");
             Assert.Contains("SceneObject/Skin | texture familyCinema", screen);
             Assert.Contains("MainCanvas/ViewRoot/SkinPeelerView/Skin2/typeImage", screen);
             Assert.Equal(2, PlayerPrefs.GetInt("skin"));
@@ -116,8 +113,7 @@ namespace Games.Tests
             string dataRoot = Path.GetDirectoryName(Application.persistentDataPath);
             session.Quit();
             session = Player.Session.Start(dataRoot);
-            session.Execute("wait 1");
-            Assert.Contains("SceneObject/Skin | texture familyCinema", session.Execute("screen"));
+            Assert.Contains("SceneObject/Skin | texture familyCinema", Program.Until(session, text => text.Contains("SceneObject/Skin | texture familyCinema")));
             Assert.Empty(Engine.Errors);
         }
 
@@ -125,9 +121,9 @@ namespace Games.Tests
         public void TheKeypadTypesIntoTheNoteAndASavedNoteIsShownAgain()
         {
             Player.Session session = Program.Start();
-            App.Notifier.SendNotification("OpenNoteView");
-            session.Execute("wait 0.2");
             string keys = "MainCanvas/PersistentRoot/KeypadView/CommonKeyPadPanel/";
+            App.Notifier.SendNotification("OpenNoteView");
+            Program.Until(session, text => text.Contains(keys + "H"));
             session.Execute("click " + keys + "H");
             session.Execute("click " + keys + "I");
             session.Execute("click " + keys + "X");
@@ -140,8 +136,7 @@ namespace Games.Tests
             session.Execute("click MainCanvas/ViewRoot/NoteView/CloseBtn");
 
             App.Notifier.SendNotification("OpenNoteView");
-            session.Execute("wait 0.2");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, text => text.Contains("NoteView/InputField/ContentText | text \"hi") && text.Contains(keys + "H"));
             Assert.Contains("NoteView/InputField/ContentText | text \"hi<color=#727272FF>|</color>\"", screen);
             Assert.Contains(keys + "H", screen);
             Assert.Empty(Engine.Errors);
@@ -173,11 +168,8 @@ namespace Games.Tests
         public void HistoryPagesHoldNineRecordsAndTheLastPageHidesTheRest()
         {
             Player.Session session = StartWithHistory(11);
-            session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
-            session.Execute("wait 0.5");
-            session.Execute("click " + User + "PageView/NextBtn");
-            session.Execute("wait 0.5");
-            string screen = session.Execute("screen");
+            Program.Until(session, "click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn", User + "CenterView/Item8/Text | text \"影片3\"");
+            string screen = Program.Until(session, "click " + User + "PageView/NextBtn", User + "CenterView/Item1/Text | text \"影片1\"");
             Assert.Contains(User + "CenterView/Item0/Text | text \"影片2\"", screen);
             Assert.Contains(User + "CenterView/Item1/Text | text \"影片1\"", screen);
             Assert.Null(Line(screen, User + "CenterView/Item2/Text"));
@@ -188,8 +180,7 @@ namespace Games.Tests
         {
             Player.Session session = StartWithHistory(0, () => Android.UnityHistoryBusiness.writeToHistory(
                 "{\"type\":0,\"videoTitle\":\"本地片\",\"videoPlayUrl\":\"/sdcard/a.mp4\",\"playTimestamp\":1}"));
-            session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
-            session.Execute("wait 0.5");
+            Program.Until(session, "click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn", User + "CenterView/Item0/Text | text \"本地片\"");
             session.Execute("gaze " + User + "CenterView/Item0");
             session.Execute("click " + User + "CenterView/Item0/Play");
             session.Execute("click " + User + "CenterView/Item0/Play");
@@ -204,9 +195,7 @@ namespace Games.Tests
         public void AnEmptyHistoryShowsTheEmptyBackground()
         {
             Player.Session session = StartWithHistory(0);
-            session.Execute("click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn");
-            session.Execute("wait 0.5");
-            string screen = session.Execute("screen");
+            string screen = Program.Until(session, "click MainCanvas/BottomView/Common/PersonBtnLayout/PersonBtn", User + "CenterView/bg | sprite history_empty");
             Assert.Contains(User + "CenterView/bg | sprite history_empty", screen);
             Assert.Null(Line(screen, User + "CenterView/Item0/Text"));
         }
@@ -232,19 +221,16 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             App.Notifier.SendNotification("SkinPeeler", 3);
-            session.Execute("wait 0.6");
-            Assert.Contains("SceneObject/Skin | texture Theater", session.Execute("screen"));
+            Assert.Contains("SceneObject/Skin | texture Theater", Program.Until(session, text => text.Contains("SceneObject/Skin | texture Theater")));
             Assert.False(PlayerPrefs.HasKey("skin"));
 
             App.Notifier.SendNotification("SkinPeelerReset");
-            session.Execute("wait 0.6");
-            Assert.Contains("SceneObject/Skin | texture launch06", session.Execute("screen"));
+            Assert.Contains("SceneObject/Skin | texture launch06", Program.Until(session, text => text.Contains("SceneObject/Skin | texture launch06")));
 
             App.Notifier.SendNotification("SkinPeeler", 4);
-            session.Execute("wait 0.6");
+            Program.Until(session, text => text.Contains("SceneObject/Skin | texture bigScreen"));
             App.Notifier.SendNotification("SkinPeeler", 0, true);
-            session.Execute("wait 0.6");
-            Assert.Contains("SceneObject/Skin | texture launch06", session.Execute("screen"));
+            Assert.Contains("SceneObject/Skin | texture launch06", Program.Until(session, text => text.Contains("SceneObject/Skin | texture launch06")));
         }
 
         [Fact]
