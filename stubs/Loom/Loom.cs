@@ -80,6 +80,19 @@ public class Loom : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The holder lives as long as the program, and what was still queued ends with it.
+    /// </summary>
+    void OnDestroy()
+    {
+        lock (_lock)
+        {
+            _actions.Clear();
+            _delayed.Clear();
+        }
+        _timed.Clear();
+    }
+
     void Update()
     {
         Action[] now;
