@@ -280,7 +280,7 @@ public class BFScreenOutSide : IBFScreen {
     
     public override void Flip()
     {
-        if (ScreenWidth == 0 || ScreenWidth == 0)
+        if (ScreenWidth == 0 || ScreenHeight == 0)
         {
             return;
         }
@@ -301,7 +301,7 @@ public class BFScreenOutSide : IBFScreen {
 
     public override void FlipByAngle(int angle)
     {
-        if (ScreenWidth == 0 || ScreenWidth == 0)
+        if (ScreenWidth == 0 || ScreenHeight == 0)
         {
             return;
         }

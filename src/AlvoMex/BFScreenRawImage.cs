@@ -211,7 +211,7 @@ public class BFScreenRawImage : IBFScreen {
     
     public override void Flip()
     {
-        if (ScreenWidth == 0 || ScreenWidth == 0)
+        if (ScreenWidth == 0 || ScreenHeight == 0)
         {
             return;
         }
@@ -233,7 +233,7 @@ public class BFScreenRawImage : IBFScreen {
     
     public override void FlipByAngle(int angle)
     {
-        if (ScreenWidth == 0 || ScreenWidth == 0)
+        if (ScreenWidth == 0 || ScreenHeight == 0)
         {
             return;
         }
