@@ -16,12 +16,13 @@ namespace Games.Tests
         private const string Market = "MainCanvas/ViewRoot/HomeMarketView/";
 
         /// <summary>
-        /// Runs the command and gives the screen once it holds expect, or after half a second.
+        /// Runs the command and gives the screen once it holds all of expect, or after half a
+        /// second when nothing is expected: a page's parts come with different replies.
         /// </summary>
-        private static string Run(Player.Session session, string command, string expect = null)
+        private static string Run(Player.Session session, string command, params string[] expect)
         {
             session.Execute(command);
-            return Program.Until(session, screen => expect == null || screen.Contains(expect));
+            return Program.Until(session, screen => System.Array.TrueForAll(expect, screen.Contains));
         }
 
         [Fact]
@@ -46,7 +47,8 @@ namespace Games.Tests
         public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
         {
             Player.Session session = Program.Start();
-            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1", "ListDetailsView/Item0/ListText");
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn1", "ListView/ListCategoryView/Btn0/Text | text \"全景视频\"",
+                "ListView/ListDetailsView/Item0/ListText | text \"长城日出360°\"");
             Assert.Contains("ListView/ListCategoryView/Btn0/Text | text \"全景视频\"", screen);
             Assert.Contains("ListView/ListDetailsView/Item0/ListText | text \"长城日出360°\"", screen);
 
@@ -62,14 +64,15 @@ namespace Games.Tests
         public void MarketPageShowsItsLeftColumnTopBarAndCategorySidebar()
         {
             Player.Session session = Program.Start();
-            string screen = Run(session, "click " + Head + "Tab2", Market + "MarketNavigationView/Btn0/Text");
+            string screen = Run(session, "click " + Head + "Tab2", Market + "ChannelColumnLeftView/Btn2/Text | text \"排行\"",
+                Market + "MarketNavigationView/Btn0/Text | text \"游戏\"", Market + "MainDetailsView/NormalRoot");
             Assert.Contains(Market + "ChannelColumnLeftView/Btn2/Text | text \"排行\"", screen);
             Assert.Contains(Market + "ChannelColumnLeftView/Btn0 | BFButton[Clickable=true _isSelectable=true", screen);
             Assert.Contains(Market + "MarketNavigationView/Btn0/Text | text \"游戏\"", screen);
             Assert.Contains(Market + "MainDetailsView/NormalRoot", screen);
             Assert.DoesNotContain(Market + "MarketCategorySeriesView", screen);
 
-            screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "MarketCategorySeriesView/Btn0/Text");
+            screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"");
             Assert.Contains(Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"", screen);
         }
 
@@ -78,14 +81,16 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             Run(session, "click " + Head + "Tab2", Market + "ChannelColumnLeftView/Btn2");
-            string screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "ListDetailsView/Item5/RankImage");
             string list = Market + "ListDetailsView/";
+            string screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", list + "Item0/ListText | text \"太空探险\"",
+                list + "Item5/RankImage", list + "PageView/Page1/Text | text \"2\"");
             Assert.Contains(list + "Item0/ListText | text \"太空探险\"", screen);
             Assert.Contains(list + "Item5/RankImage", screen);
             Assert.Contains(list + "PageView/Page1/Text | text \"2\"", screen);
             Assert.DoesNotContain(list + "PageView/Page2", screen);
 
-            screen = Run(session, "click " + list + "PageView/NextBtn", list + "Item1/ListText | text \"虚拟画室\"");
+            screen = Run(session, "click " + list + "PageView/NextBtn", list + "Item1/ListText | text \"虚拟画室\"",
+                list + "PageView/Page1 | BFButton[Clickable=true _isSelectable=true");
             Assert.Contains(list + "Item1/ListText | text \"虚拟画室\"", screen);
             Assert.DoesNotContain(list + "Item2", screen);
             Assert.DoesNotContain("RankImage", screen);
@@ -103,7 +108,8 @@ namespace Games.Tests
 
             screen = Run(session, "gaze " + list + "RightFilter/Item", list + "RightFilter/Options/item0/Text");
             Assert.Contains(list + "RightFilter/Options/item0/Text | text \"自然\"", screen);
-            screen = Run(session, "click " + list + "RightFilter/Options/item0", list + "Item0/ListText | text \"雪山之巅360°\"");
+            session.Execute("click " + list + "RightFilter/Options/item0");
+            screen = Program.Until(session, text => text.Contains(list + "Item0/ListText | text \"雪山之巅360°\"") && !text.Contains(list + "PageView/Page0"));
             Assert.Contains(list + "Item0/ListText | text \"雪山之巅360°\"", screen);
             Assert.DoesNotContain("长城日出360°", screen);
             Assert.DoesNotContain(list + "PageView/Page0", screen);
@@ -136,7 +142,8 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             string topic = "MainCanvas/ViewRoot/TopicListView/";
-            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2", topic + "List/Item5/Text");
+            string screen = Run(session, "click " + Recommand + "RecommandLeftView/Btn2", topic + "TitleText | text \"海底世界专题\"",
+                topic + "List/Item5/Text | text \"海底隧道全景\"");
             Assert.Contains(topic + "TitleText | text \"海底世界专题\"", screen);
             Assert.Contains(topic + "List/Item5/Text | text \"海底隧道全景\"", screen);
 
@@ -196,15 +203,17 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
-            string screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn1", Channel + "ListDetailsView/Item0");
+            session.Execute("click " + Channel + "ChannelColumnLeftView/Btn1");
+            string screen = Program.Until(session, text => text.Contains(Channel + "ListDetailsView/Item0") && !text.Contains(Channel + "MainDetailsView"));
             Assert.Contains(Channel + "ListDetailsView/Item0", screen);
             Assert.DoesNotContain(Channel + "MainDetailsView", screen);
 
-            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn0", Channel + "MainDetailsView/BannerRoot");
+            session.Execute("click " + Channel + "ChannelColumnLeftView/Btn0");
+            screen = Program.Until(session, text => text.Contains(Channel + "MainDetailsView/BannerRoot") && !text.Contains(Channel + "ListDetailsView"));
             Assert.Contains(Channel + "MainDetailsView/BannerRoot", screen);
             Assert.DoesNotContain(Channel + "ListDetailsView", screen);
 
-            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn2", "ViewRoot/TopicListView/TitleText");
+            screen = Run(session, "click " + Channel + "ChannelColumnLeftView/Btn2", "ViewRoot/TopicListView/TitleText | text \"海底世界专题\"");
             Assert.Contains("ViewRoot/TopicListView/TitleText | text \"海底世界专题\"", screen);
         }
 
