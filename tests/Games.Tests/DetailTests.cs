@@ -119,7 +119,7 @@ namespace Games.Tests
         public void C2PaidVideoShowsItsPriceAndStaysLockedWhenNotSignedIn()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "8", "30魔豆");
+            string screen = Click(session, Tiles + "8", "PurchaseBtn/Text | text \"30魔豆\"");
             Assert.Contains("PurchaseBtn/Text | text \"30魔豆\"", screen);
             Assert.DoesNotContain("Online360MovieDetailView/PlayBtn", screen);
             Assert.Contains("DownloadController/NormalBtn | BFButton[Clickable=false", screen);
@@ -135,7 +135,7 @@ namespace Games.Tests
         public void ASignedInUserWhoHasNotPaidStaysLockedAndOneWhoHasPaidMayPlay()
         {
             Player.Session session = Start(() => Android.Device.SignIn("{\"uid\":\"7\",\"nickName\":\"小明\"}"));
-            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "30魔豆");
+            string screen = Open(session, "OpenOnline360MovieDetailView", "1/detail/vr/2002.js", "PurchaseBtn/Text | text \"30魔豆\"");
             Assert.Contains("PurchaseBtn/Text | text \"30魔豆\"", screen);
             Click(session, Root + "Online360MovieDetailView/PurchaseBtn");
             screen = Click(session, Popup + "ConfirmationView/OkBtn", "您的魔豆余额不足");
