@@ -182,7 +182,7 @@ namespace Games.Tests
             screen = Open(session, "OpenLiveDetailView", "1/detail/live/5003.js", "观看直播回放");
             Assert.Contains("PlayBtn/Text | text \"观看直播回放\"", screen);
             session.Execute("click " + Root + "OnlineLiveDetailView/PlayBtn");
-            Program.Until(session, text => player.Received.Count > 1);
+            Program.WaitFor(session, () => player.Received.Count > 1);
             Assert.Equal("长城日出360°", ((PanoramaDetailMoviePageVO)player.Received[1].Data[0]).data.title);
         }
 

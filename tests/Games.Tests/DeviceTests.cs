@@ -81,18 +81,6 @@ namespace Games.Tests
             return screen;
         }
 
-        /// <summary>
-        /// Lets the program run until done holds, fifteen seconds at most: the device and the
-        /// players answer on their own time.
-        /// </summary>
-        private static void WaitFor(Player.Session session, Func<bool> done)
-        {
-            for (int i = 0; i < 60 && !done(); i++)
-            {
-                session.Execute("wait 0.25");
-            }
-        }
-
         private static DownloadData Download(string resId, int type, string file)
         {
             DownloadData data = new DownloadData();
@@ -113,7 +101,7 @@ namespace Games.Tests
             App.Notifier.RegisterAction(players);
             Services.DownloadService.StartDownload(Download("2001", 1, "media/download.mp4"));
             session.Execute("wait 0.2");
-            WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloading);
+            Program.WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloading);
             string row = Rows + "Download/Item0/nameText | text \"Title2001\"";
             Assert.Contains(row, Program.Until(session, "click " + Local + "LeftView/DownloadBtn", row));
             Assert.Equal(DownloadStateType.Downloading, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
@@ -122,12 +110,12 @@ namespace Games.Tests
             session.Execute("click " + Rows + "Download/Item0/PlayBtn");
             Assert.Equal(DownloadStateType.Pause, Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null));
             session.Execute("click " + Rows + "Download/Item0/PlayBtn");
-            WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloaded);
+            Program.WaitFor(session, () => Services.DownloadService.GetDownloadState(1, "2001", "Title2001", null) == DownloadStateType.Downloaded);
             Assert.DoesNotContain(Rows + "Download/Item0", Program.Until(session, screen => !screen.Contains(Rows + "Download/Item0")));
 
             Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title2001\"");
             Open(session, "Downloaded/Item0");
-            WaitFor(session, () => players.Received.Count > 0);
+            Program.WaitFor(session, () => players.Received.Count > 0);
             LocalVideoVO video = (LocalVideoVO)((object[])players.Received[0].Data)[0];
             Assert.Equal(524288, new FileInfo(video.mVideoData.videoPath).Length);
         }
@@ -137,14 +125,14 @@ namespace Games.Tests
         {
             Player.Session session = OpenLocalPage(Storage());
             Services.DownloadService.StartDownload(Download("6001", 6, "images/icon.png"));
-            WaitFor(session, () => Services.DownloadService.GetDownloadState(6, "6001", "Title6001", null) == DownloadStateType.Downloaded);
+            Program.WaitFor(session, () => Services.DownloadService.GetDownloadState(6, "6001", "Title6001", null) == DownloadStateType.Downloaded);
             Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title6001\"");
             Open(session, "Downloaded/Item0", expect: "InstallConfirmView/OkBtn");
             session.Execute("click MainCanvas/PopupRoot/InstallConfirmView/OkBtn");
             Assert.False(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
 
             session.Execute("device tracker off");
-            WaitFor(session, () => Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
+            Program.WaitFor(session, () => Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
             Assert.True(Services.GameService.GetApplicationInstalledByPackageName("com.example.game6001"));
         }
 
@@ -164,7 +152,7 @@ namespace Games.Tests
             Assert.Contains(Rows + "Fly/Item2/nameText | text \"pano_cube.mp4\"", Open(session, "Fly/Item0", expect: "\"pano_cube.mp4\""));
 
             Open(session, "Fly/Item2");
-            WaitFor(session, () => players.Received.Count > 0);
+            Program.WaitFor(session, () => players.Received.Count > 0);
             Assert.Equal("OpenPanoramaVideoPlayView", players.Received[0].Name);
             Assert.Equal(Program.ServerUri + "fly/pano_cube.mp4", ((LocalVideoVO)((object[])players.Received[0].Data)[0]).mVideoData.videoPath);
         }
@@ -200,7 +188,7 @@ namespace Games.Tests
             Assert.Equal(UpgradeStatus.Uplaoded, FirewareUpgrade.CurrentUpgradeStatus);
 
             // The headset holds the firmware once its upload has ended, a moment after the last report.
-            WaitFor(session, () => !Services.FirewareService.GetUpgrageProgress(FirewareType.BLE));
+            Program.WaitFor(session, () => !Services.FirewareService.GetUpgrageProgress(FirewareType.BLE));
             session.Execute("device tracker off");
             Assert.DoesNotContain("PopFirewareUpdateView", Program.Until(session, screen => !screen.Contains("PopFirewareUpdateView")));
             Assert.Equal(2, Services.FirewareService.GetFirewareVersion(FirewareType.BLE));
@@ -242,10 +230,10 @@ namespace Games.Tests
         {
             Player.Session session = OpenLocalPage(Storage(), () => Android.Device.InstallPackage("com.example.game6002", true));
             Services.DownloadService.StartDownload(Download("6002", 7, "images/icon.png"));
-            WaitFor(session, () => Services.DownloadService.GetDownloadState(7, "6002", "Title6002", null) == DownloadStateType.Downloaded);
+            Program.WaitFor(session, () => Services.DownloadService.GetDownloadState(7, "6002", "Title6002", null) == DownloadStateType.Downloaded);
             Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title6002\"");
             Open(session, "Downloaded/Item0");
-            WaitFor(session, () => Android.Device.Messages.Contains("startPlayApk com.example.game6002"));
+            Program.WaitFor(session, () => Android.Device.Messages.Contains("startPlayApk com.example.game6002"));
             Assert.Contains("startPlayApk com.example.game6002", Android.Device.Messages);
         }
 
@@ -276,7 +264,7 @@ namespace Games.Tests
             Services.DownloadService.StartDownload(slow);
             session.Execute("wait 0.3");
             Services.DownloadService.StartDownload(quick);
-            WaitFor(session, () => watcher.Finished.Contains("2002") && watcher.Progress != null && !watcher.Progress.ContainsKey("2002")
+            Program.WaitFor(session, () => watcher.Finished.Contains("2002") && watcher.Progress != null && !watcher.Progress.ContainsKey("2002")
                 && watcher.Progress.ContainsKey("2001") && watcher.Progress["2001"].download_progress > 0);
             DownloadProgressSubject.Instance.Detach(watcher);
 

@@ -33,18 +33,6 @@ namespace Games.Tests
                 && !screen.Contains(Flat + "Tips/Loading"));
         }
 
-        /// <summary>
-        /// Runs frames until done says so, fifteen seconds at most: the players answer on their
-        /// own time.
-        /// </summary>
-        private static void WaitUntil(Player.Session session, System.Func<bool> done)
-        {
-            for (int i = 0; i < 60 && !done(); i++)
-            {
-                session.Execute("wait 0.25");
-            }
-        }
-
         private static OLVideoPlayerManager FlatPlayer()
         {
             return UnityEngine.GameObject.Find("VideoPlayView").GetComponent<VideoPlayerView>().m_videoPlayMgr;
@@ -76,7 +64,7 @@ namespace Games.Tests
         {
             Player.Session session = Program.Start();
             OpenMovie(session, null);
-            WaitUntil(session, () => FlatPlayer().GetCurrentPosition() >= 1500);
+            Program.WaitFor(session, () => FlatPlayer().GetCurrentPosition() >= 1500);
             session.Execute("click " + Flat + "Bottom/BackButton");
             session.Execute("wait 1");
             Assert.DoesNotContain(Flat, session.Execute("screen"));
@@ -96,7 +84,7 @@ namespace Games.Tests
             session.Execute("wait 1");
             int before = FlatPlayer().GetCurrentPosition();
             session.Execute("click " + Flat + "Bottom/commonPanel/QualityBtn/quality/node3");
-            WaitUntil(session, () => FlatPlayer().DecodeType == AlvoMex.BraneTroType.CPU_PLAYER);
+            Program.WaitFor(session, () => FlatPlayer().DecodeType == AlvoMex.BraneTroType.CPU_PLAYER);
             Assert.Equal("1080", FlatPlayer().CurQuality);
             Assert.Equal(AlvoMex.BraneTroType.CPU_PLAYER, FlatPlayer().DecodeType);
             Assert.InRange(FlatPlayer().GetCurrentPosition(), before, before + 4000);
@@ -141,7 +129,7 @@ namespace Games.Tests
             Assert.Contains(Flat + "Ads/Panel0/RawImage | texture http://ads.example/images/banner.png", screen);
             Assert.Contains(Flat + "Ads/Panel1/RawImage | texture http://ads.example/images/banner.png", screen);
             Assert.DoesNotContain(Flat + "Ads/Panel2", screen);
-            WaitUntil(session, () => Program.Ads.Impressions.Contains("ad=101") && Program.Ads.Impressions.Contains("ad=103"));
+            Program.WaitFor(session, () => Program.Ads.Impressions.Contains("ad=101") && Program.Ads.Impressions.Contains("ad=103"));
             Assert.Contains("ad=101", Program.Ads.Impressions);
             Assert.Contains("ad=103", Program.Ads.Impressions);
             Assert.Empty(UnityEngine.Engine.Errors);
@@ -159,7 +147,7 @@ namespace Games.Tests
             App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo("1/detail/vr/2001.js",
                 vo => App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo), new VideoViewparam());
             // The view unlocks its controls a frame after the player starts; a second of play is past that.
-            WaitUntil(session, () => UnityEngine.GameObject.Find("PanoramaVideoPlayView") != null && PanoramaPlayer().GetCurrentPosition() >= 1000);
+            Program.WaitFor(session, () => UnityEngine.GameObject.Find("PanoramaVideoPlayView") != null && PanoramaPlayer().GetCurrentPosition() >= 1000);
             OLVideoPlayerManager player = PanoramaPlayer();
             Assert.Equal(VideoModelType.Mode_Sphere360, player.mModelType);
             Assert.Equal("1080", player.CurQuality);
@@ -169,7 +157,7 @@ namespace Games.Tests
             session.Execute("key RightArrow");
             // The position stays at the seek's target until the player has done the seek.
             int target = player.GetCurrentPosition();
-            WaitUntil(session, () => player.GetCurrentPosition() != target);
+            Program.WaitFor(session, () => player.GetCurrentPosition() != target);
             Assert.InRange(player.GetCurrentPosition(), before + 5000, before + 9000);
             Assert.Contains(Pano + "AllPanel/NormalObj/totalTimeText | text \"/00:05:00\"", session.Execute("screen"));
             Assert.Empty(UnityEngine.Engine.Errors);

@@ -72,6 +72,17 @@ namespace Games.Tests
         }
 
         /// <summary>
+        /// Runs frames until done says so, fifteen seconds at most.
+        /// </summary>
+        public static void WaitFor(Player.Session session, System.Func<bool> done)
+        {
+            for (int i = 0; i < 60 && !done(); i++)
+            {
+                session.Execute("wait 0.25");
+            }
+        }
+
+        /// <summary>
         /// Runs the command and gives the screen once it holds expect.
         /// </summary>
         public static string Until(Player.Session session, string command, string expect)
