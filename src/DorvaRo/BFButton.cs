@@ -111,6 +111,8 @@ namespace DorvaRo
             {
                 return;
             }
+            // Any click, not only the gaze's, waits for the gaze to leave and come back.
+            _isFilled = true;
             base.OnClick();
         }
 

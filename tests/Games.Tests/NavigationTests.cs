@@ -120,6 +120,33 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ChoosingAListAgainShowsItsRightFilterAgain()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
+            Recorder filter = new Recorder("SetRightListFilter");
+            string item = Channel + "ListDetailsView/RightFilter/Item/Text | text \"类型\"";
+            for (int i = 1; i <= 2; i++)
+            {
+                session.Execute("click " + Channel + "ChannelColumnLeftView/Btn1");
+                session.Execute("gaze none");
+                Program.WaitFor(session, () => filter.Received.Count == i);
+                Assert.Contains(item, Program.Until(session, screen => screen.Contains(item)));
+            }
+        }
+
+        [Fact]
+        public void APointerClickIsNotFollowedByTheGazeClick()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
+            Recorder recorder = new Recorder("OpenChannelColumnCenterViewByType");
+            session.Execute("click " + Channel + "ChannelColumnLeftView/Btn1");
+            session.Execute("wait 3");
+            Assert.Single(recorder.Received);
+        }
+
+        [Fact]
         public void ATileOpensTheDetailOfItsTypeAndOfflineTheNetworkPopup()
         {
             Player.Session session = Program.Start();
