@@ -112,7 +112,9 @@ namespace Games.Tests
             Click(session, Root + "Online360MovieDetailView/PlayBtn");
             LocalVideoVO local = (LocalVideoVO)player.Received[1].Data[0];
             Assert.True(File.Exists(local.mVideoData.videoPath));
-            Assert.Equal("placeholder video 2001\n", File.ReadAllText(local.mVideoData.videoPath));
+            System.Func<int> position = () => UnityEngine.GameObject.Find("PanoramaVideoPlayView").transform.Find("Player").GetComponent<OLVideoPlayerManager>().GetCurrentPosition();
+            Program.WaitFor(session, () => position() > 0);
+            Assert.True(position() > 0);
         }
 
         [Fact]
