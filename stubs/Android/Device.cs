@@ -56,7 +56,6 @@ namespace Android
         internal static float MagicBeans;
         internal static float MagicTokens;
         internal static HashSet<string> Purchased = new HashSet<string>();
-        internal static HashSet<string> Packages = new HashSet<string>();
         internal static bool EnableJoystickReport;
         internal static int PCIType;
         internal static int MCUVersion;
@@ -112,9 +111,9 @@ namespace Android
 
         /// <summary>
         /// Back to a fresh device: Wi-Fi at level 3, battery full, no controller, phone in the
-        /// headset, 24-hour clock, not signed in, no launch hierarchy, nothing bought or installed,
-        /// no firmware update, storage next to the program. The program's callback proxy is kept:
-        /// the program hands it over only once.
+        /// headset, 24-hour clock, not signed in, no launch hierarchy, nothing bought, no firmware
+        /// update, storage next to the program (with the apps installed there). The program's
+        /// callback proxy is kept: the program hands it over only once.
         /// </summary>
         public static void Reset()
         {
@@ -144,7 +143,6 @@ namespace Android
                 MagicBeans = 0f;
                 MagicTokens = 0f;
                 Purchased.Clear();
-                Packages.Clear();
                 EnableJoystickReport = false;
                 PCIType = 1;
                 MCUVersion = 1;
@@ -160,7 +158,9 @@ namespace Android
         /// Changes one state and reports it to the program as the device would. Names and values:
         /// network off|none|on|wifi|mobile|4g|3g|2g; wifi 0-3 (level); battery 0-100;
         /// joystick, tracker, light (light sensor), usb: on|off; timeformat 12|24; controlmode 0|1
-        /// (1: the controller alone steers the view); glasses KEY (the glasses in use).
+        /// (1: the controller alone steers the view); glasses KEY (the glasses in use);
+        /// hierarchy JSON (the launch hierarchy, as SetHierarchy); firmware mcu|ble|none, with
+        /// "-forced" after the chip for a forced update (as OfferFireware).
         /// Returns false for an unknown name or value.
         /// </summary>
         public static bool Set(string name, string value)
@@ -267,6 +267,19 @@ namespace Android
                     // Read by the program when it resumes.
                     GlassesKey = value.Trim();
                     return true;
+                case "hierarchy":
+                    // Read by the program when it starts.
+                    SetHierarchy(value.Trim());
+                    return true;
+                case "firmware":
+                    int chip = Array.IndexOf(new string[] { "none", "mcu", "ble" }, text.Replace("-forced", string.Empty));
+                    if (chip < 0)
+                    {
+                        break;
+                    }
+                    // Read by the program when it starts.
+                    OfferFireware(chip, text.EndsWith("-forced") ? 3 : 4);
+                    return true;
             }
             Debug.LogWarning("Device: unknown state or value: " + name + " " + value);
             return false;
@@ -341,14 +354,31 @@ namespace Android
         /// </summary>
         public static void InstallPackage(string packageName, bool installed)
         {
+            HashSet<string> packages = Packages;
             if (installed)
             {
-                Packages.Add(packageName);
+                packages.Add(packageName);
             }
             else
             {
-                Packages.Remove(packageName);
+                packages.Remove(packageName);
             }
+            Directory.CreateDirectory(StorageFolder);
+            File.WriteAllLines(PackagesFile, packages);
+        }
+
+        /// <summary>
+        /// The installed apps' package names, kept in the storage folder as the device keeps its
+        /// apps across starts.
+        /// </summary>
+        internal static HashSet<string> Packages
+        {
+            get { return File.Exists(PackagesFile) ? new HashSet<string>(File.ReadAllLines(PackagesFile)) : new HashSet<string>(); }
+        }
+
+        private static string PackagesFile
+        {
+            get { return Path.Combine(StorageFolder, "packages.txt"); }
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Stands in for the device's Java class com.velnelor.mj.unity.UnityFirewareBusiness: the headset's
 // and the controller's firmware, which the program's AndroidFirewareSevice asks. No update is
-// offered unless a test offers one (Device.OfferFireware).
+// offered unless a test or the Player's `firmware` state offers one (Device.OfferFireware).
 using System;
 using System.Threading.Tasks;
 using UnityEngine;

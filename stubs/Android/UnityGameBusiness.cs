@@ -1,6 +1,7 @@
 // Stands in for the device's Java class com.velnelor.mj.unity.UnityGameBusiness: installed apps,
-// which the program's AndroidGameService asks. Nothing is installed unless a test installs it
-// (Device.InstallPackage).
+// which the program's AndroidGameService asks. An app is installed when the user confirmed a
+// downloaded game's install and left the headset, or by a test (Device.InstallPackage); the
+// device keeps its apps in its storage.
 namespace Android
 {
     /// <summary>

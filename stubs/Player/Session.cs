@@ -160,7 +160,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Finds the active object at PATH: root name, then child names, as screen prints them.
+        /// Finds the active object at PATH: root name, then child names, as screen prints them
+        /// ("NAME[k]" for the k-th later sibling of the same name).
         /// </summary>
         private static GameObject FindPath(string path)
         {
@@ -177,7 +178,11 @@ namespace Player
                 {
                     continue;
                 }
-                Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1));
+                Transform t = root.transform;
+                foreach (string part in slash < 0 ? new string[0] : p.Substring(slash + 1).Split('/'))
+                {
+                    t = t == null ? null : Child(t, part);
+                }
                 if (t != null && t.gameObject.activeInHierarchy)
                 {
                     return t.gameObject;
@@ -186,16 +191,54 @@ namespace Player
             return null;
         }
 
+        private static Transform Child(Transform parent, string part)
+        {
+            Match numbered = Regex.Match(part, @"^(.*)\[(\d+)\]$");
+            string name = numbered.Success ? numbered.Groups[1].Value : part;
+            int k = numbered.Success ? int.Parse(numbered.Groups[2].Value) : 0;
+            foreach (Transform child in parent)
+            {
+                if (child.name == name && k-- == 0)
+                {
+                    return child;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The object's name, with "[k]" after it when k earlier siblings have the same name.
+        /// </summary>
+        private static string NameOf(Transform t)
+        {
+            int k = 0;
+            if (t.parent != null)
+            {
+                foreach (Transform sibling in t.parent)
+                {
+                    if (sibling == t)
+                    {
+                        break;
+                    }
+                    if (sibling.name == t.name)
+                    {
+                        k++;
+                    }
+                }
+            }
+            return k == 0 ? t.name : t.name + "[" + k + "]";
+        }
+
         private static string PathOf(GameObject go)
         {
             if (go == null)
             {
                 return "(none)";
             }
-            StringBuilder sb = new StringBuilder(go.name);
+            StringBuilder sb = new StringBuilder(NameOf(go.transform));
             for (Transform t = go.transform.parent; t != null; t = t.parent)
             {
-                sb.Insert(0, t.name + "/");
+                sb.Insert(0, NameOf(t) + "/");
             }
             return sb.ToString();
         }
@@ -344,7 +387,8 @@ namespace Player
             pointer.pointerPress = null;
             pointer.rawPointerPress = null;
             Engine.RunFrame();
-            if (clicked == null)
+            // A handler may have destroyed the button (a popup's answer), so no engine null test.
+            if (ReferenceEquals(clicked, null))
             {
                 return "click " + path + ": no click handler";
             }
@@ -353,8 +397,8 @@ namespace Player
 
         /// <summary>
         /// One line per active object that shows something: its path, its text, its image's
-        /// sprite or texture name (a mesh's texture too: its name, else its size), and the state
-        /// of a button or selectable.
+        /// sprite or texture name (a mesh's texture too: its name, else its size), a slider's
+        /// value, and the state of a button or selectable.
         /// </summary>
         private string Screen()
         {
@@ -406,6 +450,11 @@ namespace Player
                     Texture shown = renderer.sharedMaterial.mainTexture;
                     parts.Add("texture " + (shown == null ? "(none)" : string.IsNullOrEmpty(shown.name) ? "(" + shown.width + "x" + shown.height + ")" : shown.name));
                 }
+                Slider slider = c as Slider;
+                if (slider != null)
+                {
+                    parts.Add("value " + slider.value.ToString(CultureInfo.InvariantCulture));
+                }
                 if (c is Selectable || c.GetType().Name.EndsWith("Button"))
                 {
                     parts.Add(State(c));
@@ -417,7 +466,7 @@ namespace Player
             }
             foreach (Transform child in go.transform)
             {
-                Describe(child.gameObject, path + "/" + child.name, sb);
+                Describe(child.gameObject, path + "/" + NameOf(child), sb);
             }
         }
 

@@ -164,10 +164,11 @@ namespace Games.Tests
             session.Execute("device battery 20");
             session.Execute("device wifi 1");
             session.Execute("device joystick on");
-            string screen = Program.Until(session, text => text.Contains("TopStatusView/Network/WifiGood") && text.Contains("TopStatusView/Mode/Joystick"));
+            string screen = Program.Until(session, text => text.Contains("TopStatusView/Network/WifiGood") && text.Contains("TopStatusView/Mode/Joystick")
+                && text.Contains("TopStatusView/Battery | value 20 |"));
             Assert.Contains("TopStatusView/Network/WifiGood", screen);
             Assert.Contains("TopStatusView/Mode/Joystick", screen);
-            Assert.Equal(20f, UnityEngine.GameObject.Find("MainCanvas").transform.Find("TopStatusView/Battery").GetComponent<UnityEngine.UI.Slider>().value);
+            Assert.Contains("TopStatusView/Battery | value 20 |", screen);
             Assert.DoesNotContain("当前网络不可用", screen);
 
             session.Execute("device network off");
@@ -179,7 +180,7 @@ namespace Games.Tests
         [Fact]
         public void AnOfferedFirmwareUploadsWithItsProgressAndIsAppliedWhenTheHeadsetIsTakenOff()
         {
-            Player.Session session = Program.Start(() => Android.Device.OfferFireware(2, 4));
+            Player.Session session = Program.Start(() => Android.Device.Set("firmware", "ble"));
             string offer = "检测到新的头戴设备固件版本（输入设备）是否升级？";
             Assert.Contains(offer, Program.Until(session, screen => screen.Contains(offer)));
 
@@ -226,9 +227,13 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void AnInstalledGameStartsFromTheDownloadedTab()
+        public void AGameInstalledInAnEarlierRunStartsFromTheDownloadedTab()
         {
-            Player.Session session = OpenLocalPage(Storage(), () => Android.Device.InstallPackage("com.example.game6002", true));
+            // The device keeps its installed apps in its storage across the start's reset.
+            string storage = Storage();
+            Android.Device.StorageFolder = storage;
+            Android.Device.InstallPackage("com.example.game6002", true);
+            Player.Session session = OpenLocalPage(storage);
             Services.DownloadService.StartDownload(Download("6002", 7, "images/icon.png"));
             Program.WaitFor(session, () => Services.DownloadService.GetDownloadState(7, "6002", "Title6002", null) == DownloadStateType.Downloaded);
             Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Downloaded/Item0/nameText | text \"Title6002\"");

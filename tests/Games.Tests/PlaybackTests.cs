@@ -106,15 +106,17 @@ namespace Games.Tests
             file.videoPath = Path.Combine(folder, "trip.mp4");
             App.Notifier.SendNotification("OpenVideoPlayView", new LocalVideoVO(file, new VideoViewparam()), null);
             string screen = Program.Until(session, "click " + Flat + "Bottom/commonPanel/SceneBtn/node1",
-                Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)/text | text \"English\"");
+                Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)[1]/text | text \"English\"");
             Assert.Contains(Flat + "LeftMenu/MenuSubtitle/subList/nodeTemplate(Clone)/text | text \"无字幕\"", screen);
-            Assert.Contains(Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)/text | text \"English\"", screen);
+            Assert.Contains(Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)[1]/text | text \"English\"", screen);
             Assert.Equal(new[] { "无字幕", "中文", Path.Combine(folder, "trip.srt") },
                 AlvoMex.SubTitleUtils.Instance.GetSubTitleList().ConvertAll(t => t.name));
 
-            UnityEngine.GameObject.Find("MenuSubtitle").transform.Find("subList").GetChild(2).GetComponent<MenuSubItem>().OnClick();
-            screen = Program.Until(session, text => text.Contains(Flat + "subTitleText | text \"第一句字幕\""));
+            screen = Program.Until(session, "click " + Flat + "LeftMenu/MenuSubtitle/subList/nodeTemplate(Clone)[2]", Flat + "subTitleText | text \"第一句字幕\"");
             Assert.Contains(Flat + "subTitleText | text \"第一句字幕\"", screen);
+            session.Execute("click " + Flat + "LeftMenu/MenuAudio/subList/nodeTemplate(Clone)[1]");
+            // English is the file's third track.
+            Assert.Equal(3, FlatPlayer().AudioSteamIndex);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace Games.Tests
         [Fact]
         public void AHierarchyFromTheDeviceOpensThatPage()
         {
-            Player.Session session = Program.Start(() => Android.Device.SetHierarchy(
+            Player.Session session = Program.Start(() => Android.Device.Set("hierarchy",
                 "[{\"type\":\"9\",\"subType\":\"27\",\"currentNavId\":\"443512\"," +
                 "\"headData\":{\"currentNavId\":\"443512\",\"headUrl\":\"1/nav-index.js\"}," +
                 "\"landscapeUrlBean\":{\"contents\":\"1/page_index/443512.js\",\"nav\":\"1/nav_block/443512.js\"}}]"));
