@@ -24,7 +24,7 @@ namespace xmlc
             XmlSerializer mSerializer = new XmlSerializer(typeof(bftour));
             // Throws if the file is missing; the stream and reader are disposed even when
             // deserialization fails.
-            using (FileStream mFileStream = new FileStream(xmlFilePath, FileMode.Open))
+            using (FileStream mFileStream = new FileStream(xmlFilePath, FileMode.Open, FileAccess.Read))
             {
                 using (XmlReader mReader = XmlReader.Create(mFileStream))
                 {
@@ -68,16 +68,16 @@ namespace xmlc
         }
 
         /// <summary>
-        /// Looks in include, not in a scene's hotspots, so it returns the same as GetSInclude.
+        /// Looks in every scene's hotspots and returns the first match on duplicate names.
         /// </summary>
-        public bftourInclude GetSceneHotspot(bftour m_bftour, string makeName)
+        public bftourSceneHotspot GetSceneHotspot(bftour m_bftour, string makeName)
         {
             if (m_bftour == null)
             {
                 return null;
             }
 
-            var mObject = m_bftour.include.Where(n => n.name == makeName).FirstOrDefault();
+            var mObject = m_bftour.scene.SelectMany(n => n.hotspot ?? new bftourSceneHotspot[0]).Where(n => n.name == makeName).FirstOrDefault();
             if (mObject != null)
             {
                 return mObject;
