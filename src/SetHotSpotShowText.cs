@@ -24,7 +24,7 @@ public class SetHotSpotShowText : MonoBehaviour
         }
 
         // The start position is the fixed offset that FlipScreen rotates each frame.
-        tp = transform.position;
+        tp = transform.localPosition;
     }
 
     void Update()
