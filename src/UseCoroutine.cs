@@ -29,6 +29,7 @@ public class UseCoroutine : MonoBehaviour {
             AroundTextureSetting(Texture2D.blackTexture);
             Debug.LogError("LoadAssetsSetting.Error:" + www.error); //debug send back an error message
         }
+        www.Dispose();
     }
 
     public void AroundTextureSetting (Texture2D texture2D){
