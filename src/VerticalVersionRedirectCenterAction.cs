@@ -417,12 +417,13 @@ public class VerticalVersionRedirectCenterAction : BaseViewAction
                         // is4k "1" clears IsLock4K before playback is queued.
                         Singleton<PlayViewDataController>.Instance.IsLock4K = false;
                     }
-                    // The notification is sent on the main thread through Loom. The closure reads
-                    // the _localData field when it runs, so a newer request that replaces it first
-                    // changes what opens.
+                    // The notification is sent on the main thread through Loom. The closure keeps
+                    // this request's video, so a newer request that replaces _localData first does
+                    // not change what opens.
+                    LocalVideoVO localData = _localData;
                     Loom.QueueOnMainThread(() =>
                     {
-                        App.Notifier.SendNotification(GlobalUIVariables.OpenPanoramaVideoPlayView, _localData, localHistoryDefaultParam, 0);
+                        App.Notifier.SendNotification(GlobalUIVariables.OpenPanoramaVideoPlayView, localData, localHistoryDefaultParam, 0);
                     });
                 }
                 else if (cData.local.local_resource_from.Equals("2") || cData.local.local_resource_from.Equals("3"))
@@ -432,20 +433,21 @@ public class VerticalVersionRedirectCenterAction : BaseViewAction
                     localHistoryDefaultParam.SetVideoModelType(int.Parse(cData.local.video_type));
 
                     _localData = new LocalVideoVO(localVideoData, localHistoryDefaultParam);
+                    LocalVideoVO localData = _localData;
                     // A video_type at or above LocalPanorama goes to the panorama player. Lower
                     // values go to the normal player.
                     if (int.Parse(cData.local.video_type)>=(int)LocalVideoType.LocalPanorama)
                     {
                         Loom.QueueOnMainThread(() =>
                         {
-                            App.Notifier.SendNotification(GlobalUIVariables.OpenPanoramaVideoPlayView, _localData, localHistoryDefaultParam);
+                            App.Notifier.SendNotification(GlobalUIVariables.OpenPanoramaVideoPlayView, localData, localHistoryDefaultParam);
                         });
                     }
                     else
                     {
                         Loom.QueueOnMainThread(() =>
                         {
-                            App.Notifier.SendNotification(GlobalUIVariables.OpenVideoPlayView, _localData, localHistoryDefaultParam);
+                            App.Notifier.SendNotification(GlobalUIVariables.OpenVideoPlayView, localData, localHistoryDefaultParam);
                         });
                     }
                     
