@@ -49,9 +49,9 @@ public class PicturePlayFllow : MonoBehaviour {
         // target.
         transform.position = Vector3.Lerp(transform.position, _targetPositionChange, Time.time);
 
-        // Only the head's roll (z) is copied, keeping the object upright.
+        // Only the head's yaw (y) is copied, keeping the object upright.
         m_AlroliaVRHeadeulerAngles.x = 0;
-        m_AlroliaVRHeadeulerAngles.y = 0;
+        m_AlroliaVRHeadeulerAngles.z = 0;
         transform.localRotation = Quaternion.Euler(m_AlroliaVRHeadeulerAngles);
     }
 }

@@ -106,6 +106,20 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AFollowerTurnsWithTheHeadsYawAndStaysUpright()
+        {
+            Player.Session session = Program.Start(() => FreshStorage());
+            UnityEngine.GameObject follower = new UnityEngine.GameObject("Follower");
+            follower.transform.position = new UnityEngine.Vector3(0, 0, 2);
+            follower.AddComponent<PicturePlayFllow>();
+            session.Execute("wait 0.1");
+            HeadRaycast.Instance.m_AlroliaHead.transform.eulerAngles = new UnityEngine.Vector3(0, 90, 10);
+            session.Execute("wait 0.1");
+            Assert.Equal(90f, follower.transform.eulerAngles.y, 2);
+            Assert.Equal(0f, follower.transform.eulerAngles.z, 2);
+        }
+
+        [Fact]
         public void AFailedFetchHidesTheProgress()
         {
             Player.Session session = Program.Start(() =>
