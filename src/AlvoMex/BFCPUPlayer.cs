@@ -168,12 +168,12 @@ namespace AlvoMex
         /// /// <param name="rootDict">绝对目录</param>
         public override void Play(string path, int startTime, bool rootDict = true, bool isAutoStart = true)
         {
-            _IsInitTexture = false;
             base.Play(path, startTime, rootDict, isAutoStart);
 
             MoviePath = path;
 
             Stop();
+            _IsInitTexture = false;
             CreatePlayer();
 
             // When rootDict is false the path is relative to StreamingAssets and the file is
@@ -218,6 +218,7 @@ namespace AlvoMex
                 if (string.IsNullOrEmpty(www.error))
                 {
                     Debug.Log(write_path);
+                    Directory.CreateDirectory(Path.GetDirectoryName(write_path));
                     File.WriteAllBytes(write_path, www.bytes);
                     Call_Load(write_path, startTime);
                 }
@@ -316,6 +317,9 @@ namespace AlvoMex
 
         protected delegate int OnFirstFrameCB(int time);
 
+        // Held for the life of the program, because the native side keeps calling it.
+        private static readonly OnFirstFrameCB _onFirstFrameCB = OnFirstFrame;
+
         [System.Runtime.InteropServices.DllImport("GALVETIXMediaSurface")]
         protected static extern int GALVETIX_Media_Surface_Set_Notify(OnFirstFrameCB cb);
 
@@ -369,7 +373,7 @@ namespace AlvoMex
         void Call_Load(string path, int startTime)
         {
             // The first-frame notify is registered again on every load, before setVideoPath.
-            GALVETIX_Media_Surface_Set_Notify(OnFirstFrame);
+            GALVETIX_Media_Surface_Set_Notify(_onFirstFrameCB);
             bool canPlay = StormPlayer.Call<bool>("setVideoPath", path, startTime);
             BraneTroCommon.Log("can play? " + canPlay);
             if (!canPlay)
@@ -415,11 +419,11 @@ namespace AlvoMex
             }
 
             IntPtr androidSurface = GALVETIX_Media_Surface(_VideoTexture.GetNativeTexturePtr(), TextureWidth, TextureHeight);
-            // androidSurface is never read again inside this loop, so a zero handle makes the
-            // coroutine wait forever.
+            // A zero handle means the surface is not ready yet, so it is asked for again each frame.
             while (androidSurface == IntPtr.Zero)
             {
                 yield return 0;
+                androidSurface = GALVETIX_Media_Surface(_VideoTexture.GetNativeTexturePtr(), TextureWidth, TextureHeight);
             }
             // Calls setSurface through raw JNI because the Surface exists only as a native handle
             // and has no AndroidJavaObject wrapper.

@@ -45,12 +45,12 @@ namespace AlvoMex
                 _VideoTexture = new Texture2D(TextureWidth, TextureHeight, TextureFormat.ARGB32, false);
                 _VideoTexture.Apply();
             }
-            // The surface handle is read once, so a zero result leaves the loop below waiting
-            // forever.
+            // A zero handle means the surface is not ready yet, so it is asked for again each frame.
             IntPtr androidSurface = BFCPUPlayer.GALVETIX_Media_Surface(_VideoTexture.GetNativeTexturePtr(), TextureWidth, TextureHeight);
             while (androidSurface == IntPtr.Zero)
             {
                 yield return 0;
+                androidSurface = BFCPUPlayer.GALVETIX_Media_Surface(_VideoTexture.GetNativeTexturePtr(), TextureWidth, TextureHeight);
             }
             IntPtr setSurfaceMethodId = AndroidJNI.GetMethodID(StormPlayer.GetRawClass(), "setSurface", "(Landroid/view/Surface;)V");
             jvalue[] parms = new jvalue[1];
