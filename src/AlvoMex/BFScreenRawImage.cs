@@ -75,8 +75,8 @@ public class BFScreenRawImage : IBFScreen {
         
         
         // Both images must already be set, since nothing here checks for null.
-        m_LeftImg.material.mainTexture = tx;
-        m_RightImg.material.mainTexture = tx;
+        m_LeftImg.texture = tx;
+        m_RightImg.texture = tx;
 
         // Marks both images dirty so the UI rebuilds and the new texture shows.
         m_LeftImg.SetAllDirty();

@@ -91,11 +91,15 @@ namespace AlvoMex{
 			get{
 				if(_Instance == null)
 				{
-					// Reuses a manager already in the scene; only one it creates itself gets
-					// _BraneTroManagerObj set, which CreateControllerObject depends on.
+					// Reuses a manager already in the scene; either way _BraneTroManagerObj is set,
+					// which CreateControllerObject depends on.
 					_Instance = GameObject.FindObjectOfType(typeof(BraneTroManager)) as BraneTroManager;
 					
-					if(_Instance == null)
+					if(_Instance != null)
+					{
+						_Instance._BraneTroManagerObj = _Instance.gameObject;
+					}
+					else
 					{
 						GameObject braneTroManagerObj = new GameObject("BraneTroManager");
 						braneTroManagerObj.transform.parent = null;
@@ -179,7 +183,7 @@ namespace AlvoMex{
 			BraneTroCommon.Log("playerType " + playerType + " path " + path + " startTime " + startTime);
 			this._IsStartP2P = false;
 			// P2P streams pass only the scheme to the engine; if P2PStartPlay returns a negative
-			// code, nothing is played.
+			// code, nothing is played and the code goes to the error callback.
 			if (path.StartsWith("qstp://"))
 			{
 				BraneTroCommon.Log("P2PInit");
@@ -193,6 +197,7 @@ namespace AlvoMex{
 				else
 				{
 					Debug.Log("p2p Error " + p2pcode);
+					this.OnError(p2pcode);
 				}
 
 				if(_IsStartP2P)

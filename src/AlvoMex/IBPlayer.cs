@@ -216,8 +216,8 @@ namespace AlvoMex
                 _InfoParam = null;
             }
 			
-			// ERROR is handled even when unchanged. Its branch resets _CurrentState to STOPPED, so
-			// a second error with the same state is still reported.
+			// ERROR is handled even when unchanged. Its branch moves the state to STOPPED, so a
+			// second error is still reported, and each error only once.
 			if (_CurrentState != CurrentState || CurrentState == MEDIAPLAYER_STATE.ERROR)
 			{
 				_CurrentState = CurrentState;
@@ -240,6 +240,7 @@ namespace AlvoMex
 				case MEDIAPLAYER_STATE.ERROR:
 					{
 						BraneTroCommon.Log(">player in error cb: " + ErrorCode);
+						CurrentState = MEDIAPLAYER_STATE.STOPPED;
 						if (OnErrorCallback != null)
 						{
 							OnErrorCallback(ErrorCode);

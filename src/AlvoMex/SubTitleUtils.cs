@@ -116,16 +116,16 @@ namespace AlvoMex
         }
         public void addSubtitlePlug(string moviePath)
         {
-            // Streams have no folder to search, so only local paths are scanned.
-            if (moviePath.Length <= 0 || moviePath.StartsWith("http://") || moviePath.StartsWith("qstp://") || moviePath.StartsWith("rstp://"))
-            {
-                return;
-            }
             // Set only once per parse, so calling this again keeps the boundary between embedded
             // tracks and files.
             if (this.subtitlePlugIndex == -1 && this.subTitleList.Count > 0)
             {
                 this.subtitlePlugIndex = this.subTitleList.Count;
+            }
+            // Streams have no folder to search, so only local paths are scanned.
+            if (moviePath.Length <= 0 || moviePath.StartsWith("http://") || moviePath.StartsWith("qstp://") || moviePath.StartsWith("rstp://"))
+            {
+                return;
             }
             BraneTroCommon.Log("moviePath " + moviePath);
             System.IO.FileInfo file = new System.IO.FileInfo(moviePath);
@@ -212,11 +212,11 @@ namespace AlvoMex
             {
                 return;
             }
-            // Clears any current subtitle first, so a rejected index leaves none showing.
+            // Clears any current subtitle first, so a rejected index, or 0, leaves none showing.
             stormPlayer.Call("disableSub");
             stormPlayer.Call("setSubTitle", new object[] { false });
             BraneTroCommon.Log("setSubTitleIndex " + subTitleIndex + " subTitleList.Count " + this.subTitleList.Count);
-            if (subTitleIndex < 0 || subTitleIndex >= this.subTitleList.Count)
+            if (subTitleIndex <= 0 || subTitleIndex >= this.subTitleList.Count)
             {
                 return;
             }
