@@ -60,6 +60,63 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void TheFlatPlayerShowsTheVideoOnItsScreen()
+        {
+            Player.Session session = Program.Start();
+            OpenMovie(session, 1);
+            UnityEngine.UI.RawImage left = UnityEngine.GameObject.Find("VideoPlayView").transform.Find("Player/Left").GetComponent<UnityEngine.UI.RawImage>();
+            Program.WaitFor(session, () => left.texture != null);
+            Assert.Same(AlvoMex.BFScreenManager.CurrentScreen.TextureInstance, left.texture);
+            Assert.Equal(AlvoMex.BraneTroManager.Instance.GetCurPlayer().TextureWidth, left.texture.width);
+        }
+
+        [Fact]
+        public void AManagerPlacedInTheScenePlaysTheMovie()
+        {
+            Player.Session session = Program.Start();
+            new UnityEngine.GameObject("BraneTroManager").AddComponent<AlvoMex.BraneTroManager>();
+            OpenMovie(session, 1);
+            Assert.True(AlvoMex.BraneTroManager.Instance.GetDuration() > 0);
+            Assert.Empty(UnityEngine.Engine.Errors);
+        }
+
+        [Fact]
+        public void AFileThatCannotBeReadIsReportedOnce()
+        {
+            Player.Session session = Program.Start();
+            System.Collections.Generic.List<int> codes = new System.Collections.Generic.List<int>();
+            AlvoMex.BraneTroManager.Instance.OnErrorCallback = code => codes.Add(code);
+            AlvoMex.BraneTroManager.Instance.Play(AlvoMex.BraneTroType.CPU_PLAYER, Path.Combine(Path.GetTempPath(), "missing.mp4"));
+            Program.WaitFor(session, () => codes.Count > 0);
+            session.Execute("wait 0.5");
+            Assert.Equal(new[] { Android.SurfacelessPlayer.MediaErrorUnknown }, codes);
+        }
+
+        [Fact]
+        public void AStreamThePeerServiceCannotStartIsReportedAsAnError()
+        {
+            Player.Session session = Program.Start();
+            System.Collections.Generic.List<int> codes = new System.Collections.Generic.List<int>();
+            AlvoMex.BraneTroManager.Instance.OnErrorCallback = code => codes.Add(code);
+            AlvoMex.BraneTroManager.Instance.Play(AlvoMex.BraneTroType.CPU_PLAYER, "qstp://1001");
+            session.Execute("wait 0.5");
+            Assert.Equal(new[] { -1 }, codes);
+        }
+
+        [Fact]
+        public void ABundledVideoInAFolderIsCopiedOutAndPlays()
+        {
+            Player.Session session = Program.Start();
+            string bundled = Path.Combine(UnityEngine.Application.streamingAssetsPath, "Data", "trip.mp4");
+            Directory.CreateDirectory(Path.GetDirectoryName(bundled));
+            File.Copy(Path.Combine(System.AppContext.BaseDirectory, "ContentServer", "data", "media", "local.mp4"), bundled);
+            AlvoMex.BraneTroManager.Instance.Play(AlvoMex.BraneTroType.CPU_PLAYER, "Data/trip.mp4", 0, 0, false);
+            Program.WaitFor(session, () => AlvoMex.BraneTroManager.Instance.GetDuration() > 0);
+            Assert.True(AlvoMex.BraneTroManager.Instance.GetDuration() > 0);
+            Assert.Empty(UnityEngine.Engine.Errors);
+        }
+
+        [Fact]
         public void LeavingTheFlatPlayerSavesTheHistoryAndTheNextPlayResumesThere()
         {
             Player.Session session = Program.Start();
