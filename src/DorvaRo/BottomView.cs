@@ -84,25 +84,25 @@ namespace DorvaRo
 
             if (isShow)
             {
-                if (!_BackBtnLayout.activeInHierarchy)
+                if (!_BackBtnLayout.activeSelf)
                 {
                     _BackBtnLayout.SetActive(true);
                 }
 
                 int count = 0;
-                if (_BackBtnLayout.activeInHierarchy)
+                if (_BackBtnLayout.activeSelf)
                 {
                     count++;
                 }
-                if (_PersonBtnLayout.activeInHierarchy)
+                if (_PersonBtnLayout.activeSelf)
                 {
                     count++;
                 }
-                if (_SearchBtnLayoutt.activeInHierarchy)
+                if (_SearchBtnLayoutt.activeSelf)
                 {
                     count++;
                 }
-                if (_SettingBtnLayout.activeInHierarchy)
+                if (_SettingBtnLayout.activeSelf)
                 {
                     count++;
                 }
@@ -113,7 +113,7 @@ namespace DorvaRo
 
             if (!isShow)
             {
-                if (_BackBtnLayout.activeInHierarchy)
+                if (_BackBtnLayout.activeSelf)
                 {
                     // Clears the back button's fill before hiding it so it is empty when shown
                     // again.
@@ -123,19 +123,19 @@ namespace DorvaRo
                 }
 
                 int count = 0;
-                if (_BackBtnLayout.activeInHierarchy)
+                if (_BackBtnLayout.activeSelf)
                 {
                     count++;
                 }
-                if (_PersonBtnLayout.activeInHierarchy)
+                if (_PersonBtnLayout.activeSelf)
                 {
                     count++;
                 }
-                if (_SearchBtnLayoutt.activeInHierarchy)
+                if (_SearchBtnLayoutt.activeSelf)
                 {
                     count++;
                 }
-                if (_SettingBtnLayout.activeInHierarchy)
+                if (_SettingBtnLayout.activeSelf)
                 {
                     count++;
                 }

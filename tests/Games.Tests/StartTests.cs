@@ -24,6 +24,20 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void TheBackButtonHiddenWhileTheBottomBarIsHiddenStaysHidden()
+        {
+            Player.Session session = Program.Start();
+            UnityEngine.GameObject bottom = UnityEngine.GameObject.Find("MainCanvas").transform.Find("BottomView").gameObject;
+            bottom.SetActive(false);
+            App.Notifier.SendNotification("BindBackButtonState", false);
+            bottom.SetActive(true);
+            string screen = session.Execute("screen");
+            Assert.Contains("BottomView/Common/PersonBtnLayout/PersonBtn", screen);
+            Assert.DoesNotContain("BottomView/Common/BackBtnLayout/BackBtn", screen);
+            Assert.Equal(460f, bottom.transform.Find("Common").GetComponent<UnityEngine.RectTransform>().sizeDelta.x);
+        }
+
+        [Fact]
         public void AHierarchyFromTheDeviceOpensThatPage()
         {
             Player.Session session = Program.Start(() => Android.Device.Set("hierarchy",
