@@ -51,8 +51,11 @@ namespace DorvaRo
                 {
                     if (callback != null)
                     {
-                        // Throws when the reply is null, because vo is used before any null check.
-                        vo.dataEx = movieDetailExtraData;
+                        // A null reply is passed on as it is, without the extra data.
+                        if (vo != null)
+                        {
+                            vo.dataEx = movieDetailExtraData;
+                        }
                         callback.Invoke(vo);
                     }
                 });

@@ -92,6 +92,22 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AMovieDetailThatIsNotThereIsAnsweredWithNothing()
+        {
+            Player.Session session = Start();
+            bool answered = false;
+            DetailMoviePageVO reply = new DetailMoviePageVO();
+            App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailMoviePageInfo("1/detail/movie/1999.js", vo =>
+            {
+                answered = true;
+                reply = vo;
+            }, new VideoViewparam());
+            Program.WaitFor(session, () => answered);
+            Assert.True(answered);
+            Assert.Null(reply);
+        }
+
+        [Fact]
         public void C2FreeVideoPlaysOnlineAndDownloadsToTheDevice()
         {
             Player.Session session = Start();
