@@ -87,9 +87,7 @@ namespace DorvaRo
                     qualities.Add(slice.mQuality);
                 }
             } else {
-                // defaultMin is an index into video_attrs but is later used with qualities, which
-                // skips entries without a play url; the two match only when every earlier entry
-                // has a url.
+                // defaultMin is an index into qualities, which skips entries without a play url.
                 for (int i = 0; i < obj.data.video_attrs.Length; i++) {
                     if (!string.IsNullOrEmpty(obj.data.video_attrs[i].play_url)) {
                         qualities.Add(VideoDataUtils.GetQualityEnum(obj.data.video_attrs[i].definition_name));
@@ -98,7 +96,7 @@ namespace DorvaRo
                             // The first playable quality is the default, skipping definition_id
                             // "7" unless the device has HD ability.
                             if (!obj.data.video_attrs[i].definition_id.Equals("7") || PublicService.GetHDAbility()) {
-                                defaultMin = i;
+                                defaultMin = qualities.Count - 1;
                             }
                         }
                     }

@@ -165,6 +165,24 @@ namespace Games.Tests
             Assert.Empty(UnityEngine.Engine.Errors);
         }
 
+        [Fact]
+        public void AQualityWithoutAnAddressBeforeThePlayableOnesLeavesTheFirstPlayableOneFirst()
+        {
+            Player.Session session = Program.Start();
+            App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo("1/detail/vr/2001.js", vo =>
+            {
+                PanoramaVideoAttrs none = new PanoramaVideoAttrs();
+                none.definition_id = "3";
+                none.definition_name = "720";
+                vo.data.video_attrs = new PanoramaVideoAttrs[] { none, vo.data.video_attrs[0], vo.data.video_attrs[1] };
+                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo);
+            }, new VideoViewparam());
+            Program.WaitFor(session, () => UnityEngine.GameObject.Find("PanoramaVideoPlayView") != null && PanoramaPlayer().GetCurrentPosition() >= 1000);
+            string screen = session.Execute("screen");
+            Assert.Contains(Pano + "SettingView/Definition/List/Item/Text | text \"<color=#4680CBFF>超清</color>\"", screen);
+            Assert.Contains(Pano + "SettingView/Definition/List/Item(Clone)/Text | text \"<color=#FFFFFFFF>4K</color>\"", screen);
+        }
+
         private static OLVideoPlayerManager PanoramaPlayer()
         {
             return UnityEngine.GameObject.Find("PanoramaVideoPlayView").transform.Find("Player").GetComponent<OLVideoPlayerManager>();
