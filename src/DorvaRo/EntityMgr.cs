@@ -219,8 +219,11 @@ namespace DorvaRo{
         {
             if (_entities.ContainsKey(id))
             {
-                // Throws if the stored entity is null, because gameObject is read from it.
-                GameObject.Destroy(_entities[id].gameObject);
+                // An entity already destroyed elsewhere only has its entry and ID removed.
+                if (_entities[id] != null)
+                {
+                    GameObject.Destroy(_entities[id].gameObject);
+                }
 
                 _entities.Remove(id);
                 _entityIDs.Remove(id);
