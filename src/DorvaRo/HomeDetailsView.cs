@@ -202,8 +202,8 @@ namespace DorvaRo
                 }
             }
 
-            // Visible tile limits: large layout 6, or 5 when "more" takes a slot; normal layout 9.
-            // For example, 7 large items with "more" give index 5.
+            // Visible tile limits: large layout 6, or 5 when "more" takes a slot; normal layout 9,
+            // less the "more" item. For example, 7 large items with "more" give index 5.
             int lastIndex = vos.Length;
             if (isLargeTile)
             {
@@ -214,7 +214,10 @@ namespace DorvaRo
             }
             else
             {
-                lastIndex = Mathf.Clamp(vos.Length, 0, 9);
+                if (ishasMore)
+                    lastIndex = Mathf.Clamp(vos.Length - 1, 0, 9);
+                else
+                    lastIndex = Mathf.Clamp(vos.Length, 0, 9);
             }
             for (int i = lastIndex; i < contentItems.Count; i++)
             {

@@ -44,6 +44,28 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AShorterTileListEndingWithMoreHidesTheTilesOfTheLongerOne()
+        {
+            Player.Session session = Program.Start();
+            string tiles = Recommand + "MainDetailsView/NormalRoot/";
+            Program.Until(session, text => text.Contains(tiles + "Tile8/TitleText"));
+            CommonListItemVO[] vos = new CommonListItemVO[3];
+            for (int i = 0; i < vos.Length; i++)
+            {
+                vos[i] = new CommonListItemVO();
+                vos[i].title = "片" + i;
+                vos[i].type = i < 2 ? "1" : "-1";
+                vos[i].url = new CommonNavItemUrlVO();
+                vos[i].url.contents = "1/detail/movie/1001.js";
+            }
+            UnityEngine.GameObject.Find("MainCanvas").transform.Find("ViewRoot/RecommandView/MainDetailsView").GetComponent<HomeDetailsView>().SetItemsContent(vos);
+            string screen = Run(session, "wait 0.1");
+            Assert.Contains(tiles + "Tile1/TitleText | text \"片1\"", screen);
+            Assert.Contains(Recommand + "MainDetailsView/MoreContentItem", screen);
+            Assert.DoesNotContain(tiles + "Tile2", screen);
+        }
+
+        [Fact]
         public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
         {
             Player.Session session = Program.Start();
