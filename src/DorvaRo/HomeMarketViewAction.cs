@@ -44,6 +44,12 @@ namespace DorvaRo
                     // so sending SetHomeMarketViewData on its own leaves it null.
                     App.ProxyMgr.GetProxy<CommonNavProxy>().GetCommonNavInfo(headItemData2.url.nav, (vos) =>
                     {
+                        // A null response forwards null to the left column and stops.
+                        if (vos == null)
+                        {
+                            App.Notifier.SendNotification("CallChannelColumnLeftProxyBack", vos);
+                            return;
+                        }
                         if (vos.data.left_nav.Length > 0)
                         {
                             //通过服务器给系统默认显示的第一个二级导航的nav_id,有可能默认显示“推荐”，有可能默认显示“应用商店”

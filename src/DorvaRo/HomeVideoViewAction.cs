@@ -113,7 +113,12 @@ namespace DorvaRo
                         App.ProxyMgr.GetProxy<CommonNavProxy>().GetCommonNavInfo(itemData.url.nav,
                         (CommonNavItemVO vos) =>
                         {
-                            // Same nav id resolution as the head-nav branch.
+                            // Same null response and nav id resolution as the head-nav branch.
+                            if (vos == null)
+                            {
+                                App.Notifier.SendNotification("CallChannelColumnLeftProxyBack", vos);
+                                return;
+                            }
                             string nav_id = "-1000";
                             if (((object[])notification.Data).Length > 1)
                             {

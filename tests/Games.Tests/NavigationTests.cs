@@ -99,6 +99,33 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AChannelOrMarketPageWhoseNavIsMissingEmptiesItsLeftColumn()
+        {
+            Player.Session session = Program.Start();
+            Recorder left = new Recorder("CallChannelColumnLeftProxyBack");
+            CommonNavLeftData column = new CommonNavLeftData();
+            column.type = "9";
+            column.subtype = "0";
+            column.url = new CommonNavItemUrlVO();
+            column.url.contents = "1/page_index/443511.js";
+            column.url.nav = "1/nav_block/443599.js";
+            App.Notifier.SendNotification("OpenHomeVideoView", column);
+            Program.WaitFor(session, () => left.Received.Count > 0);
+            Assert.Single(left.Received);
+            Assert.Null(left.Arg(0));
+
+            HeadNavItemData market = new HeadNavItemData();
+            market.nav_id = "443512";
+            market.type = "9";
+            market.subtype = "0";
+            market.url = column.url;
+            App.Notifier.SendNotification("OpenHomeMarketView", market);
+            Program.WaitFor(session, () => left.Received.Count > 1);
+            Assert.Equal(2, left.Received.Count);
+            Assert.Null(left.Arg(1));
+        }
+
+        [Fact]
         public void RankingListPagesWithBadgesOnItsFirstPageOnly()
         {
             Player.Session session = Program.Start();
