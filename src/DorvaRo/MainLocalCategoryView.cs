@@ -82,11 +82,12 @@ namespace DorvaRo
 		public void OnEnable()
 		{
 			base.OnEnable();
-			// First enable defaults to time sort; later enables resend the stored sort so the list
-			// re-sorts.
+			// First enable shows the default time sort, which the list already uses, as the map is
+			// not built yet and the list's action not yet bound; later enables resend the stored
+			// sort so the list re-sorts.
 			if(_isFirst)
 			{
-				SelectedSort= "LocalSortByTime";
+				sortByTimeBtn.SetSelectable();
 				_isFirst =false;
 			}
 			else 

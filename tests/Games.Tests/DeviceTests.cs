@@ -299,6 +299,14 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AnEmptyLocalListShowsTheTimeSortAsChosen()
+        {
+            Player.Session session = OpenLocalPage(Storage());
+            string chosen = Local + "CategoryView/SortByTimeBtn | BFButton[Clickable=true _isSelectable=true";
+            Assert.Contains(chosen, Program.Until(session, text => text.Contains(chosen)));
+        }
+
+        [Fact]
         public void LocalVideosAreListedSortedDeletedAfterConfirmationAndPlayedByTheirType()
         {
             string storage = Storage("b.mp4", "c_cube.mp4", "a.mp4");
