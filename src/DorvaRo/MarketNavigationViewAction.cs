@@ -19,15 +19,18 @@ namespace DorvaRo
             {
                 case "CallMarketNavProxyBack":
                     CommonNavLeftData[] datas = (CommonNavLeftData[])((object[])notification.Data)[0];
-                    // Unlike the category action, _view is not checked for null here.
                     if(datas.Length==0)
                     {
                         //隐藏侧边栏
-                        _view.gameObject.SetActive(false);
+                        if (_view != null)
+                            _view.gameObject.SetActive(false);
                     }else
                     {
-                        _view.gameObject.SetActive(true);
-                        _view.SetItemContent(datas);
+                        if (_view != null)
+                        {
+                            _view.gameObject.SetActive(true);
+                            _view.SetItemContent(datas);
+                        }
                     }
                     break;
             }
