@@ -23,8 +23,9 @@ namespace DorvaRo
                 case "CallChannelColumnLeftProxyBack":
                     CommonNavItemVO cNavItemVO = (CommonNavItemVO)((object[])notification.Data)[0];
 					CommonNavLeftData[] datas = null;
-					// A null payload leaves datas null, and the view then hides every button.
-					if (cNavItemVO != null) {
+					// A null payload, or one without data, leaves datas null, and the view then hides
+					// every button.
+					if (cNavItemVO != null && cNavItemVO.data != null) {
 						datas = cNavItemVO.data.left_nav;
 					}
 

@@ -67,6 +67,11 @@ namespace DorvaRo
 
                         }  
 
+                        // Without its data the page has nothing to show and no list to request.
+                        if (detailVo.data == null)
+                        {
+                            return;
+                        }
                         _view.SetContentSimple(detailVo);
                         // The list request is chained here because its list_url comes from this
                         // page reply.
