@@ -44,6 +44,28 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AShorterTileListEndingWithMoreHidesTheTilesOfTheLongerOne()
+        {
+            Player.Session session = Program.Start();
+            string tiles = Recommand + "MainDetailsView/NormalRoot/";
+            Program.Until(session, text => text.Contains(tiles + "Tile8/TitleText"));
+            CommonListItemVO[] vos = new CommonListItemVO[3];
+            for (int i = 0; i < vos.Length; i++)
+            {
+                vos[i] = new CommonListItemVO();
+                vos[i].title = "片" + i;
+                vos[i].type = i < 2 ? "1" : "-1";
+                vos[i].url = new CommonNavItemUrlVO();
+                vos[i].url.contents = "1/detail/movie/1001.js";
+            }
+            UnityEngine.GameObject.Find("MainCanvas").transform.Find("ViewRoot/RecommandView/MainDetailsView").GetComponent<HomeDetailsView>().SetItemsContent(vos);
+            string screen = Run(session, "wait 0.1");
+            Assert.Contains(tiles + "Tile1/TitleText | text \"片1\"", screen);
+            Assert.Contains(Recommand + "MainDetailsView/MoreContentItem", screen);
+            Assert.DoesNotContain(tiles + "Tile2", screen);
+        }
+
+        [Fact]
         public void RecommendColumnsOpenWhatTheirItemsNameAndBackReturns()
         {
             Player.Session session = Program.Start();
@@ -74,6 +96,33 @@ namespace Games.Tests
 
             screen = Run(session, "click " + Market + "ChannelColumnLeftView/Btn2", Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"");
             Assert.Contains(Market + "MarketCategorySeriesView/Btn0/Text | text \"海底世界专题\"", screen);
+        }
+
+        [Fact]
+        public void AChannelOrMarketPageWhoseNavIsMissingEmptiesItsLeftColumn()
+        {
+            Player.Session session = Program.Start();
+            Recorder left = new Recorder("CallChannelColumnLeftProxyBack");
+            CommonNavLeftData column = new CommonNavLeftData();
+            column.type = "9";
+            column.subtype = "0";
+            column.url = new CommonNavItemUrlVO();
+            column.url.contents = "1/page_index/443511.js";
+            column.url.nav = "1/nav_block/443599.js";
+            App.Notifier.SendNotification("OpenHomeVideoView", column);
+            Program.WaitFor(session, () => left.Received.Count > 0);
+            Assert.Single(left.Received);
+            Assert.Null(left.Arg(0));
+
+            HeadNavItemData market = new HeadNavItemData();
+            market.nav_id = "443512";
+            market.type = "9";
+            market.subtype = "0";
+            market.url = column.url;
+            App.Notifier.SendNotification("OpenHomeMarketView", market);
+            Program.WaitFor(session, () => left.Received.Count > 1);
+            Assert.Equal(2, left.Received.Count);
+            Assert.Null(left.Arg(1));
         }
 
         [Fact]
