@@ -356,12 +356,12 @@ public class OLVideoPlayerManager : VideoPlayerManager
     }
 
     /// <summary>
-    /// Acts only in playLive mode. A null stream, RoomStatus 2 or higher, or no usable URL ends
-    /// playback with a tip.
+    /// Acts only in playLive and partnerLive mode. A null stream, RoomStatus 2 or higher, or no
+    /// usable URL ends playback with a tip.
     /// </summary>
     public void OnLiveSteamInfo(LiveSteamInfo steam)
     {
-        if (CurVideoType != VIDEO_TYPE.playLive)
+        if (!_LiveMode)
         {
             return;
         }
@@ -681,15 +681,18 @@ public class OLVideoPlayerManager : VideoPlayerManager
     }
 
     /// <summary>
-    /// State 2 is the only success state. Playback is moved onto the main thread because this
-    /// callback may come from another thread.
+    /// State 2 is the only success state. Playback and the error window are moved onto the main
+    /// thread because this callback may come from another thread.
     /// </summary>
     private void OnP2PState(int state, string url)
     {
         if (state != 2)
         {
             UnityEngine.Debug.Log(">p2p P2PStart error: " + state);
-            ShowErrorWindow();
+            Loom.QueueOnMainThread(() =>
+            {
+                ShowErrorWindow();
+            });
             return;
         }
         UnityEngine.Debug.Log(">p2p state ============= " + url);
