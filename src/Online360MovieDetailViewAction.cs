@@ -23,8 +23,8 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                 // payload, so loading always goes through that case.
                 App.UIMgr.OpenView(GlobalUIVariables.Online360MovieDetailView, null, false, false).SetBindRequestData(itemVO, NotificationNames.SetOnline360MovieDetailViewData, true, true);
 
-                // The view is cached on first open. Later cases use _view directly and assume an
-                // open has already happened.
+                // The view is cached on first open. Later cases leave a view that was never opened
+                // or has been closed alone.
                 if(this._view == null)
                     _view = (Online360MovieDetailView)ViewComponent;
 
@@ -51,7 +51,7 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                     }
                     else if (curViewInfo.viewId == _viewInfo.viewId)
                     {
-                        if (vo.data != null && vo.data.landscape_url != null)
+                        if (vo != null && vo.data != null && vo.data.landscape_url != null)
                         {
                             curViewInfo.SetHorizonalVersionData(int.Parse(vo.data.type), -1, vo.data.landscape_url.contents, string.Empty, string.Empty, null);
                         }
@@ -61,6 +61,12 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                         }
                     }
                     
+                    // A failed request or empty data leaves the page, as does a page closed
+                    // before the reply.
+                    if (vo == null || vo.data == null || _view == null)
+                    {
+                        return;
+                    }
                     _view.SetContent(vo);
                 }, viewparam);
                 break;
@@ -77,10 +83,11 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                 break;
 
             case NotificationNames.RefreshDownloadBtn:
-                // The payload is [type, id], and only panorama downloads refresh this view.
+                // The payload is [type, id], and only panorama downloads refresh this view, while
+                // it is open.
                 int type = (int)((object[])notification.Data)[0];
                 int id = (int)((object[])notification.Data)[1];
-                if(type == (int)DownloadType.Panorama)
+                if(type == (int)DownloadType.Panorama && _view != null)
                     _view.Refresh(id);
                 break;
   

@@ -37,10 +37,10 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
                     ViewInfo _viewInfo = App.UIMgr.GetTopStackView();
 
                    // Landscape data is set only when the top view id is unchanged; SetContent runs
-                   // regardless.
+                   // whichever view is on top.
                    if (curViewInfo.viewId == _viewInfo.viewId)
                    {
-                       if (vo.data != null && vo.data.landscape_url != null)
+                       if (vo != null && vo.data != null && vo.data.landscape_url != null)
                         {
                             curViewInfo.SetHorizonalVersionData(int.Parse(vo.data.type), -1, vo.data.landscape_url.contents, string.Empty, string.Empty, null);
                         }
@@ -50,6 +50,12 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
                         }
                     }
                    
+                    // A failed request or empty data leaves the page, as does a page closed
+                    // before the reply.
+                    if (vo == null || vo.data == null || _view == null)
+                    {
+                        return;
+                    }
                     // The list item's url is passed on as the default play target for the live
                     // stream.
                     _view.SetContent(vo, itemboVO.url.contents);

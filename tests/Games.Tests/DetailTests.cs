@@ -170,6 +170,16 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void A360VideoDownloadedFromACardFinishesWhileItsDetailPageWasNeverOpened()
+        {
+            Player.Session session = Start();
+            string card = Root + "HomeVideoView/MainDetailsView/BannerRoot/Tile1/DownloadController/";
+            Program.Until(session, "click MainCanvas/PersistentRoot/MainHeadView/Tab1", card + "NormalBtn");
+            Assert.Contains(card + "OpenBtn", Click(session, card + "NormalBtn", card + "OpenBtn"));
+            Assert.DoesNotContain(UnityEngine.Engine.Errors, error => error.Contains("NullReferenceException"));
+        }
+
+        [Fact]
         public void C3LiveWatchesTheStreamAndAnEndedLiveItsReplay()
         {
             Player.Session session = Start();
@@ -204,6 +214,15 @@ namespace Games.Tests
             Assert.Contains("PlayBtn/Text | text \"直播已结束\"", screen);
             Click(session, Root + "OnlineLiveDetailView/PlayBtn");
             Assert.Empty(player.Received);
+        }
+
+        [Fact]
+        public void ALiveWhoseDetailCannotBeLoadedLeavesItsPageAsItIs()
+        {
+            Player.Session session = Start();
+            Open(session, "OpenLiveDetailView", "1/detail/live/5999.js", "OnlineLiveDetailView");
+            Program.WaitFor(session, () => string.Join("\n", UnityEngine.Engine.Errors).Contains("5999.js failed"));
+            Assert.DoesNotContain(UnityEngine.Engine.Errors, error => error.Contains("NullReferenceException"));
         }
 
         [Fact]
