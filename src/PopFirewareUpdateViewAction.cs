@@ -109,8 +109,10 @@ public class PopFirewareUpdateViewAction : BaseViewAction
                             break;
 
                         case BasePopupView.CALLBACK_BUTTON.CANCEL:
-                            // Cancel records the version and starts no upgrade.
+                            // Cancel records the version, starts no upgrade and gives back all
+                            // input.
                             Services.FirewareService.RecordFirewareVersion();
+                            GALVETIXInputManager.Instance.EnableOnlyInputOK = false;
                             break;
 
                         default:

@@ -227,6 +227,18 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void DecliningAnUnforcedFirmwareGivesBackTheOtherKeys()
+        {
+            Player.Session session = Program.Start();
+            App.Notifier.SendNotification("OpenFirewareUpdateHintView", 1, 4);
+            session.Execute("click MainCanvas/PopupRoot/ConfirmationView/CancelBtn");
+            int volume = Services.PublicService.GetVolumeCurrent();
+            session.Execute("button VOLUME_UP");
+            session.Execute("wait 0.1");
+            Assert.Equal(volume + 10, Services.PublicService.GetVolumeCurrent());
+        }
+
+        [Fact]
         public void AGameInstalledInAnEarlierRunStartsFromTheDownloadedTab()
         {
             // The device keeps its installed apps in its storage across the start's reset.
