@@ -93,6 +93,7 @@ public class AdPanel : MonoBehaviour
         {
             Debug.LogError(w.error);
         }
+        w.Dispose();
     }
 }
 

@@ -809,7 +809,7 @@ public class VideoPlayerManager : MonoBehaviour {
 			break;
 		default:
 			IsAnimatingBackground = false;
-			break;
+			return;
 		}
 		// Jumps straight to the colour without starting a fade. Any fade already running continues
 		// toward the new end colour.
