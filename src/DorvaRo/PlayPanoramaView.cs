@@ -134,6 +134,10 @@ namespace DorvaRo {
         /// </summary>
         private bool _isSeeking;
 
+        /// <summary>
+        /// The no-network popup while it is open, so Wi-Fi coming back can close it.
+        /// </summary>
+        private ViewInfo _netPopupInfo;
 
         bool _isPlaying = true;
         #endregion
@@ -1342,14 +1346,13 @@ namespace DorvaRo {
             }
 
             NetworkType _networkType = (NetworkType)(int)Enum.ToObject(typeof(NetworkType), obj);
-            ViewInfo viewInfo=null;
             // With no network, playback pauses and a popup opens. Head following is turned off so
             // the popup stays in view.
             if (_networkType == NetworkType.None)
             {
                 OnPause();
-                viewInfo = App.UIMgr.OpenPopup("OnlineDespDetailPopView");
-                OnlineDespDetailPopView onlineDespDetailPopView = viewInfo.viewPanel.GetComponent<OnlineDespDetailPopView>();
+                _netPopupInfo = App.UIMgr.OpenPopup("OnlineDespDetailPopView");
+                OnlineDespDetailPopView onlineDespDetailPopView = _netPopupInfo.viewPanel.GetComponent<OnlineDespDetailPopView>();
                 onlineDespDetailPopView.Init(); 
                 if (_mainCanvas)
                 {
@@ -1378,10 +1381,10 @@ namespace DorvaRo {
                     OnPause();
                 }
             }
-            if (_networkType == NetworkType.Wifi && viewInfo != null)
+            if (_networkType == NetworkType.Wifi && _netPopupInfo != null)
             {
-                App.UIMgr.ClosePopup();
-                viewInfo = null;
+                App.UIMgr.ClosePopup(_netPopupInfo.viewPanel);
+                _netPopupInfo = null;
             }
         }
 
@@ -1421,6 +1424,8 @@ namespace DorvaRo {
             if (_videoPlayerManager._rightmesh)
             {
                 Destroy(_videoPlayerManager._rightmesh);
+                // Cleared at once, so a mono mesh set built in this frame passes no right mesh.
+                _videoPlayerManager._rightmesh = null;
             }
             if (_rightObj)
             {
