@@ -139,6 +139,10 @@ namespace DorvaRo
                         // bg.
                         imageName.imageName = "necessary";
                     }
+                    else
+                    {
+                        imageName.imageName = itemData.bg;
+                    }
                     if (rawobj.activeSelf)
                     {
                         rawobj.SetActive(false);

@@ -257,7 +257,7 @@ namespace DorvaRo
         {
             if (_image != null)
             {
-                _image.fillAmount = 1;
+                _image.fillAmount = _endFillAmount;
 
                 _curvedUIVertexEffect.SetDirty();
 
