@@ -193,8 +193,12 @@ namespace DorvaRo
             // Kept so Release can free the reference.
             _asset = asset;
             _go = asset.Asset as GameObject;
-            BFTexture texturePrefab = _go.GetComponent<BFTexture>();
-            _rawImage.texture = texturePrefab.texture;
+            // A missing asset keeps the default background.
+            if (_go != null)
+            {
+                BFTexture texturePrefab = _go.GetComponent<BFTexture>();
+                _rawImage.texture = texturePrefab.texture;
+            }
             _rawImage.color = _originalColor;
         }
 

@@ -4,8 +4,7 @@ using Horizon.Resource;
 namespace DorvaRo
 {
     /// <summary>
-    /// Completes only on a non-null asset. Otherwise LoadFinish is never called, and the error code
-    /// is not read.
+    /// Completes whether or not the asset loaded; oo stays null when it did not.
     /// </summary>
     public class TextureLoader : BaseLoader
     {
@@ -19,8 +18,8 @@ namespace DorvaRo
         }
 
         /// <summary>
-        /// A null AssetRef or empty Asset leaves the loader unfinished. The error argument is
-        /// ignored.
+        /// A null AssetRef or empty Asset finishes the loader without an object. The error argument
+        /// is not read.
         /// </summary>
         private void OnAssetLoaded(string name, AssetRef assetRef, int error)
         {
@@ -28,8 +27,8 @@ namespace DorvaRo
             {
                 _asset = assetRef;
                 oo = _asset.Asset;
-                LoadFinish();
             }
+            LoadFinish();
         }
     }
 }

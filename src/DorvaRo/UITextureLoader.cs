@@ -17,7 +17,7 @@ namespace DorvaRo
         }
 
         /// <summary>
-        /// Completes only on a non-null asset. Otherwise LoadFinish is never called, and the error
+        /// Completes whether or not the asset loaded; oo stays null when it did not. The error
         /// code is not read.
         /// </summary>
         private void OnAssetLoaded(string name, AssetRef assetRef, int error)
@@ -26,8 +26,8 @@ namespace DorvaRo
             {
                 _asset = assetRef;
                 oo = _asset.Asset;
-                LoadFinish();
             }
+            LoadFinish();
         }
     }
 }
