@@ -562,7 +562,9 @@ namespace DorvaRo
                         index = j;
 
                         // This subscription is removed inside LocalVideoTypeCallback after one
-                        // reply, so each click handles a single video-type answer.
+                        // reply, so each click handles a single video-type answer. A click before
+                        // that reply does not subscribe a second time.
+                        AndroidCallback.Instance.LocalVideoTypeCallback -= LocalVideoTypeCallback;
                         AndroidCallback.Instance.LocalVideoTypeCallback += LocalVideoTypeCallback;
                         Services.LocalService.GetVideoType(_currentPageList[j].videoPath);
                     };
@@ -610,6 +612,7 @@ namespace DorvaRo
                                 });
                                 return;
                             } else {
+                                AndroidCallback.Instance.LocalVideoTypeCallback -= LocalVideoTypeCallback;
                                 AndroidCallback.Instance.LocalVideoTypeCallback += LocalVideoTypeCallback;
                                 Services.LocalService.GetVideoType (_currentPageList[j].videoPath);
                             }

@@ -51,6 +51,7 @@ namespace DorvaRo
                     DownloadProgressSubject.Instance.Attach(_view);
                     break;
                 case "LocalViewInitDownloadedData":
+                    _view.RemoveLocalAction();
                     _view.SetPageNum((int)((object[])notification.Data)[0]);
                     _view.SwitchDetail(LocalType.downloaded);
                     _view.AddDownloadedAction();
@@ -121,8 +122,11 @@ namespace DorvaRo
 
                         // Reached for every Wifi case, including "Vertical", so the casting page
                         // is shown no matter which command came in.
+                        _view.RemoveLocalAction();
+                        _view.RemoveDownloadedAction();
                         _view.SwitchDetail(LocalType.fly);
                         _view.AddFlyAction();
+                        DownloadProgressSubject.Instance.Detach(_view);
                     }
 
                     break;
