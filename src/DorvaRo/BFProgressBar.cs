@@ -126,8 +126,8 @@ namespace DorvaRo
                 return;
             }
 
-            HitPosX = position.x - BGPosX - HitBarWidth;
-            HitPos.x = HitPosX;
+            HitPosX = position.x - BGPosX;
+            HitPos.x = HitPosX - HitBarWidth;
             // The first position after focus is the reference. Moving more than 30 units from it
             // restarts the fill timer, and ResetHit(true) also sets a new reference.
             if (FirstFocus)

@@ -63,11 +63,15 @@ namespace DorvaRo
 
         /// <summary>
         /// Indices restart at the first banner, but positions and sizes keep their last values.
+        /// The slide loop that OnDisable stopped starts again.
         /// </summary>
         public void OnEnable()
         {
             _currentRawImageIndex = 0;
             _nextRawImageIndex = 1;
+            if (_maxRawImageCount > 1) {
+                loopCoroutine = StartCoroutine(RunCor());
+            }
         }
 
         public void OnDisable()
@@ -183,9 +187,14 @@ namespace DorvaRo
 
         /// <summary>
         /// Destroys the clones but keeps the template, which is still needed as the first slot.
+        /// The slide loop stops, as it has no banners left to show.
         /// </summary>
         public void Clear()
         {
+            if (loopCoroutine != null) {
+                StopCoroutine(loopCoroutine);
+            }
+            _maxRawImageCount = 1;
             for (int i = 0; i < _rawImageList.Count; i++) {
                 if (_rawImageList[i].gameObject != rawImage.gameObject) {
                     Destroy(_rawImageList[i].gameObject);
