@@ -299,6 +299,16 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void TheLocalTabLeftForTheDownloadedTabAndOpenedAgainHasOneHandlerForTheLocalList()
+        {
+            Player.Session session = OpenLocalPage(Storage("a.mp4"));
+            Program.Until(session, text => text.Contains(Rows + "Local/Item0/nameText | text \"a\""));
+            Program.Until(session, "click " + Local + "LeftView/DownloadedBtn", Rows + "Text | text \"当前无内容\"");
+            Program.Until(session, "click " + Local + "LeftView/LocalBtn", Rows + "Local/Item0/nameText | text \"a\"");
+            Assert.Single(AndroidCallback.Instance.LocalVideoCallback.GetInvocationList());
+        }
+
+        [Fact]
         public void LocalVideosAreListedSortedDeletedAfterConfirmationAndPlayedByTheirType()
         {
             string storage = Storage("b.mp4", "c_cube.mp4", "a.mp4");

@@ -61,6 +61,54 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ALeftEntryWithoutIconShowsItsBackgroundPicture()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "wait 0.1", Recommand + "RecommandLeftView/Btn0/icon | sprite necessary");
+            CommonNavLeftData entry = new CommonNavLeftData();
+            entry.title = "频道";
+            entry.type = "9";
+            entry.icon = "";
+            entry.bg = "left_channel";
+            UnityEngine.GameObject.Find(Recommand + "RecommandLeftView").GetComponent<RecommandLeftView>().SetItemContent(new CommonNavLeftData[] { entry });
+            string screen = Run(session, "wait 0.1", Recommand + "RecommandLeftView/Btn0/icon | sprite left_channel");
+            Assert.Contains(Recommand + "RecommandLeftView/Btn0/icon | sprite left_channel", screen);
+        }
+
+        [Fact]
+        public void WithoutTheMaskTheLeftColumnOpensOnlyAsFarAsItsFourEntriesNeed()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "wait 0.1", Recommand + "RecommandLeftView/Btn3/Text");
+            SettingController.isMaskOpen = false;
+            try
+            {
+                session.Execute("gaze " + Recommand + "RecommandLeftView/background");
+                session.Execute("wait 0.5");
+                Assert.Equal(0.3f, UnityEngine.GameObject.Find(Recommand + "RecommandLeftView").GetComponent<UnityEngine.UI.Image>().fillAmount);
+            }
+            finally
+            {
+                SettingController.isMaskOpen = true;
+            }
+        }
+
+        [Fact]
+        public void TheChannelBannerGoesOnSlidingAfterItIsHiddenAndShownAgain()
+        {
+            Player.Session session = Program.Start();
+            Run(session, "click " + Head + "Tab1", Channel + "MainDetailsView/BannerRoot/Tile0/Bannar/Bannar2");
+            UnityEngine.GameObject strip = UnityEngine.GameObject.Find(Channel + "MainDetailsView/BannerRoot/Tile0/Bannar");
+            strip.SetActive(false);
+            session.Execute("wait 0.1");
+            strip.SetActive(true);
+            bool switched = false;
+            strip.GetComponent<UIBannar>().OnSwitch = index => switched = true;
+            Program.WaitFor(session, () => switched);
+            Assert.True(switched);
+        }
+
+        [Fact]
         public void MarketPageShowsItsLeftColumnTopBarAndCategorySidebar()
         {
             Player.Session session = Program.Start();
