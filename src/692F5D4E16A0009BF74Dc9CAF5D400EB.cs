@@ -271,11 +271,11 @@ public class GALVETIXInputViewAction : BaseViewAction
             {
                 return;
             }
-            _view.gameObject.SetActive(true); 
             if (_view == null && ViewComponent != null)
             {
                 _view = (GALVETIXInputView)ViewComponent;
             }
+            _view.gameObject.SetActive(true); 
             _view.InitView(type);
         }
         else if (_oldPopViewType != type)
