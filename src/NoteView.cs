@@ -85,14 +85,16 @@ public class NoteView : BaseView
 			
 			StartCoroutine(WaitButtonInterable(_EditBtn));
 				
-			// Text over 350 characters is cleared, and an empty note is saved.
-			if (_ContentText.text.Length > 350)
+			// The grey "|" rich-text markup is stripped before saving, and a note over 350
+			// characters is cut to its first 350.
+			string note = _ContentText.text.Replace("<color=#727272FF>|</color>",string.Empty);
+			if (note.Length > 350)
 			{
-				_ContentText.text = string.Empty;
+				note = note.Substring(0, 350);
+				_ContentText.text = note;
 			}
 			
-			// The grey "|" rich-text markup is stripped before saving.
-			PlayerPrefs.SetString(NotePersistKey, _ContentText.text.Replace("<color=#727272FF>|</color>",string.Empty));
+			PlayerPrefs.SetString(NotePersistKey, note);
 		};
 	}
 

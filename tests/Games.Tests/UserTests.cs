@@ -143,6 +143,21 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ANoteOverThreeHundredAndFiftyCharactersIsSavedCutToThem()
+        {
+            Player.Session session = Program.Start();
+            string keys = "MainCanvas/PersistentRoot/KeypadView/CommonKeyPadPanel/";
+            App.Notifier.SendNotification("OpenNoteView");
+            Program.Until(session, text => text.Contains(keys + "H"));
+            for (int i = 0; i < 360; i++)
+            {
+                session.Execute("click " + keys + "H");
+            }
+            session.Execute("click MainCanvas/ViewRoot/NoteView/SaveBtn");
+            Assert.Equal(new string('h', 350), PlayerPrefs.GetString(NoteView.NotePersistKey));
+        }
+
+        [Fact]
         public void LabelsAreShownInTheAppLanguage()
         {
             Player.Session session = Program.Start();
