@@ -181,8 +181,10 @@ public class SkinChange : MonoBehaviour
 
 	private void SetResource(int index)
 	{
-		texture2D = Resources.Load("Temp/" + nameList[index]) as Texture2D;
-		meshRenderer.material.mainTexture = texture2D;
+		Texture2D loaded = Resources.Load("Temp/" + nameList[index]) as Texture2D;
+		// The texture shown until now is kept for Unload, unless it is the one shown again.
+		texture2D = meshRenderer.material.mainTexture == loaded ? null : meshRenderer.material.mainTexture as Texture2D;
+		meshRenderer.material.mainTexture = loaded;
 	}
 
 	private void SetStore()
@@ -192,8 +194,8 @@ public class SkinChange : MonoBehaviour
 
 	private void Unload()
 	{
-        // Destroys the texture just loaded and unloads unused assets; in the fade path this runs
-        // only after the fade back completes.
+        // Destroys the texture the backdrop showed before and unloads unused assets; in the fade
+        // path this runs only after the fade back completes.
         Destroy(texture2D);
         texture2D = null;
         Resources.UnloadUnusedAssets();
