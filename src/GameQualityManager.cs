@@ -284,10 +284,10 @@ public class GameQualityManager : MagicTtSingleton<GameQualityManager>
         // quality_setting_qs.
         if (CurDeviceInfo == null || CurDeviceInfo.detail_render_qs == null || CurDeviceInfo.detail_render_qs.render_setting_qs == null || CurDeviceInfo.detail_render_qs.quality_setting_qs == null)
         {
-            // The automatic fallback maps Good to 2x, Fast and Fastest to 1x, and every other
-            // level to 4x.
+            // The automatic fallback maps Simple and Good to 2x, Fast and Fastest to 1x, and every
+            // other level to 4x.
             QualityLevel qualityLvl = App.DataMgr.QualitySettingData.AutoChooseQualityLevel();
-            if (qualityLvl == QualityLevel.Good)
+            if (qualityLvl == QualityLevel.Simple || qualityLvl == QualityLevel.Good)
             {
                 return QS_MSAA.x2;
             }
