@@ -32,11 +32,11 @@ public class FlyContentData : FlyScreenItem
 		pic_url = data["pic_url"].ToString();
 	}
 
-	public void SetItemsInfo(string deviceJson)
+	public System.Collections.Generic.List<System.Object> SetItemsInfo(string deviceJson)
 	{
 		var datas = new System.Collections.Generic.List<System.Object>();
-		// Malformed JSON throws. Only a top-level array yields items; any other shape leaves the
-		// count at zero.
+		// Malformed JSON throws. Only a top-level array yields items, which are returned; any
+		// other shape returns none.
 		LitJson.JsonData json = LitJson.JsonMapper.ToObject(deviceJson);                    
 		if(json.IsArray)
 		{
@@ -48,6 +48,7 @@ public class FlyContentData : FlyScreenItem
 			}                     
 		}  
         Debug.LogWarning("datas count " + datas.Count);
+        return datas;
     }
     
 }
