@@ -140,7 +140,10 @@ public class DataStr {
 		int i = 0;
 		if (vars != null) {
 			foreach (var item in vars) {
-				defaultStr = defaultStr.Replace ("{" + i + "}", item.ToString ());
+				// A null value leaves its placeholder as it is.
+				if (item != null) {
+					defaultStr = defaultStr.Replace ("{" + i + "}", item.ToString ());
+				}
 				i++;
 			}
 		}
