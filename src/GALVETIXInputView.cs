@@ -28,6 +28,7 @@ public class GALVETIXInputView : BaseView
 
     protected Queue<GameObject> _warehouseQ = new Queue<GameObject>();
     protected float _countdown;
+    protected Coroutine _autoHide;
     /// <summary>
     /// Cached on first use so the system maximum is read only once.
     /// </summary>
@@ -301,8 +302,12 @@ public class GALVETIXInputView : BaseView
         {
             return;
         }
+        if (_autoHide != null)
+        {
+            StopCoroutine(_autoHide);
+        }
         _countdown = 0f;
-        StartCoroutine(AutoHide());
+        _autoHide = StartCoroutine(AutoHide());
     }
 
     public void StopAutoHide()
@@ -311,7 +316,10 @@ public class GALVETIXInputView : BaseView
         {
             return;
         }
-        StopCoroutine(AutoHide());
+        if (_autoHide != null)
+        {
+            StopCoroutine(_autoHide);
+        }
         _countdown = 0f;
     }
 
