@@ -128,6 +128,10 @@ public class CommonPersistentView : BaseView
         }
 
 		GameObject playBtn = GetChild("DownloadController", obj);
+        // A pooled card drops what it waited on for its earlier content.
+        RemovePending(_panoramaRoamDetailPageVO, playBtn);
+        RemovePending(_panoramaDetailMoviePageVO, playBtn);
+        RemovePending(_detailAppPageVO, playBtn);
 		BFDownloadButton playBtnData = playBtn.GetComponent<BFDownloadButton>();
 		playBtnData.SetOpenType();
         RectTransform playbtnQuivelency = playBtn.GetComponent<RectTransform>();
@@ -370,6 +374,17 @@ public class CommonPersistentView : BaseView
     private void SetImageState(GameObject playBtn, bool show)
     {
         playBtn.SetActive(show);
+    }
+
+    /// <summary>
+    /// Removes the pending entries that wait on the given card button.
+    /// </summary>
+    private void RemovePending<T>(Dictionary<T, GameObject> pending, GameObject playBtn)
+    {
+        foreach (T key in pending.Where(p => p.Value == playBtn).Select(p => p.Key).ToList())
+        {
+            pending.Remove(key);
+        }
     }
 
     #region 付费
