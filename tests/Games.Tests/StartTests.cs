@@ -68,5 +68,24 @@ namespace Games.Tests
             Assert.DoesNotContain("当头控小圆点对准目标对象时", screen);
             Assert.Contains("当前网络不可用", screen);
         }
+
+        [Fact]
+        public void InControllerOnlyModeTheNetworkCheckFollowsAtOnceWhenTheReminderWasShownBefore()
+        {
+            Player.Session session = Program.Start(() =>
+            {
+                Android.Device.Set("controlmode", "1");
+                Android.Device.Set("joystick", "on");
+                Android.Device.Set("network", "off");
+            });
+            Program.Until(session, text => text.Contains("OnlyHandleControlRemindView"));
+            string dataRoot = System.IO.Path.GetDirectoryName(UnityEngine.Application.persistentDataPath);
+            session.Quit();
+
+            session = Player.Session.Start(dataRoot);
+            string screen = Program.Until(session, text => text.Contains("当前网络不可用"));
+            Assert.DoesNotContain("OnlyHandleControlRemindView", screen);
+            Assert.Contains("当前网络不可用", screen);
+        }
     }
 }
