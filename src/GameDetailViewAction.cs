@@ -64,8 +64,9 @@ public class GameDetailViewAction : BaseViewAction
             case "RefreshDownloadBtn":
                 int datatype = (int)((object[])notification.Data)[0];
                 int id = (int)((object[])notification.Data)[1];
-                // Only game types 6 and 7 refresh, which are the types routed to this page.
-                if (datatype == 7 || datatype == 6)
+                // Only game types 6 and 7 refresh, which are the types routed to this page, once it
+                // has been opened.
+                if ((datatype == 7 || datatype == 6) && _view != null)
                 {
                     _view.Refresh(id);
                 }

@@ -51,11 +51,11 @@ public class PanoramaRoamDetailViewAction : BaseViewAction
                 break;
 
             // Data[0] and Data[1] must be boxed ints; an unboxing cast from any other type throws.
-            // _view stays null until this page has been opened once.
+            // _view stays null until this page has been opened once, and then nothing refreshes.
             case "RefreshDownloadBtn":
                 int type = (int)notification.Data[0];
                 int id = (int)notification.Data[1];
-                if (type == 3) //全景漫游
+                if (type == 3 && _view != null) //全景漫游
                 {
                     _view.Refresh(id);
                 }

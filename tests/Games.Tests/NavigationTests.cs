@@ -294,6 +294,8 @@ namespace Games.Tests
             session.Execute("gaze MainCanvas/TopStatusView");
             screen = Program.Until(session, text => text.Contains(tiles + "Tile5/DownloadController/InstallBtn"));
             Assert.Contains(tiles + "Tile5/DownloadController/InstallBtn", screen);
+            // The game's detail page was never opened, so it has nothing to refresh.
+            Assert.DoesNotContain(UnityEngine.Engine.Errors, error => error.Contains("NullReferenceException"));
             // The cards are made again on the way back, from the device's state.
             Run(session, "click " + Head + "Tab1", Channel + "ChannelColumnLeftView/Btn1");
             Run(session, "click " + Head + "Tab0", tiles + "Tile5/DownloadController/InstallBtn");
