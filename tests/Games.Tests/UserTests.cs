@@ -140,21 +140,14 @@ namespace Games.Tests
             Assert.Contains("NoteView/InputField/ContentText | text \"hi<color=#727272FF>|</color>\"", screen);
             Assert.Contains(keys + "H", screen);
             Assert.Empty(Engine.Errors);
-        }
 
-        [Fact]
-        public void ANoteOverThreeHundredAndFiftyCharactersIsSavedCutToThem()
-        {
-            Player.Session session = Program.Start();
-            string keys = "MainCanvas/PersistentRoot/KeypadView/CommonKeyPadPanel/";
-            App.Notifier.SendNotification("OpenNoteView");
-            Program.Until(session, text => text.Contains(keys + "H"));
+            // A note over 350 characters is saved cut to them.
             for (int i = 0; i < 360; i++)
             {
                 session.Execute("click " + keys + "H");
             }
             session.Execute("click MainCanvas/ViewRoot/NoteView/SaveBtn");
-            Assert.Equal(new string('h', 350), PlayerPrefs.GetString(NoteView.NotePersistKey));
+            Assert.Equal("hi" + new string('h', 348), PlayerPrefs.GetString(NoteView.NotePersistKey));
         }
 
         [Fact]
