@@ -234,7 +234,7 @@ namespace Games.Tests
             session.Execute("click MainCanvas/PopupRoot/ConfirmationView/CancelBtn");
             int volume = Services.PublicService.GetVolumeCurrent();
             session.Execute("button VOLUME_UP");
-            session.Execute("wait 0.1");
+            Program.WaitFor(session, () => Services.PublicService.GetVolumeCurrent() != volume);
             Assert.Equal(volume + 10, Services.PublicService.GetVolumeCurrent());
         }
 

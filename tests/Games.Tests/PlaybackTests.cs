@@ -99,7 +99,7 @@ namespace Games.Tests
             System.Collections.Generic.List<int> codes = new System.Collections.Generic.List<int>();
             AlvoMex.BraneTroManager.Instance.OnErrorCallback = code => codes.Add(code);
             AlvoMex.BraneTroManager.Instance.Play(AlvoMex.BraneTroType.CPU_PLAYER, "qstp://1001");
-            session.Execute("wait 0.5");
+            Program.WaitFor(session, () => codes.Count > 0);
             Assert.Equal(new[] { -1 }, codes);
         }
 
