@@ -124,9 +124,9 @@ public class GALVETIXInputViewAction : BaseViewAction
                         isOk = false;
                         GALVETIXViewManager.Instance.IsPopViewJoystick = true;
                         GALVETIXInputManager.Instance.EnableOnlyInputOK = true;
-                        App.UIMgr.ShowConfirmationOkCancel(string.Empty, _hint, false, BasePopupView.PopupView_Type.OK, "确定", string.Empty, (type, date) =>
+                        App.UIMgr.ShowConfirmationOkCancel(string.Empty, _hint, false, BasePopupView.PopupView_Type.OK, "确定", string.Empty, (button, data) =>
                         {
-                            switch (type)
+                            switch (button)
                             {
                                 case BasePopupView.CALLBACK_BUTTON.BUTTON_CANCEL_OK:
                                     PlayerPrefsProxy.SetBool("InputJoystickConnect", true);
