@@ -136,9 +136,9 @@ public class GALVETIXInputManager : MonoBehaviour
                     // isClose is only changed by a reply delivered before SendNotification
                     // returns. Without a reply, the default close-popup or close-bottom action
                     // runs.
-                    App.Notifier.SendNotification("InputCDown", null, (obj) =>
+                    App.Notifier.SendNotification("InputCDown", null, (handled) =>
                     {
-                        isClose = (bool)obj;
+                        isClose = (bool)handled;
                     });
                     if (!isClose)
                     {
@@ -458,15 +458,15 @@ public class GALVETIXInputManager : MonoBehaviour
     /// <summary>
     /// true hides the registered objects and false shows them again.
     /// </summary>
-    private void OnSavePowerCallback(bool obj)
+    private void OnSavePowerCallback(bool isSavingPower)
     {
         foreach (var item in GALVETIXViewManager.Instance._hideObjects)
         {
-            item.SetActive(!obj);
+            item.SetActive(!isSavingPower);
         }
     }
 
-    private void OnDeviceAttachedCallback(bool obj)
+    private void OnDeviceAttachedCallback(bool isAttached)
     {
         
     }
@@ -476,11 +476,11 @@ public class GALVETIXInputManager : MonoBehaviour
     /// everything dimmed. false restores normal mode and ramps brightness back up to the saved
     /// brightness, when one was saved.
     /// </summary>
-    private void OnLightSensorCallback(bool flag)
+    private void OnLightSensorCallback(bool isSavingPower)
     {
-        EnableInput = !flag;
+        EnableInput = !isSavingPower;
         
-        if (flag)
+        if (isSavingPower)
         {
             CancelInvoke();
             _userBrightness = Services.PublicService.GetBrightnessUser();
@@ -491,7 +491,7 @@ public class GALVETIXInputManager : MonoBehaviour
             RegularPattern();
             if (_userBrightness != null)
             {
-                StartCoroutine(FadeBrightness(flag));
+                StartCoroutine(FadeBrightness(isSavingPower));
             }
         }
     }
@@ -500,10 +500,10 @@ public class GALVETIXInputManager : MonoBehaviour
     /// A false value means the phone left the headset. During an uploaded firmware update, the
     /// status only advances to Upgrading and the current state is kept.
     /// </summary>
-    void OnTrackerCallback(bool flag)
+    void OnTrackerCallback(bool isTracker)
     {
-        _isTracker = flag;
-        if (!flag)
+        _isTracker = isTracker;
+        if (!isTracker)
         {
             /*
             * 1)固件升级：检测固件升级，不取消当前状态
@@ -526,9 +526,9 @@ public class GALVETIXInputManager : MonoBehaviour
         }
     }
 
-    private void OnJoystickStatusCallback(bool obj)
+    private void OnJoystickStatusCallback(bool isConnected)
     {
-        App.Notifier.SendNotification("InputJoystickConnect", new object[] { obj });
+        App.Notifier.SendNotification("InputJoystickConnect", new object[] { isConnected });
     }
 
     #endregion
@@ -537,22 +537,22 @@ public class GALVETIXInputManager : MonoBehaviour
     /// <summary>
     /// 逐渐调低、恢复亮度
     /// </summary>
-    /// <param name="flag"></param>
+    /// <param name="isDimming"></param>
     /// <returns></returns>
-    IEnumerator FadeBrightness(bool flag)
+    IEnumerator FadeBrightness(bool isDimming)
     {
         int step = 2;
         int brightness = 0;
         bool isChange = true;
 
-        if (flag)
+        if (isDimming)
         {
             brightness = _userBrightness.Value;
         }
 
         while (isChange)
         {
-            if (!flag)
+            if (!isDimming)
             {
                 brightness += step;
                 if (_userBrightness!=null&& brightness > _userBrightness)
@@ -574,7 +574,7 @@ public class GALVETIXInputManager : MonoBehaviour
             yield return 0;
         }
 
-        if (flag)
+        if (isDimming)
         {
             SavePowerPattern();
         }
@@ -616,9 +616,9 @@ public class GALVETIXInputManager : MonoBehaviour
     /// Stopping repeats on pause keeps a held key from firing after resume. The joystick status is
     /// re-read on return.
     /// </summary>
-    private void OnApplicationPause(bool flag)
+    private void OnApplicationPause(bool isPause)
     {
-        if (flag)
+        if (isPause)
         {
             CancelInvoke();
         }
