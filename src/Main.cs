@@ -158,10 +158,10 @@ public class Main : MonoBehaviour
         interval = tick - lastTick;
         lastTick = tick;
         
-        int sec = (int)(16.666666f - SysUtil.TickToMilliSec(interval));
+        int sleepMilliSec = (int)(16.666666f - SysUtil.TickToMilliSec(interval));
         
-        if (sec > 0) {
-            Thread.Sleep(sec);
+        if (sleepMilliSec > 0) {
+            Thread.Sleep(sleepMilliSec);
         }
     }
     
