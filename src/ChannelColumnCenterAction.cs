@@ -18,7 +18,7 @@ public class ChannelColumnCenterAction : BaseViewAction
             case "OpenChannelColumnCenterViewByType"://点击了中间竖栏按钮
                 // These defaults apply when the payload is none of the three types. Type "-5"
                 // falls through to the error branch.
-                string navla = "-5";
+                string navtype = "-5";
                 string navurl = string.Empty;
                 string navsubtype = "-1";
                 string navtitle = string.Empty;
@@ -27,7 +27,7 @@ public class ChannelColumnCenterAction : BaseViewAction
                 if (((object[])notification.Data)[0] is HeadNavItemData)
                 {
                     HeadNavItemData hnvControlData = (HeadNavItemData)((object[])notification.Data)[0];
-                    navla = hnvControlData.type;
+                    navtype = hnvControlData.type;
                     navurl = hnvControlData.url.contents;
                     navtitle = hnvControlData.url.nav;
                     navsubtype = hnvControlData.subtype;
@@ -36,7 +36,7 @@ public class ChannelColumnCenterAction : BaseViewAction
                 else if (((object[])notification.Data)[0] is CommonNavLeftData)
                 {
                     CommonNavLeftData cnvldControlData = (CommonNavLeftData)((object[])notification.Data)[0];
-                    navla = cnvldControlData.type;
+                    navtype = cnvldControlData.type;
                     navurl = cnvldControlData.url.contents;
                     navtitle = cnvldControlData.url.nav;
                     navsubtype = cnvldControlData.subtype;
@@ -45,7 +45,7 @@ public class ChannelColumnCenterAction : BaseViewAction
                 else if (((object[])notification.Data)[0] is CommonListItemVO)
                 {
                     CommonListItemVO clivoControlData = (CommonListItemVO)((object[])notification.Data)[0];
-                    navla = clivoControlData.type;
+                    navtype = clivoControlData.type;
                     navsubtype = clivoControlData.subtype;
                     navurl = clivoControlData.url.contents;
                     navtitle = clivoControlData.url.nav;
@@ -53,38 +53,38 @@ public class ChannelColumnCenterAction : BaseViewAction
                 }
 
                 // The type must be a numeric string, or int.Parse throws.
-                int v = int.Parse(navla);
-				if (v == 10||v == 11||v==14){//榜单分类列表和游戏(游戏榜单) /VR游戏(3DVR)榜单
+                int type = int.Parse(navtype);
+				if (type == 10||type == 11||type==14){//榜单分类列表和游戏(游戏榜单) /VR游戏(3DVR)榜单
 
                     App.UIMgr.ShowMutexSectionView("ListDetailsView", "MainDetailsView", "HomeMarketView");
-                    App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, v, -1, navCurrentPage);
+                    App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, type, -1, navCurrentPage);
                     // Types 10 and 11 update the right filter; type 14 updates the category nav
                     // instead.
-                    if (v == 11||v == 10){
-                        App.Notifier.SendNotification("SetRightListFilter", navtitle, v);
+                    if (type == 11||type == 10){
+                        App.Notifier.SendNotification("SetRightListFilter", navtitle, type);
                     }else{
-                        App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, v);
+                        App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, type);
                     }
 
-                }else if (v == 9) {  //专区
+                }else if (type == 9) {  //专区
                     App.UIMgr.ShowMutexSectionView("MainDetailsView", "ListDetailsView", "HomeMarketView");
-                    App.Notifier.SendNotification("CallCenterMainDetailsProxyStart", navurl, navla);
+                    App.Notifier.SendNotification("CallCenterMainDetailsProxyStart", navurl, navtype);
                     // The category nav title is only updated when the click came from the left
                     // column.
                     if (((object[])notification.Data)[0] is CommonNavLeftData)
                     {
-                        App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, v);
+                        App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, type);
                     }
 
-                }else if (v == -1 && int.Parse(navsubtype) == 1) { //二级 影视 电影 分类列表
+                }else if (type == -1 && int.Parse(navsubtype) == 1) { //二级 影视 电影 分类列表
                     App.UIMgr.ShowMutexSectionView("ListDetailsView", "MainDetailsView", "HomeMarketView");
-                    App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, v, int.Parse(navsubtype), navCurrentPage);
-                    App.Notifier.SendNotification("SetRightListFilter", navtitle, v);
-                } else if (v == 8) {
+                    App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, type, int.Parse(navsubtype), navCurrentPage);
+                    App.Notifier.SendNotification("SetRightListFilter", navtitle, type);
+                } else if (type == 8) {
                     // Type 8 forwards the whole payload unchanged.
                     App.Notifier.SendNotification("DetailViewCenterProcess", (object[])notification.Data);
                 } else {
-                    Debug.LogError("Click OpenChannelColumnCenterViewByType not exist "+ ((object[])notification.Data)[0] + navla + ", subtype = " + navsubtype);
+                    Debug.LogError("Click OpenChannelColumnCenterViewByType not exist "+ ((object[])notification.Data)[0] + navtype + ", subtype = " + navsubtype);
                     // Unknown types clear the list section.
                     App.Notifier.SendNotification("ClearListDetailsView");
                 }

@@ -28,8 +28,8 @@ public class CommonKeypadViewAction : BaseViewAction
             case "OpenCommonKeypad":
                 // Shows the persistent keypad and takes the view from that object. Data must be an
                 // object array with InputField3D at [0] and Text at [1].
-                GameObject obj = App.UIMgr.ShowPersistentView("KeypadView");
-                _view = obj.GetComponent<CommonKeypadView>();
+                GameObject keypadObject = App.UIMgr.ShowPersistentView("KeypadView");
+                _view = keypadObject.GetComponent<CommonKeypadView>();
                 _view.SetRegisterInputField((InputField3D)((object[])notification.Data)[0], (Text)((object[])notification.Data)[1]);
                 break;
         }
