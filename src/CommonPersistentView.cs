@@ -74,8 +74,8 @@ public class CommonPersistentView : BaseView
 
                         // Picks the highest definition_id by number, skipping "7" when HD is not
                         // supported; First throws if no attribute is left.
-                        PanoramaVideoAttrs temp = detailVideo.data.video_attrs.Where(p => p.definition_id.Equals(detailVideo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
-                        vo.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(detailVideo.data.type), detailVideo.data.res_id, detailVideo.data.title, temp.download_url);
+                        PanoramaVideoAttrs videoAttr = detailVideo.data.video_attrs.Where(p => p.definition_id.Equals(detailVideo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
+                        vo.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(detailVideo.data.type), detailVideo.data.res_id, detailVideo.data.title, videoAttr.download_url);
 
                         App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo, null, 0);
                     };
@@ -115,39 +115,39 @@ public class CommonPersistentView : BaseView
     /// <summary>
     /// 检查按钮功能.
     /// </summary>
-    /// <param name="obj">Object.</param>
+    /// <param name="item">The list card.</param>
     /// <param name="vo">Vo.</param>
-    public void CheckFunction(GameObject obj, CommonListItemVO vo)
+    public void CheckFunction(GameObject item, CommonListItemVO vo)
     {
         // Wires the play, detail and payment badge of one list card by content type; the
         // "MoreContentItem" card has none of these and is skipped.
-        BFButton btn = obj.GetComponent<BFButton>();
+        BFButton btn = item.GetComponent<BFButton>();
         if (btn.name.Equals("MoreContentItem"))
         {
             return;
         }
 
-		GameObject playBtn = GetChild("DownloadController", obj);
+		GameObject playBtn = GetChild("DownloadController", item);
         // A pooled card drops what it waited on for its earlier content.
         RemovePending(_panoramaRoamDetailPageVO, playBtn);
         RemovePending(_panoramaDetailMoviePageVO, playBtn);
         RemovePending(_detailAppPageVO, playBtn);
 		BFDownloadButton playBtnData = playBtn.GetComponent<BFDownloadButton>();
 		playBtnData.SetOpenType();
-        RectTransform playbtnQuivelency = playBtn.GetComponent<RectTransform>();
+        RectTransform playBtnRect = playBtn.GetComponent<RectTransform>();
         // Play and detail sit at -70 and +70; types with no play button later centre detail at 0.
-        playbtnQuivelency.anchoredPosition = new Vector2(-70f, playbtnQuivelency.anchoredPosition.y);
+        playBtnRect.anchoredPosition = new Vector2(-70f, playBtnRect.anchoredPosition.y);
 
-        GameObject detailBtn = GetChild("DetailBtn", obj);
-        RectTransform detailbtnQuivelency = detailBtn.GetComponent<RectTransform>();
-        detailbtnQuivelency.anchoredPosition = new Vector2(70f, detailbtnQuivelency.anchoredPosition.y);
+        GameObject detailBtn = GetChild("DetailBtn", item);
+        RectTransform detailBtnRect = detailBtn.GetComponent<RectTransform>();
+        detailBtnRect.anchoredPosition = new Vector2(70f, detailBtnRect.anchoredPosition.y);
 
         // Resets the open button to show its icon and hide the install label, since pooled cards
         // may keep an app's install state.
         InitOpenBtn(playBtnData.openBtn.gameObject);
 
         SetImageState(playBtn, true);
-        SetPaymentImageState(obj, false);
+        SetPaymentImageState(item, false);
 
         VideoViewparam viewParam = new VideoViewparam();
 
@@ -161,7 +161,7 @@ public class CommonPersistentView : BaseView
                 {
                     if (detailVo != null)
                     {
-                        SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, obj, "OpenVideoPlayView", new object[] { detailVo });
+                        SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, item, "OpenVideoPlayView", new object[] { detailVo });
                     }
                     else
                     {
@@ -173,7 +173,7 @@ public class CommonPersistentView : BaseView
                 playBtn.GetComponent<BFDownloadButton>().SetOpenType();
                 App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaPicturePageInfo(vo.url.contents, (detailVo) =>
                 {
-                    SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, obj, "PicturePlayView", new object[] { "PicturePlayView_Normal", detailVo.data });
+                    SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, item, "PicturePlayView", new object[] { "PicturePlayView_Normal", detailVo.data });
                 });
                 break;
             case 3:
@@ -220,25 +220,25 @@ public class CommonPersistentView : BaseView
 
                     // Same definition choice as in Refresh; both must stay in step or the
                     // refreshed button opens a different file than was downloaded.
-                    PanoramaVideoAttrs temp = detailVo.data.video_attrs.Where(p => p.definition_id.Equals(detailVo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
+                    PanoramaVideoAttrs videoAttr = detailVo.data.video_attrs.Where(p => p.definition_id.Equals(detailVo.data.video_attrs.Where(e => (Services.PublicService.GetHDAbility() ? true : !e.definition_id.Equals("7"))).Max(e => int.Parse(e.definition_id)).ToString())).First();
                     _panoramaDetailMoviePageVO[detailVo] = playBtn;
 
                     // Any payment_type other than "0" shows the price badge and disables the
                     // button, so paid videos cannot be downloaded or played from the card.
                     if (!detailVo.data.payment_type.Equals("0"))
                     {
-                        SetPaymentImageState(obj, true, detailVo.data.payment_type, detailVo.data.payment_count);
+                        SetPaymentImageState(item, true, detailVo.data.payment_type, detailVo.data.payment_count);
                         bfDownloadBtn.SetDisable();
                     }
                     else
                     {
-						SetPaymentImageState(obj, false, detailVo.data.operation_type, detailVo.data.payment_count);
+						SetPaymentImageState(item, false, detailVo.data.operation_type, detailVo.data.payment_count);
 
 						// operation_type "2" means download-then-play locally; every other value
 						// streams through OpenPanoramaVideoPlayView.
 						if (detailVo.data.operation_type.Equals("2"))
 						{
-							bfDownloadBtn.CheckDownloadType(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, temp.download_url);
+							bfDownloadBtn.CheckDownloadType(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, videoAttr.download_url);
 
 							bfDownloadBtn.normalBtn.onClick = () =>
 							{
@@ -247,11 +247,11 @@ public class CommonPersistentView : BaseView
 								if (Services.PublicService.IsNetWorkReachable())
 								{
 									DownloadData downloadData = new DownloadData();
-									downloadData.download_url = temp.download_url;
+									downloadData.download_url = videoAttr.download_url;
 									downloadData.duration = 0;
 									downloadData.icon_url = detailVo.data.thumb_pic_url[0];
 									downloadData.res_id = detailVo.data.res_id;
-									downloadData.size = temp.size;
+									downloadData.size = videoAttr.size;
 									downloadData.title = detailVo.data.title;
 									downloadData.type = int.Parse(detailVo.data.type);
 									downloadData.package_name = string.Empty;
@@ -275,7 +275,7 @@ public class CommonPersistentView : BaseView
 								vo.mVideoData.name = detailVo.data.title;
 								vo.mVideoData.is_panorama = int.Parse(detailVo.data.is_panorama);
 								vo.mVideoData.video_dimension = int.Parse(detailVo.data.video_dimension);
-								vo.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, temp.download_url);
+								vo.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, videoAttr.download_url);
 
 								App.Notifier.SendNotification("OpenPanoramaVideoPlayView", vo, null, 0);
 							};
@@ -283,7 +283,7 @@ public class CommonPersistentView : BaseView
 						else
 						{
 							playBtn.GetComponent<BFDownloadButton>().SetOpenType();
-							SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, obj, "OpenPanoramaVideoPlayView", detailVo);
+							SetBtnClickMethod(playBtn.GetComponent<BFDownloadButton>().openBtn.name, item, "OpenPanoramaVideoPlayView", detailVo);
 						}
                     }
                 }, viewParam);
@@ -294,12 +294,12 @@ public class CommonPersistentView : BaseView
 			case 14:
 			case 15:
                 SetImageState(playBtn, false);
-                detailbtnQuivelency.anchoredPosition = new Vector2(0, detailbtnQuivelency.anchoredPosition.y);
+                detailBtnRect.anchoredPosition = new Vector2(0, detailBtnRect.anchoredPosition.y);
                 break;
 			
 			case 5:
                 SetImageState(playBtn, false);
-                detailbtnQuivelency.anchoredPosition = new Vector2(0, detailbtnQuivelency.anchoredPosition.y);
+                detailBtnRect.anchoredPosition = new Vector2(0, detailBtnRect.anchoredPosition.y);
                 break;
 
             case 6:
@@ -393,9 +393,9 @@ public class CommonPersistentView : BaseView
     /// Cards whose prefab lacks "PaymentImageBg" are left unchanged. The label reads count followed
     /// by the currency name, e.g. "30魔币" for count "30", type "2".
     /// </summary>
-    private void SetPaymentImageState(GameObject obj, bool show, string paymentType = null, string paymentCount = null)
+    private void SetPaymentImageState(GameObject item, bool show, string paymentType = null, string paymentCount = null)
     {
-        GameObject paymentBg = GetChild("PaymentImageBg", obj);
+        GameObject paymentBg = GetChild("PaymentImageBg", item);
 
         if (paymentBg == null)
         {
@@ -417,18 +417,18 @@ public class CommonPersistentView : BaseView
 
     #region 打开方式统一
 
-    private void InitOpenBtn(GameObject obj)
+    private void InitOpenBtn(GameObject openBtn)
     {
-        Transform temp = obj.transform.FindChild("InstallText");
-        if (temp != null)
+        Transform child = openBtn.transform.FindChild("InstallText");
+        if (child != null)
         {
-            temp.gameObject.SetActive(false);
+            child.gameObject.SetActive(false);
         }
 
-        temp = obj.transform.FindChild("BtnIcon");
-        if (temp != null)
+        child = openBtn.transform.FindChild("BtnIcon");
+        if (child != null)
         {
-            temp.gameObject.SetActive(true);
+            child.gameObject.SetActive(true);
         }
     }
 
