@@ -44,8 +44,8 @@ public class BFMJVRHandleManager : MonoBehaviour {
         AlroliaVRHead alroliaHead = FindObjectOfType<AlroliaVRHead>();
         vrHeadTrans = alroliaHead.transform;
 
-        GameObject tempGameObject = GameObject.Find("HeadCtrl").gameObject;
-        _head = tempGameObject.transform.Find("head");
+        GameObject headCtrl = GameObject.Find("HeadCtrl").gameObject;
+        _head = headCtrl.transform.Find("head");
         inputView = _head.FindChild("GALVETIXInputView").gameObject;
 
         _dotSprite = _head.Find("Container/click").gameObject.GetComponent<RectTransform>();
@@ -335,16 +335,16 @@ public class BFMJVRHandleManager : MonoBehaviour {
 
         float angle = CalcAngle(camRot.x, vrHeadRot.x);
 
-        int value0 = dir == 1 ? 1 : 0;
-        int value1 = GetState(oldHeadRot.x, vrHeadRot.x) ? 1 : 0;
-        float fun = 0f, koudu = 0f;
-        if ((value0 ^ value1) > 0)
+        int stickState = dir == 1 ? 1 : 0;
+        int headState = GetState(oldHeadRot.x, vrHeadRot.x) ? 1 : 0;
+        float camTurn = 0f, headTurn = 0f;
+        if ((stickState ^ headState) > 0)
         {
-            fun = CalcAngle(oldCamRot.x, camRot.x);
-            koudu = CalcAngle(oldHeadRot.x, vrHeadRot.x);
-            if (fun - koudu > 0)
+            camTurn = CalcAngle(oldCamRot.x, camRot.x);
+            headTurn = CalcAngle(oldHeadRot.x, vrHeadRot.x);
+            if (camTurn - headTurn > 0)
             {
-                if (value0 == 1)
+                if (stickState == 1)
                 {
                     if (angle > rotOffset)
                     {
@@ -361,7 +361,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
             }
             else
             {
-                if (value1 == 1)
+                if (headState == 1)
                 {
                     if (angle > rotOffset)
                     {
@@ -379,7 +379,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
         }
         else
         {
-            if (value0 == 1)
+            if (stickState == 1)
             {
                 if (angle > rotOffset)
                 {
@@ -398,16 +398,16 @@ public class BFMJVRHandleManager : MonoBehaviour {
 
         angle = CalcAngle(camRot.y, vrHeadRot.y);
 
-        value0 = dir == 3 ? 1 : 0;
-        value1 = GetState(oldHeadRot.y, vrHeadRot.y) ? 1 : 0;
+        stickState = dir == 3 ? 1 : 0;
+        headState = GetState(oldHeadRot.y, vrHeadRot.y) ? 1 : 0;
 
-        if ((value0 ^ value1) > 0)
+        if ((stickState ^ headState) > 0)
         {
-            fun = CalcAngle(oldCamRot.y, camRot.y);
-            koudu = CalcAngle(oldHeadRot.y, vrHeadRot.y);
-            if (fun - koudu > 0)
+            camTurn = CalcAngle(oldCamRot.y, camRot.y);
+            headTurn = CalcAngle(oldHeadRot.y, vrHeadRot.y);
+            if (camTurn - headTurn > 0)
             {
-                if (value0 == 1)
+                if (stickState == 1)
                 {
                     if (angle > rotOffset)
                     {
@@ -424,7 +424,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
             }
             else
             {
-                if (value1 == 1)
+                if (headState == 1)
                 {
                     if (angle > rotOffset)
                     {
@@ -442,7 +442,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
         }
         else
         {
-            if (value0 == 1)
+            if (stickState == 1)
             {
                 if (angle > rotOffset)
                 {
