@@ -133,7 +133,6 @@ public class BFMJVRHandleManager : MonoBehaviour {
 	/// </summary>
 	void ResetPos(int dir)
 	{
-		Vector3 tempRot = Vector3.zero;
 		float deltaTime = Time.time - startTime;
 		Vector2 tempOffset = Vector2.zero;
 		switch (dir)
@@ -151,9 +150,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
 			tempOffset = Vector2.up * GetOffset(deltaTime);
 			break;
 		}
-		tempRot = startRot + new Vector3(tempOffset.x, tempOffset.y, 0);
-
-        rot = tempRot;
+		rot = startRot + new Vector3(tempOffset.x, tempOffset.y, 0);
     }
 
     void ResetDir()
@@ -284,7 +281,7 @@ public class BFMJVRHandleManager : MonoBehaviour {
     //判断是变大还是缩小；逆时针缩小 true
     bool GetState(float oldValue, float newValue)
     {
-        bool state = false; ;
+        bool state = false;
         // Treats the 0/360 seam as adjacent: old 10, new 350 gives false; old 350, new 10 gives
         // true.
         if (newValue > oldValue)
