@@ -40,11 +40,11 @@ public sealed class AndroidFirewareSevice : AndroidServiceBase, IFirewareService
         JavaObject.CallStatic("recordFirewareVersion");
     }
 
-    public void UpdateFireware(bool flag, FirewareType type)
+    public void UpdateFireware(bool forced, FirewareType type)
     {
         // The firmware type is passed as its integer value, so the enum values must match the
         // host's.
-        JavaObject.CallStatic("updateFireware", flag, (int)type);
+        JavaObject.CallStatic("updateFireware", forced, (int)type);
     }
 
     /// <summary>

@@ -10,9 +10,9 @@ public interface IFirewareService : IService
     /// <summary>
     /// 升级固件
     /// </summary>
-    /// <param name="flage">强制更新标志</param>
+    /// <param name="forced">强制更新标志</param>
     /// <param name="type">要升级固件的类型</param>
-    void UpdateFireware(bool flage, FirewareType type);
+    void UpdateFireware(bool forced, FirewareType type);
     /// <summary>
     /// 从服务端检查固件是否有新版本
     /// </summary>
