@@ -47,19 +47,19 @@ public class ImageStart : MonoBehaviour
         return data;
     }
 
-    private Texture2D AddLocalTexture(string _mUrl)
+    private Texture2D AddLocalTexture(string path)
     {
         Texture2D newTexture = null;
-        byte[] data = ReadJPG(_mUrl);
+        byte[] data = ReadJPG(path);
         // Size 0 is a placeholder; LoadImage resizes the texture to the decoded image.
         newTexture = new Texture2D(0, 0, TextureFormat.RGB24, false);
         newTexture.LoadImage(data);
         return newTexture;
     }
 
-    public void AddTexture(string _mUrl, string LocalAddress = "")
+    public void AddTexture(string url, string LocalAddress = "")
     {
-        if (string.IsNullOrEmpty(_mUrl))
+        if (string.IsNullOrEmpty(url))
         {
             Debug.LogError("Image url info is null !");
             return;
@@ -71,12 +71,12 @@ public class ImageStart : MonoBehaviour
         // The passed LocalAddress is always overwritten with the download folder.
         LocalAddress = Services.DownloadService.GetDownloadFolderPath(RoamDownloadType.PanoramicPicture) + "/";
 
-        if (_mUrl.StartsWith("http"))
+        if (url.StartsWith("http"))
         {
             // The cache key is the last URL segment only, so two URLs ending in the same file name
             // share one cached file.
-            string[] _mLocalFormatUrl = _mUrl.Split('/');
-            LocalAddress += _mLocalFormatUrl[_mLocalFormatUrl.Length - 1].ToString();
+            string[] urlSegments = url.Split('/');
+            LocalAddress += urlSegments[urlSegments.Length - 1].ToString();
             if (File.Exists(LocalAddress))
             {
                 Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
@@ -84,7 +84,7 @@ public class ImageStart : MonoBehaviour
             }
             else
             {
-                new HTTPRequest(new Uri(_mUrl), (req, resp) =>
+                new HTTPRequest(new Uri(url), (req, resp) =>
                 {
                     Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
                     switch (req.State)
@@ -132,12 +132,12 @@ public class ImageStart : MonoBehaviour
 
         // Checked separately from "http", so a URL matching neither prefix shows nothing and the
         // indicator stays.
-        if (_mUrl.StartsWith("file"))
+        if (url.StartsWith("file"))
         {
-            _mUrl = _mUrl.Replace("file://", string.Empty);
+            url = url.Replace("file://", string.Empty);
 
             Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
-            PicturePlayView.Instance.AroundTextureSetting(AddLocalTexture(_mUrl));
+            PicturePlayView.Instance.AroundTextureSetting(AddLocalTexture(url));
         }
     }
 
