@@ -18,7 +18,7 @@ public class HotSpotSetting : MonoBehaviour
 
     void Awake()
     {
-        render = (Renderer)GetComponent<Renderer>();
+        render = GetComponent<Renderer>();
     }
 
     public void SetHotSpotTexture(Texture m_Pic)

@@ -27,7 +27,7 @@ public class ImageStart : MonoBehaviour
     public void Init()
     {
         // A new loading indicator is instantiated for each image and destroyed in OnDisable.
-        Loading = (GameObject)Instantiate(PicturePlayView.Instance.PicturePlayView_Normal.GetComponent<PictureAssetRegister>().MLoadingProgress);
+        Loading = Instantiate(PicturePlayView.Instance.PicturePlayView_Normal.GetComponent<PictureAssetRegister>().MLoadingProgress);
         Loading.SetActive(true);
     }
 
@@ -76,7 +76,7 @@ public class ImageStart : MonoBehaviour
             // The cache key is the last URL segment only, so two URLs ending in the same file name
             // share one cached file.
             string[] urlSegments = url.Split('/');
-            LocalAddress += urlSegments[urlSegments.Length - 1].ToString();
+            LocalAddress += urlSegments[urlSegments.Length - 1];
             if (File.Exists(LocalAddress))
             {
                 Loading.GetComponent<LoadingProgress>().HideLoadingProgress();
