@@ -47,11 +47,11 @@ public class HotSpotSetting : MonoBehaviour
     /// </summary>
     public void DistoryHotSpot()
     {
-        GameObject[] _HotSpot = GameObject.FindGameObjectsWithTag("HotSpot");
+        GameObject[] hotSpots = GameObject.FindGameObjectsWithTag("HotSpot");
 
-        for (int i = 0; i < _HotSpot.Length; i++)
+        for (int i = 0; i < hotSpots.Length; i++)
         {
-            Destroy(_HotSpot[i]);
+            Destroy(hotSpots[i]);
         }
     }
 
