@@ -45,7 +45,7 @@ public class CommonPersistentViewAction : BaseViewAction
 	public override List<string> ListNotificationString () 
 	{
 		// The OnlyHandleInput* names are subscribed but fall through to default here.
-		List<string> notificationList = new List<string>(){
+		return new List<string>(){
             "CheckButtonFunction",
             "RefreshDownloadBtn",
             "OnlyHandleInputDown",
@@ -58,6 +58,5 @@ public class CommonPersistentViewAction : BaseViewAction
             "OnlyHandleInputUpDown",
             "StartApp"
         };
-        return notificationList;
 	}
 }

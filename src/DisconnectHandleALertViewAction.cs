@@ -15,8 +15,6 @@ public class DisconnectHandleALertViewAction : BaseViewAction
     public override List<string> ListNotificationString()
     {
         // Empty, so this action subscribes to no notifications.
-        List<string> tempList = new List<string>();
-
-        return tempList;
+        return new List<string>();
     }
 }
