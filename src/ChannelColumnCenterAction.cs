@@ -54,19 +54,19 @@ public class ChannelColumnCenterAction : BaseViewAction
 
                 // The type must be a numeric string, or int.Parse throws.
                 int type = int.Parse(navtype);
-				if (type == 10||type == 11||type==14){//榜单分类列表和游戏(游戏榜单) /VR游戏(3DVR)榜单
+				if (type == (int)GlobalContentype.CollumnNav||type == (int)GlobalContentype.Category||type==(int)GlobalContentype.Bangdan){//榜单分类列表和游戏(游戏榜单) /VR游戏(3DVR)榜单
 
                     App.UIMgr.ShowMutexSectionView("ListDetailsView", "MainDetailsView", "HomeMarketView");
                     App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, type, -1, navCurrentPage);
                     // Types 10 and 11 update the right filter; type 14 updates the category nav
                     // instead.
-                    if (type == 11||type == 10){
+                    if (type == (int)GlobalContentype.Category||type == (int)GlobalContentype.CollumnNav){
                         App.Notifier.SendNotification("SetRightListFilter", navtitle, type);
                     }else{
                         App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, type);
                     }
 
-                }else if (type == 9) {  //专区
+                }else if (type == (int)GlobalContentype.Channel) {  //专区
                     App.UIMgr.ShowMutexSectionView("MainDetailsView", "ListDetailsView", "HomeMarketView");
                     App.Notifier.SendNotification("CallCenterMainDetailsProxyStart", navurl, navtype);
                     // The category nav title is only updated when the click came from the left
@@ -76,11 +76,11 @@ public class ChannelColumnCenterAction : BaseViewAction
                         App.Notifier.SendNotification("CallCategoryNavProxyBack", navtitle, type);
                     }
 
-                }else if (type == -1 && int.Parse(navsubtype) == 1) { //二级 影视 电影 分类列表
+                }else if (type == (int)GlobalContentype.ClientContent && int.Parse(navsubtype) == 1) { //二级 影视 电影 分类列表
                     App.UIMgr.ShowMutexSectionView("ListDetailsView", "MainDetailsView", "HomeMarketView");
                     App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", navurl, type, int.Parse(navsubtype), navCurrentPage);
                     App.Notifier.SendNotification("SetRightListFilter", navtitle, type);
-                } else if (type == 8) {
+                } else if (type == (int)GlobalContentype.Topic) {
                     // Type 8 forwards the whole payload unchanged.
                     App.Notifier.SendNotification("DetailViewCenterProcess", (object[])notification.Data);
                 } else {

@@ -66,7 +66,7 @@ public class GameDetailViewAction : BaseViewAction
                 int id = (int)((object[])notification.Data)[1];
                 // Only game types 6 and 7 refresh, which are the types routed to this page, once it
                 // has been opened.
-                if ((datatype == 7 || datatype == 6) && _view != null)
+                if ((datatype == (int)GlobalContentype.Game || datatype == (int)GlobalContentype.App) && _view != null)
                 {
                     _view.Refresh(id);
                 }
