@@ -42,9 +42,9 @@ public class FlyContentData : FlyScreenItem
 		{
 			for (int i =0;i<json.Count;i++)
 			{
-				FlyContentData cord =new FlyContentData();
-				cord.SetItemInfo(json[i]);
-				datas.Add(cord);                        
+				FlyContentData item =new FlyContentData();
+				item.SetItemInfo(json[i]);
+				datas.Add(item);                        
 			}                     
 		}  
         Debug.LogWarning("datas count " + datas.Count);

@@ -87,12 +87,12 @@ public class GALVETIXViewManager : MonoBehaviour
     /// Tracking is paused while the head is zeroed and the eyes are reparented, so no rotation
     /// applies mid-change. Setting parent keeps each eye's world pose.
     /// </summary>
-    void Reset(Transform t)
+    void Reset(Transform eyeParent)
     {
         BFMJVRHeadManager.Instance.BFMJVRHead.trackRotation = false;
         BFMJVRHeadManager.Instance.BFMJVRHead.transform.localRotation = Quaternion.Euler(Vector3.zero);
-        BFMJVRHeadManager.Instance.LeftCamera.transform.parent = t;
-        BFMJVRHeadManager.Instance.RightCamera.transform.parent = t;
+        BFMJVRHeadManager.Instance.LeftCamera.transform.parent = eyeParent;
+        BFMJVRHeadManager.Instance.RightCamera.transform.parent = eyeParent;
         BFMJVRHeadManager.Instance.BFMJVRHead.trackRotation = true;
     }
     #endregion

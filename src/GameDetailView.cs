@@ -44,7 +44,7 @@ public class GameDetailView : BaseView
         // Convert.ToInt32 throws on non-numeric text and turns null into 0.
         SetLabel(this.gameObject, "DownloadCountText", string.Format("下载：{0:D}次", Convert.ToInt32(vo.data.download_count)));
         SetLabel(this.gameObject, "SizeText", vo.data.size);
-        string str = string.Empty;
+        string playModes = string.Empty;
         if (vo.data.play_mode != null)
         {
             // Labels are joined with " , ". For example, codes {"0","3"} give the
@@ -54,31 +54,31 @@ public class GameDetailView : BaseView
                 string key = vo.data.play_mode[i];
                 if (i > 0)
                 {
-                    str += " , ";
+                    playModes += " , ";
                 }
                 if (key == GameOperatorModel.SingleShoubing)
                 {
-                    str += "单手柄";
+                    playModes += "单手柄";
                 }
                 else if (key == GameOperatorModel.DoubleShoubing)
                 {
-                    str += "双手柄";
+                    playModes += "双手柄";
                 }
                 else if (key == GameOperatorModel.HeadControl)
                 {
-                    str += "头控";
+                    playModes += "头控";
                 }
                 else if (key == GameOperatorModel.TouchControl)
                 {
-                    str += "触控";
+                    playModes += "触控";
                 }
                 else if (key == GameOperatorModel.GestureControl)
                 {
-                    str += "手势";
+                    playModes += "手势";
                 }
                 else
                 {
-                    str += "未知";
+                    playModes += "未知";
                 }
             }
         }
@@ -91,7 +91,7 @@ public class GameDetailView : BaseView
         {
             source = vo.data.source;
         }
-        SetLabel(this.gameObject, "TypeText", string.Format("{0}    {1}    {2}", str, source, vo.data.typename));
+        SetLabel(this.gameObject, "TypeText", string.Format("{0}    {1}    {2}", playModes, source, vo.data.typename));
 
         GameObject texList = GetChild("TextureList");
         if (vo.data.bigimages.Length > 0)

@@ -37,8 +37,8 @@ public class GameDetailViewAction : BaseViewAction
 
                 App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailAppPageInfo(vo.url.contents, delegate(DetailAppPageVO detailVo)
                 {
-                    ViewInfo topStackView2 = App.UIMgr.GetTopStackView();
-                    if (topStackView.viewId == topStackView2.viewId)
+                    ViewInfo currentTopView = App.UIMgr.GetTopStackView();
+                    if (topStackView.viewId == currentTopView.viewId)
                     {
                         if (detailVo.data != null && detailVo.data.landscape_url != null)
                         {
