@@ -8,9 +8,9 @@ namespace DorvaRo
     public delegate void LoadFinishCallback();
 
     /// <summary>
-    /// One load that ActorMgr keeps under id. Load starts it; when the object is there (oo, and
-    /// the asset it came from) LoadFinish tells LoadFinishFunc; Release gives the asset back. The
-    /// plain loader has nothing to load and finishes at once.
+    /// One load that ActorMgr keeps under id. Load starts it; when the object is there
+    /// (loadedObject, and the asset it came from) LoadFinish tells LoadFinishFunc; Release gives
+    /// the asset back. The plain loader has nothing to load and finishes at once.
     /// </summary>
     public class BaseLoader
     {
@@ -18,7 +18,7 @@ namespace DorvaRo
         public BaseLoaderParam loaderParam;
         public LoadFinishCallback LoadFinishFunc;
         public AssetRef _asset;
-        public object oo;
+        public object loadedObject;
 
         public virtual void Load(BaseLoaderParam param)
         {
@@ -41,7 +41,7 @@ namespace DorvaRo
                 _asset.Release(false);
                 _asset = null;
             }
-            oo = null;
+            loadedObject = null;
         }
     }
 }

@@ -10,9 +10,9 @@ namespace DorvaRo
         public new Object Load(BaseLoaderParam param)
         {
             loaderParam = param;
-            oo = new GameObject("GameObject" + id);
+            loadedObject = new GameObject("GameObject" + id);
             LoadFinish();
-            return (Object)oo;
+            return (Object)loadedObject;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace DorvaRo
             if (assetRef != null && assetRef.Asset is GameObject)
             {
                 _asset = assetRef;
-                oo = Object.Instantiate((GameObject)assetRef.Asset);
+                loadedObject = Object.Instantiate((GameObject)assetRef.Asset);
                 LoadFinish();
             }
         }

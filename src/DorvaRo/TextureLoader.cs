@@ -4,7 +4,7 @@ using Horizon.Resource;
 namespace DorvaRo
 {
     /// <summary>
-    /// Completes whether or not the asset loaded; oo stays null when it did not.
+    /// Completes whether or not the asset loaded; loadedObject stays null when it did not.
     /// </summary>
     public class TextureLoader : BaseLoader
     {
@@ -26,7 +26,7 @@ namespace DorvaRo
             if (assetRef != null && assetRef.Asset != null)
             {
                 _asset = assetRef;
-                oo = _asset.Asset;
+                loadedObject = _asset.Asset;
             }
             LoadFinish();
         }

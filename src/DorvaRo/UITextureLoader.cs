@@ -17,15 +17,15 @@ namespace DorvaRo
         }
 
         /// <summary>
-        /// Completes whether or not the asset loaded; oo stays null when it did not. The error
-        /// code is not read.
+        /// Completes whether or not the asset loaded; loadedObject stays null when it did not. The
+        /// error code is not read.
         /// </summary>
         private void OnAssetLoaded(string name, AssetRef assetRef, int error)
         {
             if (assetRef != null && assetRef.Asset != null)
             {
                 _asset = assetRef;
-                oo = _asset.Asset;
+                loadedObject = _asset.Asset;
             }
             LoadFinish();
         }
