@@ -35,8 +35,8 @@ namespace DorvaRo
             definitionItem = transform.GetComponentInChildren<DefinitionItem>();
             definitionPanel = definitionItem.transform.parent;
 
-            _playViewDataController.PanoramaDetailMoviePageVOCallBack = PanoramaCallBack2;
-            _playViewDataController.DetailLivePageVO = DetailLivePageVOCallBack2;
+            _playViewDataController.PanoramaDetailMoviePageVOCallBack = PanoramaCallBack;
+            _playViewDataController.DetailLivePageVO = DetailLivePageVOCallBack;
             _videoPlayerManager = Singleton<PlayViewDataController>.Instance.VideoPlayerManager;
         }
 
@@ -54,13 +54,13 @@ namespace DorvaRo
             }
             if (_videoPlayerManager.IsPlaySliceVideo)
             {
-                PanoramaCallBack2(m_vo);
+                PanoramaCallBack(m_vo);
             }
         }
 
-        public void PanoramaCallBack2(PanoramaDetailMoviePageVO obj)
+        public void PanoramaCallBack(PanoramaDetailMoviePageVO vo)
         {
-            m_vo = obj;
+            m_vo = vo;
             // Index 0 is the template item from the scene and is kept; only cloned rows above it
             // are removed from the button list and destroyed.
             for (int i = _definitionList.Count - 1; i > 0; i--)
@@ -88,14 +88,14 @@ namespace DorvaRo
                 }
             } else {
                 // defaultMin is an index into qualities, which skips entries without a play url.
-                for (int i = 0; i < obj.data.video_attrs.Length; i++) {
-                    if (!string.IsNullOrEmpty(obj.data.video_attrs[i].play_url)) {
-                        qualities.Add(VideoDataUtils.GetQualityEnum(obj.data.video_attrs[i].definition_name));
+                for (int i = 0; i < vo.data.video_attrs.Length; i++) {
+                    if (!string.IsNullOrEmpty(vo.data.video_attrs[i].play_url)) {
+                        qualities.Add(VideoDataUtils.GetQualityEnum(vo.data.video_attrs[i].definition_name));
 
                         if (defaultMin < 0) {
                             // The first playable quality is the default, skipping definition_id
                             // "7" unless the device has HD ability.
-                            if (!obj.data.video_attrs[i].definition_id.Equals("7") || PublicService.GetHDAbility()) {
+                            if (!vo.data.video_attrs[i].definition_id.Equals("7") || PublicService.GetHDAbility()) {
                                 defaultMin = qualities.Count - 1;
                             }
                         }
@@ -112,24 +112,24 @@ namespace DorvaRo
             _definitionList[0].mTitle = VideoDataUtils.GetQualityStr(qualities[defaultMin], true);
             _definitionList[0].GetComponentInChildren<Text>().text = _definitionList[0].mTitle;
 
-            DefinitionItem item1 = null;
+            DefinitionItem newItem = null;
             int index = 0;
             for (int i = 0; i < qualities.Count; i++) {
                 // The default is already shown in row 0, so it is not added again.
                 if (defaultMin == i) {//如果是默认的-那后面session不用循环
                     continue;
                 }
-                item1 = Instantiate<DefinitionItem>(definitionItem);
-                item1.transform.SetParent(definitionPanel);
+                newItem = Instantiate<DefinitionItem>(definitionItem);
+                newItem.transform.SetParent(definitionPanel);
                 // Rows stack downward by row height; e.g. the third clone sits 360 below the
                 // template.
-                item1.transform.localPosition = new Vector3(definitionItem.transform.localPosition.x, definitionItem.transform.localPosition.y - height * (index + 1), definitionItem.transform.localPosition.z);
-                item1.transform.localScale = Vector3.one;
-                item1.transform.localEulerAngles = Vector3.zero;
-                _definitionList.Add(item1);
-                GetComponent<BFButton>().items.Add(item1.GetComponent<BFButton>()); //generate list
+                newItem.transform.localPosition = new Vector3(definitionItem.transform.localPosition.x, definitionItem.transform.localPosition.y - height * (index + 1), definitionItem.transform.localPosition.z);
+                newItem.transform.localScale = Vector3.one;
+                newItem.transform.localEulerAngles = Vector3.zero;
+                _definitionList.Add(newItem);
+                GetComponent<BFButton>().items.Add(newItem.GetComponent<BFButton>()); //generate list
                 // The last created row is stored as the pop view's last button.
-                transform.GetComponent<PopView>()._lastButton = item1.GetComponent<BFButton>();
+                transform.GetComponent<PopView>()._lastButton = newItem.GetComponent<BFButton>();
                 _definitionList[index + 1].Param = VideoDataUtils.GetQualityStr(qualities[i], false);
                 _definitionList[index + 1].mTitle = VideoDataUtils.GetQualityStr(qualities[i], true);
                 _definitionList[index + 1].GetComponentInChildren<Text>().text = _definitionList[index + 1].mTitle;
@@ -196,7 +196,7 @@ namespace DorvaRo
         /// Live version of the rebuild: rows use definition names directly, with the same default
         /// rule; if no attribute qualifies, index 0 is used even without a play url.
         /// </summary>
-        public void DetailLivePageVOCallBack2(DetailLivePageVO obj)
+        public void DetailLivePageVOCallBack(DetailLivePageVO vo)
         {
             for (int i = _definitionList.Count - 1; i > 0; i--)
             {
@@ -209,40 +209,40 @@ namespace DorvaRo
             _definitionList.Add(definitionItem);
             //new属性页下取数据赋值
             int defaultMin = 0;
-            for (int i = 0; i < obj.data.video_attrs.Length; i++)
+            for (int i = 0; i < vo.data.video_attrs.Length; i++)
             {
-                if (!string.IsNullOrEmpty(obj.data.video_attrs[i].play_url))
+                if (!string.IsNullOrEmpty(vo.data.video_attrs[i].play_url))
                 {
-					if (!obj.data.video_attrs[i].definition_id.Equals("7") || PublicService.GetHDAbility())
+					if (!vo.data.video_attrs[i].definition_id.Equals("7") || PublicService.GetHDAbility())
 					{
 						defaultMin = i;
 						break;
 					}
                 }
             }
-            _definitionList[0].Param = obj.data.video_attrs[defaultMin].definition_name;
-            _definitionList[0].GetComponentInChildren<Text>().text = obj.data.video_attrs[defaultMin].definition_name;
+            _definitionList[0].Param = vo.data.video_attrs[defaultMin].definition_name;
+            _definitionList[0].GetComponentInChildren<Text>().text = vo.data.video_attrs[defaultMin].definition_name;
 
-            DefinitionItem item1 = null;
+            DefinitionItem newItem = null;
             int index = 0;
-            for (int i = 0; i < obj.data.video_attrs.Length; i++)
+            for (int i = 0; i < vo.data.video_attrs.Length; i++)
             {
-                if (string.IsNullOrEmpty(obj.data.video_attrs[i].play_url) || defaultMin == i)
+                if (string.IsNullOrEmpty(vo.data.video_attrs[i].play_url) || defaultMin == i)
                 {//如果是默认的和为null的直播地址时不循环
                     continue;
                 }
-                item1 = Instantiate<DefinitionItem>(definitionItem);
+                newItem = Instantiate<DefinitionItem>(definitionItem);
                 // Setting parent keeps world position; localPosition is set right after, so the
                 // result matches the VOD path.
-                item1.transform.parent = definitionPanel;
-                item1.transform.localPosition = new Vector3(definitionItem.transform.localPosition.x, definitionItem.transform.localPosition.y - height * (index + 1), definitionItem.transform.localPosition.z);
-                item1.transform.localScale = Vector3.one;
-                item1.transform.localEulerAngles = Vector3.zero;
-                _definitionList.Add(item1);
-                GetComponent<BFButton>().items.Add(item1.GetComponent<BFButton>()); //generate list
-                transform.GetComponent<PopView>()._lastButton = item1.GetComponent<BFButton>();
-                _definitionList[index + 1].Param = obj.data.video_attrs[i].definition_name;
-                _definitionList[index + 1].GetComponentInChildren<Text>().text = obj.data.video_attrs[i].definition_name;
+                newItem.transform.parent = definitionPanel;
+                newItem.transform.localPosition = new Vector3(definitionItem.transform.localPosition.x, definitionItem.transform.localPosition.y - height * (index + 1), definitionItem.transform.localPosition.z);
+                newItem.transform.localScale = Vector3.one;
+                newItem.transform.localEulerAngles = Vector3.zero;
+                _definitionList.Add(newItem);
+                GetComponent<BFButton>().items.Add(newItem.GetComponent<BFButton>()); //generate list
+                transform.GetComponent<PopView>()._lastButton = newItem.GetComponent<BFButton>();
+                _definitionList[index + 1].Param = vo.data.video_attrs[i].definition_name;
+                _definitionList[index + 1].GetComponentInChildren<Text>().text = vo.data.video_attrs[i].definition_name;
 
                 index++;
             }
