@@ -25,7 +25,7 @@ namespace DorvaRo
         float HitPosX;
         float BGPosX;
         float BGWidth;
-        float HitBarWidth;
+        float HitBarHalfWidth;
         bool FirstFocus;
         RectTransform backGroundRectTransform;
         Vector2 HitPos;
@@ -61,7 +61,7 @@ namespace DorvaRo
             HitPos = HitBar.anchoredPosition;
             // This holds half the hit bar width, so subtracting it from the pointer x centres the
             // marker on the pointer.
-            HitBarWidth = HitBar.rect.width / 2f;
+            HitBarHalfWidth = HitBar.rect.width / 2f;
             // rect.x is the left edge in local space (negative for a centred pivot), so
             // subtracting it makes 0 the bar's left end.
             BGPosX = backGroundRectTransform.rect.x;
@@ -127,7 +127,7 @@ namespace DorvaRo
             }
 
             HitPosX = position.x - BGPosX;
-            HitPos.x = HitPosX - HitBarWidth;
+            HitPos.x = HitPosX - HitBarHalfWidth;
             // The first position after focus is the reference. Moving more than 30 units from it
             // restarts the fill timer, and ResetHit(true) also sets a new reference.
             if (FirstFocus)

@@ -8,17 +8,17 @@ namespace DorvaRo
     /// </summary>
     public class ChangeComponent : PopComponent
     {
-        private List<ChangeItem> _definitionList;
+        private List<ChangeItem> _changeList;
 
         protected override void Start()
         {
-            _definitionList = new List<ChangeItem>(transform.GetComponentsInChildren<ChangeItem>());
-            _definitionList[0].SelectItemButton();
+            _changeList = new List<ChangeItem>(transform.GetComponentsInChildren<ChangeItem>());
+            _changeList[0].SelectItemButton();
         }
         void OnEnable()
         {
-            _definitionList = new List<ChangeItem>(transform.GetComponentsInChildren<ChangeItem>());
-            _definitionList[0].SelectItemButton();
+            _changeList = new List<ChangeItem>(transform.GetComponentsInChildren<ChangeItem>());
+            _changeList[0].SelectItemButton();
         }
     }
 }

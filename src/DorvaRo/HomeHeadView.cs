@@ -24,7 +24,7 @@ namespace DorvaRo
         /// -10009 is a value no real nav id matches, so the next tab click always opens its view;
         /// OnDisable resets to it.
         /// </summary>
-        private int _currentNavIdIndex = -10009;
+        private int _currentNavId = -10009;
         private bool _isStart = false;
         private int _currentNavIndex = 0;
 
@@ -111,16 +111,16 @@ namespace DorvaRo
 			base.OnOpen();
         }
         
-        public void ClickBtnByDirection(int tag)
+        public void ClickBtnByDirection(int step)
         {
             if (_headItemList.Count == 0)
             {
                 return;
             }
 
-            // tag is the step, e.g. -1 or +1. At the ends the index is clamped and no click
+            // The step is e.g. -1 or +1. At the ends the index is clamped and no click
             // happens, so holding a direction stops at the first or last tab.
-            _currentNavIndex += tag;
+            _currentNavIndex += step;
 
             if (_currentNavIndex < 0)
             {
@@ -141,11 +141,11 @@ namespace DorvaRo
 
         void SwitchHeadNavView(int resId, object arg)
         {
-            if (_currentNavIdIndex == resId)
+            if (_currentNavId == resId)
             {
                 return;
             }
-            _currentNavIdIndex = resId;
+            _currentNavId = resId;
             App.Notifier.SendNotification(_dic[resId], arg);
         }
 
@@ -194,7 +194,7 @@ namespace DorvaRo
                     // Reclicking the already open nav id does nothing; the comparison uses the
                     // parsed nav_id.
                     int navID = int.Parse(navdata.nav_id);
-                    if (_currentNavIdIndex == navID)
+                    if (_currentNavId == navID)
                     {
                         return;
                     }
@@ -205,7 +205,7 @@ namespace DorvaRo
                         type = int.Parse(navdata.type); //-1 本地 
                     }
 
-                    _currentNavIdIndex = navID;
+                    _currentNavId = navID;
                     // The first tab always opens the recommended view, whatever its type.
                     if (tempIndex == 0)
                     {
@@ -256,7 +256,7 @@ namespace DorvaRo
 
         public void OnDisable()
         {
-            _currentNavIdIndex = -10009;
+            _currentNavId = -10009;
         }
 
         public void SetSelectNav(string curNavId)
@@ -307,7 +307,7 @@ namespace DorvaRo
                 }
                 if (itemData != null && itemData.nav_id == curNavId)
                 {
-                    _currentNavIdIndex = int.Parse(curNavId);
+                    _currentNavId = int.Parse(curNavId);
                     _currentNavIndex = i;
                     btn.SetSelectable();
                 }
