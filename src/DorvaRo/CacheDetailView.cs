@@ -61,9 +61,9 @@ namespace DorvaRo
         /// <summary>
         /// Only a successful clean changes the label, to 0B. On failure the last shown size stays.
         /// </summary>
-        private void CleanApplicationCacheCallback(bool obj)
+        private void CleanApplicationCacheCallback(bool isSuccess)
         {
-            if (obj)
+            if (isSuccess)
             {
                 ShowLabel(true);
             }
