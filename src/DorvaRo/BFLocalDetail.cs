@@ -650,7 +650,7 @@ namespace DorvaRo
                         else if (_currentPageList[j].type == 3)
                         {
                             PanoramaRoamDetailPageData panoramaRoamDetailPageData = new PanoramaRoamDetailPageData()
-                            { download_url = (string)_currentPageList[j].download_url };
+                            { download_url = _currentPageList[j].download_url };
                             App.Notifier.SendNotification("PicturePlayView",
                                                       new object[] { new object[] { "PicturePlayView_Roaming",
                                                       panoramaRoamDetailPageData,

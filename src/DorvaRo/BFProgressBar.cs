@@ -247,9 +247,7 @@ namespace DorvaRo
             string smin = nMin < 10 ? ("0" + nMin) : nMin.ToString();
             string ssecond = nsecond < 10 ? ("0" + nsecond) : nsecond.ToString();
 
-            string sTotal = shour + ":" + smin + ":" + ssecond;
-
-            return sTotal;
+            return shour + ":" + smin + ":" + ssecond;
         }
     }
 }

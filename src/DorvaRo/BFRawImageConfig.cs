@@ -94,8 +94,7 @@ namespace DorvaRo
                 // loads.
                 if (_rawImage is BFRawImage)
                 {
-                    bool isFromBundle = ((BFRawImage)_rawImage).m_IsImageFromBundle;
-                    if (isFromBundle)
+                    if (((BFRawImage)_rawImage).m_IsImageFromBundle)
                     {
                         StartCoroutine(ChangeSprite());
                     }

@@ -97,7 +97,7 @@ namespace DorvaRo{
 			// - 11.5*4) / 5 = 130.8.
 			float itemHeight = ((_navHeight - space * (totalItemCount - 1)) / totalItemCount);
 			// The lower bound equals the value itself, so this only caps the height at 166.
-			itemHeight  = (float)Mathf.Clamp(itemHeight , itemHeight , 166);
+			itemHeight  = Mathf.Clamp(itemHeight , itemHeight , 166);
 			curTrans.sizeDelta = new Vector2(curTrans.sizeDelta.x, itemHeight);
 			// Centre of the item measured down from the top. Index 2 at height 164.5 and spacing
 			// 14 gives 82.25 + 329 + 28 = 439.25, placed at -439.25.

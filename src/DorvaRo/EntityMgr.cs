@@ -51,9 +51,8 @@ namespace DorvaRo{
             {
                 for (int i = 0; i < go.Length; i++)
                 {
-                    GameObject tmpGo = go[i];
                     // Objects with the tag but no StageEntity component are skipped.
-                    StageEntity stageEntity = (StageEntity)tmpGo.GetComponent<StageEntity>();
+                    StageEntity stageEntity = go[i].GetComponent<StageEntity>();
                     if (stageEntity)
                     {
                         // Registered under the ID already stored on the component, so a duplicate
@@ -184,8 +183,7 @@ namespace DorvaRo{
         {
             if (_entities.ContainsKey(id))
             {
-                BaseEntity returnEntity = _entities[id];
-                return returnEntity;
+                return _entities[id];
             }
             return null;
         }

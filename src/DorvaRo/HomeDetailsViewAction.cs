@@ -37,8 +37,7 @@ namespace DorvaRo
                     App.ProxyMgr.GetProxy<HomeCenterPageProxy>().
                         GetHomeCenterPageInfo(url, (vos) =>
                         {
-                            ViewInfo newTopView = App.UIMgr.GetTopStackView();
-                            int newTopViewId = newTopView.viewId;
+                            int newTopViewId = App.UIMgr.GetTopStackView().viewId;
                             // The landscape data is stored only if the same view is still on top
                             // when the reply arrives, so a late reply cannot touch a newer view.
                             if (curViewId == newTopViewId && vos != null && vos.data!=null && vos.data.landscape_url != null)
