@@ -267,7 +267,7 @@ namespace DorvaRo
                 // A back entry takes the first slot, so only five data rows fit on the page and
                 // the back row is added before them.
                 maxItemCount = 5;
-                _currentPageList.Add(mLocalData());
+                _currentPageList.Add(CreateBackData());
             }
             else
             {
@@ -295,7 +295,7 @@ namespace DorvaRo
             return this.currentPage;
         }
         #endregion
-        private LocalData mLocalData()
+        private LocalData CreateBackData()
         {
             btnBack = new LocalData();
             btnBack.name = "返回上级";

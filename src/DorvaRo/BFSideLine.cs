@@ -137,14 +137,14 @@ namespace DorvaRo
                 }
 
 
-                BFButton btn1 = item.GetComponent<BFButton>();
+                BFButton templateBtn = item.GetComponent<BFButton>();
                 if (nameList != null)
                 {
-                    btn1.GetComponentInChildren<Text>().text = nameList[0].title;
+                    templateBtn.GetComponentInChildren<Text>().text = nameList[0].title;
                 }
                 if (lines.Count > 0)
                 {
-                    btn1.getFocus = () => { InitLines(nameList[0], url); btn1.transform.FindChild("select").gameObject.SetActive(true); for (int j = 0; j < items.Count; j++) { if (items[j] != btn1) { items[j].transform.FindChild("select").gameObject.SetActive(false); } } };
+                    templateBtn.getFocus = () => { InitLines(nameList[0], url); templateBtn.transform.FindChild("select").gameObject.SetActive(true); for (int j = 0; j < items.Count; j++) { if (items[j] != templateBtn) { items[j].transform.FindChild("select").gameObject.SetActive(false); } } };
                     
                 }
                 else
@@ -154,7 +154,7 @@ namespace DorvaRo
                         items[j].transform.FindChild("select").GetComponent<BFImage>().fillAmount = 0;
                         (items[j] as BFButton).FreshFillImage();
                     }
-                    btn1.onClick = () => {
+                    templateBtn.onClick = () => {
                         if (_indexDic.ContainsKey(currentIndex))
                         {
                             items[(_indexDic[currentIndex] - 1 >= 0 ? _indexDic[currentIndex] - 1 : items.Count - 1)].transform.FindChild("select").GetComponent<BFImage>().fillAmount = 0;
@@ -162,7 +162,7 @@ namespace DorvaRo
                         _indexDic[currentIndex] = 0; Fresh(nameList[0], nameList);
                         for (int j = 0; j < items.Count; j++)
                         {
-                            if (btn1.name.Equals(items[j].name))
+                            if (templateBtn.name.Equals(items[j].name))
                             {
                                 continue;
                             }
@@ -171,8 +171,8 @@ namespace DorvaRo
                         }
                     };
                 }
-                btn1.parentPanel = this;
-                items.Add(btn1);
+                templateBtn.parentPanel = this;
+                items.Add(templateBtn);
 
 
                 // The panel width follows the computed column count.
@@ -206,18 +206,18 @@ namespace DorvaRo
         private void Fresh(RightFilterData rightFilterData, List<RightFilterData> nameList = null)
         {
             List<RightFilterData> keys = new List<RightFilterData>(dic.Keys);
-            string temp = string.Empty;
+            string filters = string.Empty;
             foreach (var pair in _indexDic)
             {
                 // A column key indexes dic's key order, and the stored value indexes that key's
                 // list.
-                temp += "-" +  dic[ keys[pair.Key] ][pair.Value].keyname + dic[ keys[pair.Key]][pair.Value].id;
+                filters += "-" +  dic[ keys[pair.Key] ][pair.Value].keyname + dic[ keys[pair.Key]][pair.Value].id;
             }
             // Inserts the filter pieces before the extension. Example: url "list.json", keys[0]
             // "cat"/2, and a choice "year"/7 give "list-cat2-year7.json". The url must contain a
             // '.'.
-            string temp2 = url.Split('.')[0] + "-" + keys[0].keyname + keys[0].id + temp + "." + url.Split('.')[1];
-            App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", temp2, 11, -1);
+            string listUrl = url.Split('.')[0] + "-" + keys[0].keyname + keys[0].id + filters + "." + url.Split('.')[1];
+            App.Notifier.SendNotification("CallMainListDetailsViewProxyStart", listUrl, 11, -1);
         }
 
         /// <summary>

@@ -46,13 +46,13 @@ namespace DorvaRo{
         {
             // Only objects tagged StageObject are scanned; untagged stage entities stay
             // unregistered.
-            GameObject[] go = GameObject.FindGameObjectsWithTag(TagMgr.StageObject);
-            if (go != null)
+            GameObject[] stageObjects = GameObject.FindGameObjectsWithTag(TagMgr.StageObject);
+            if (stageObjects != null)
             {
-                for (int i = 0; i < go.Length; i++)
+                for (int i = 0; i < stageObjects.Length; i++)
                 {
                     // Objects with the tag but no StageEntity component are skipped.
-                    StageEntity stageEntity = go[i].GetComponent<StageEntity>();
+                    StageEntity stageEntity = stageObjects[i].GetComponent<StageEntity>();
                     if (stageEntity)
                     {
                         // Registered under the ID already stored on the component, so a duplicate
@@ -85,15 +85,15 @@ namespace DorvaRo{
         {
             // A destroyed Unity object compares equal to null, so entries destroyed elsewhere are
             // skipped here.
-            foreach (BaseEntity _entity in _entities.Values)
+            foreach (BaseEntity entity in _entities.Values)
             {
-                if (_entity == null)
+                if (entity == null)
                 {
                     //此处说明已经被别的地方给销毁了
                 }
                 else
                 {
-                    GameObject.Destroy(_entity.gameObject);
+                    GameObject.Destroy(entity.gameObject);
                 }
             }
             // Both collections are cleared together so freed IDs can be handed out again in the
