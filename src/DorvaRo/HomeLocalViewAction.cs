@@ -30,7 +30,7 @@ namespace DorvaRo
 					if(pageIndex<1)
 						pageIndex=1;
 					vi.SetCurrentPageIndex(pageIndex);
-					vi.SetHorizonalVersionData (-1, 3, string.Empty, string.Empty, string.Empty);
+					vi.SetHorizonalVersionData (-1, (int)GlobalContentSubtype.UserOwnLocal, string.Empty, string.Empty, string.Empty);
 					_view=(HomeLocalView)ViewComponent;
 					if (_view != null)
 					{
