@@ -69,7 +69,7 @@ namespace DorvaRo
 
             int mcu = -1;
             int ble = -1;
-            string changeStr = string.Empty;
+            string versionFormat = string.Empty;
             // GALVETIX5 shows MCU and BLE versions, HZN shows only MCU, and any other type leaves
             // the label empty.
             switch (Services.FirewareService.GetPCIType())
@@ -77,14 +77,14 @@ namespace DorvaRo
                 case PCIType.GALVETIX5:
                     mcu = Services.FirewareService.GetFirewareVersion(FirewareType.MCU);
                     ble = Services.FirewareService.GetFirewareVersion(FirewareType.BLE);
-                    changeStr = "头戴设备固件版本：MCU（{0:D}）BLE（{1:D}）";
-                    SetLabel(gameObject, "VersionText", string.Format(changeStr, mcu, ble), -1);
+                    versionFormat = "头戴设备固件版本：MCU（{0:D}）BLE（{1:D}）";
+                    SetLabel(gameObject, "VersionText", string.Format(versionFormat, mcu, ble), -1);
                     break;
 
                 case PCIType.HZN:
                     mcu = Services.FirewareService.GetFirewareVersion(FirewareType.MCU);
-                    changeStr = "头戴设备固件版本：MCU（{0:D}）";
-                    SetLabel(gameObject, "VersionText", string.Format(changeStr, mcu), -1);
+                    versionFormat = "头戴设备固件版本：MCU（{0:D}）";
+                    SetLabel(gameObject, "VersionText", string.Format(versionFormat, mcu), -1);
                     break;
 
                 default:
@@ -118,9 +118,9 @@ namespace DorvaRo
             GraphicController.instance.TurnBright();
         }
 
-        public void SetIsFromButton(bool isTrue)
+        public void SetIsFromButton(bool isFromButton)
         {
-            _isFromButton = isTrue;
+            _isFromButton = isFromButton;
         }
     }
 }
