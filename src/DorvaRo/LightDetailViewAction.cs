@@ -25,8 +25,7 @@ namespace DorvaRo
         /// </summary>
         public override List<string> ListNotificationString()
         {
-           List<string> notifications = new List<string>();
-           return notifications;
+           return new List<string>();
         }
 
     }

@@ -456,8 +456,7 @@ namespace DorvaRo
                     LocalData data = new LocalData();
                     // Size shows "current/total"; entries are looked up by res_id, so each res_id
                     // must also be a key.
-                    string size = downloadingData[downloadingData[key].res_id].current_size + "/" + downloadingData[downloadingData[key].res_id].size; ;
-                    data.size = size;
+                    data.size = downloadingData[downloadingData[key].res_id].current_size + "/" + downloadingData[downloadingData[key].res_id].size;
                     data.resID = downloadingData[key].res_id;
                     // Progress becomes text, e.g. 45 gives "45%".
                     data.precent = downloadingData[key].download_progress + "%";

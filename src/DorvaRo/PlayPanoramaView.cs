@@ -569,8 +569,7 @@ namespace DorvaRo {
             {
                 _settingButton.gameObject.SetActive(false);
                 panoramaDetailMoviePageVO = notificationData.Data[0] as PanoramaDetailMoviePageVO;
-               VideoViewparam dataEx=panoramaDetailMoviePageVO.dataEx;
-                _videoPlayerManager.SetExtraData(dataEx);
+                _videoPlayerManager.SetExtraData(panoramaDetailMoviePageVO.dataEx);
                 _onlinePanel.gameObject.SetActive(true);
                 OLVideoDetail decode = VideoDataUtils.DecodePanoramaDetail(notificationData.Data[0] as PanoramaDetailMoviePageVO);
                 decode.isPano = true;
@@ -1336,7 +1335,7 @@ namespace DorvaRo {
             base.OnClose();
            
         }
-        private void NetworkCallback(NetworkType obj)
+        private void NetworkCallback(NetworkType networkType)
         {
             // Network changes only matter for online on-demand playback. Live and local playback
             // ignore them.
@@ -1345,10 +1344,9 @@ namespace DorvaRo {
                 return;
             }
 
-            NetworkType _networkType = (NetworkType)(int)Enum.ToObject(typeof(NetworkType), obj);
             // With no network, playback pauses and a popup opens. Head following is turned off so
             // the popup stays in view.
-            if (_networkType == NetworkType.None)
+            if (networkType == NetworkType.None)
             {
                 OnPause();
                 _netPopupInfo = App.UIMgr.OpenPopup("OnlineDespDetailPopView");
@@ -1375,13 +1373,13 @@ namespace DorvaRo {
                 }
 
                 // On any network other than Wi-Fi, playback pauses and the no-Wi-Fi tip is shown.
-                if (_networkType != NetworkType.Wifi)
+                if (networkType != NetworkType.Wifi)
                 {
                     ShowTips(VideoTipsType.NoWifi);
                     OnPause();
                 }
             }
-            if (_networkType == NetworkType.Wifi && _netPopupInfo != null)
+            if (networkType == NetworkType.Wifi && _netPopupInfo != null)
             {
                 App.UIMgr.ClosePopup(_netPopupInfo.viewPanel);
                 _netPopupInfo = null;
@@ -1443,13 +1441,12 @@ namespace DorvaRo {
         private GameObject CreateSphere(float realAngle,bool isBlack = false,int dir=0,Texture tex=null)
         {
             GameObject sphere = new GameObject();
-            SphereMeshCreater _sphereMeshCreater = null;
-            _sphereMeshCreater=sphere.AddComponent<SphereMeshCreater>();
-            _sphereMeshCreater.angle = realAngle;
+            SphereMeshCreater meshCreater = sphere.AddComponent<SphereMeshCreater>();
+            meshCreater.angle = realAngle;
             // Each sphere gets its own new material. Destroying the object does not release that
             // material.
-            _sphereMeshCreater.widthSize = 40;
-            _sphereMeshCreater.CreateMesh();
+            meshCreater.widthSize = 40;
+            meshCreater.CreateMesh();
             sphere.transform.parent = _sceneObject.transform;
             sphere.transform.localEulerAngles = new Vector3(dir, 0, 0);
             Material material = new Material(Shader.Find("video/clip"));

@@ -27,8 +27,7 @@ namespace DorvaRo
         /// </summary>
         public override List<string> ListNotificationString()
         {
-            List<string> list = new List<string>();
-            return list;
+            return new List<string>();
         }
     }
 }

@@ -110,7 +110,7 @@ namespace DorvaRo
         /// </summary>
         public void SetSkin(int value)
         {
-            App.SkinMgr.ChangeSkin(Convert.ToInt32(value), true);
+            App.SkinMgr.ChangeSkin(value, true);
             PlayerPrefs.SetInt(skin, value);
         }
 

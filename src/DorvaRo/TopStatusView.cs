@@ -279,8 +279,7 @@ namespace DorvaRo
 
         void UpdateBatteryLevel()
         {
-            int level = Services.PublicService.GetBatteryLevel();
-            _batterySlider.value = level;
+            _batterySlider.value = Services.PublicService.GetBatteryLevel();
         }
 
         void UpdateJoystickStatus(bool status)

@@ -22,8 +22,7 @@ namespace DorvaRo
 
         override public List<string> ListNotificationString()
         {
-            List<string> notifications = new List<string>();
-            return notifications;
+            return new List<string>();
         }
     }
 }

@@ -103,8 +103,7 @@ namespace DorvaRo
                 {
                     if (rawBigImage.texture != _basebar_bg)
                     {
-                        var tempTexture = rawBigImage.texture;
-                        UnityEngine.Object.Destroy(tempTexture);
+                        UnityEngine.Object.Destroy(rawBigImage.texture);
                         rawBigImage.texture = _basebar_bg;
                     }
                 }

@@ -53,8 +53,7 @@ namespace DorvaRo
 	            bgObject.SetActive(false);
 				for (int i = 0; i < historyDataList.data.Length; i++)
 				{
-					var o = historyDataList.data[i];
-					historyList.Add(o);
+					historyList.Add(historyDataList.data[i]);
 				}
 			}
 			else
@@ -98,8 +97,7 @@ namespace DorvaRo
             int pCont = maxItemCount * page >= total ? total - (maxItemCount * (page - 1)) : maxItemCount;
             for (int i = 0; i < pCont && i < historyList.Count; i++)
             {
-                var data = historyList[i];
-                _currentPageList.Add(data);
+                _currentPageList.Add(historyList[i]);
             }
 			
             ResetItems();
@@ -228,8 +226,7 @@ namespace DorvaRo
             {
                 for (int i = 0; i < items.Count; i++)
                 {
-                    RectTransform rect = items[i].GetComponent<RectTransform>();
-                    _itemsRect.Add(rect);
+                    _itemsRect.Add(items[i].GetComponent<RectTransform>());
                     _progressImages.Add(items[i].GetComponentInChildren<BFDownloadProgressImage>());
                 }
 
@@ -249,8 +246,7 @@ namespace DorvaRo
             pageViewInfo.clickPageNotify = "UserPage";
             pageViewInfo.currentPage = _currentPage;
             pageViewInfo.totalData = total;
-            object[] ol = {pageViewInfo, null};
-            App.Notifier.SendNotification("InitPageViewInfo",ol);
+            App.Notifier.SendNotification("InitPageViewInfo", new object[] {pageViewInfo, null});
         }
 	}
 }

@@ -20,9 +20,7 @@ namespace DorvaRo
 
         public override List<string> ListNotificationString()
         {
-            List<string> list = new List<string>();
-
-            return list;
+            return new List<string>();
         }
 
     }
