@@ -6,8 +6,8 @@ namespace DorvaRo
     /// </summary>
     public interface IObserver
     {
-        void OnUpdate(object obj);
+        void OnUpdate(object progress);
 
-        void OnFinish(object obj);
+        void OnFinish(object completed);
     }
 }

@@ -429,19 +429,19 @@ namespace DorvaRo
         /// Progress observer; the first update after switching rebuilds the list, every update
         /// refreshes progress.
         /// </summary>
-        public void OnUpdate(System.Object obj)
+        public void OnUpdate(System.Object progress)
         {
             // Set even when another panel is active, which stops the 3 s empty message.
             _updating = true;
             if (_localType != LocalType.download)
                 return;
-            if (obj == null)
+            if (progress == null)
             {
                 text.text = "当前无内容";
                 return;
             }
-            System.Collections.Generic.Dictionary<string, DownloadingData> downloadingData = (System.Collections.Generic.Dictionary<string, DownloadingData>)obj;
-            // Returns before the cast check could help; a non-dictionary obj throws at the cast.
+            System.Collections.Generic.Dictionary<string, DownloadingData> downloadingData = (System.Collections.Generic.Dictionary<string, DownloadingData>)progress;
+            // Returns before the cast check could help; a non-dictionary value throws at the cast.
             if (downloadingData == null || downloadingData.Count == 0)
             {
                 text.text = "当前无内容";
@@ -485,9 +485,9 @@ namespace DorvaRo
         }
 
 
-        public void OnFinish(System.Object obj)
+        public void OnFinish(System.Object completed)
         {
-            DownLoadCompletedData downloadCompletedData = (DownLoadCompletedData)obj;
+            DownLoadCompletedData downloadCompletedData = (DownLoadCompletedData)completed;
             Debug.LogError("DownloadFinish : " + downloadCompletedData.res_id);
             _downloadDetail.OnFinish(downloadCompletedData);
             // Stops observing once no downloads remain.
@@ -735,9 +735,9 @@ namespace DorvaRo
 		/// <summary>
 		/// Stores the play arguments so the confirm callback can forward them.
 		/// </summary>
-		public void Show4k(System.Object[] obj)
+		public void Show4k(System.Object[] args)
 		{
-			tempObj = obj;
+			tempObj = args;
 			// Without HD support, playback runs only after the user confirms the warning.
 			if (!Services.PublicService.GetHDAbility ()) 
 			{

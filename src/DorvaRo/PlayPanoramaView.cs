@@ -611,10 +611,10 @@ namespace DorvaRo {
                 _videoPlayerManager.DefaultQuality = "1080";
                 // The live setup runs only when the decode callback arrives. Mesh building and
                 // StartLive therefore happen asynchronously, after StartPlay has already returned.
-                VideoDataUtils.DecodeLiveVO(url, (obj) =>
+                VideoDataUtils.DecodeLiveVO(url, (liveVO) =>
                 {
-                    OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(obj));
-                    detailLivePageVO = obj;
+                    OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(liveVO));
+                    detailLivePageVO = liveVO;
                     //视频类型默认为空,服务器如果没有记录 也应为空。 
                     VideoParameter videoParameter = new VideoParameter();
                     _videoViewParam = VideoDataUtils.JudgeVideoViewparam(detailLivePageVO.data.video_dimension.ToString(), detailLivePageVO.data.is_panorama.ToString());
@@ -771,9 +771,9 @@ namespace DorvaRo {
         }
         private void OnRequestLiveInfo()
         {
-            VideoDataUtils.DecodeLiveVO(url, (obj) =>
+            VideoDataUtils.DecodeLiveVO(url, (liveVO) =>
             {
-                OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(obj));
+                OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(liveVO));
             });
         }
         private void OnLiveSteamInfo(LiveSteamInfo info)
@@ -1512,8 +1512,8 @@ namespace DorvaRo {
             _videoPlayerManager.StopSeekRepick();
         }
         object[] tempObj;
-        public void Show4k(object[] obj) {
-            tempObj = obj;
+        public void Show4k(object[] args) {
+            tempObj = args;
             // Without HD ability the user must confirm first, and the request is kept in tempObj
             // for the callback.
             if (!PublicService.GetHDAbility()) {

@@ -71,28 +71,28 @@ namespace DorvaRo
             UpdateStatus();
         }
 
-        void OnJoystickStatusCallback(bool obj)
+        void OnJoystickStatusCallback(bool connected)
         {
-            UpdateJoystickStatus(obj);
+            UpdateJoystickStatus(connected);
         }
 
-        void OnWifiLevelCallback(WifiLevel obj)
+        void OnWifiLevelCallback(WifiLevel level)
         {
             // Only the value that changed is passed in. UpdateNetworkState queries the other value
             // itself.
-            UpdateNetworkState(null, obj);
+            UpdateNetworkState(null, level);
         }
 
-        void OnNetworkCallback(NetworkType obj)
+        void OnNetworkCallback(NetworkType networkType)
         {
-            UpdateNetworkState(obj, null);
+            UpdateNetworkState(networkType, null);
         }
 
-        void OnBatteryLevelCallback(int obj)
+        void OnBatteryLevelCallback(int level)
         {
             // The reported level is written straight into the slider, so the slider's min and max
             // must use the same scale.
-            _batterySlider.value = obj;
+            _batterySlider.value = level;
         }
 
         public void Awake()
