@@ -731,13 +731,13 @@ namespace DorvaRo
 			currentPage = page;
 		}
 
-		private object[] tempObj;
+		private object[] _playArgs;
 		/// <summary>
 		/// Stores the play arguments so the confirm callback can forward them.
 		/// </summary>
 		public void Show4k(System.Object[] args)
 		{
-			tempObj = args;
+			_playArgs = args;
 			// Without HD support, playback runs only after the user confirms the warning.
 			if (!Services.PublicService.GetHDAbility ()) 
 			{
@@ -749,7 +749,7 @@ namespace DorvaRo
 			}
 			else
 			{
-				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
 			}
 		}
 
@@ -761,7 +761,7 @@ namespace DorvaRo
 			case BasePopupView.CALLBACK_BUTTON.OK:
 
 				Singleton<PlayViewDataController>.Instance.IsLock4K=false;
-				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
 
 				break; 
 			}

@@ -1511,10 +1511,10 @@ namespace DorvaRo {
             isUpdate = true;
             _videoPlayerManager.StopSeekRepick();
         }
-        object[] tempObj;
+        object[] _playArgs;
         public void Show4k(object[] args) {
-            tempObj = args;
-            // Without HD ability the user must confirm first, and the request is kept in tempObj
+            _playArgs = args;
+            // Without HD ability the user must confirm first, and the request is kept in _playArgs
             // for the callback.
             if (!PublicService.GetHDAbility()) {
                 if (!transform.gameObject.activeSelf)
@@ -1527,7 +1527,7 @@ namespace DorvaRo {
                     BasePopupView.PopupView_Type.OK_CANCEL, "确认", "取消", ConfirmHandleCallBack);
             }
             else {
-                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
             }
         }
 
@@ -1541,7 +1541,7 @@ namespace DorvaRo {
             if (type == BasePopupView.CALLBACK_BUTTON.OK)
             {
                 Singleton<PlayViewDataController>.Instance.IsLock4K = false;
-                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
             }
             else {
                 Back(false);
