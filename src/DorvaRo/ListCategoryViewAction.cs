@@ -26,7 +26,7 @@ namespace DorvaRo
                 case "CallLeftListCategoryProxyBack":
                     // Index 0 must be a CommonNavItemVO. Optional index 1 must be a boxed int
                     // exactly, since an unboxing cast from long or string throws.
-                    CommonNavItemVO vos = (CommonNavItemVO)((object[])notification.Data)[0];
+                    CommonNavItemVO vo = (CommonNavItemVO)((object[])notification.Data)[0];
                     // 0 means no current entry, so the view selects its first button.
                     int currentId = 0;
                     if (((object[])notification.Data).Length>1)
@@ -34,7 +34,7 @@ namespace DorvaRo
                         currentId=(int)((object[])notification.Data)[1];
                     }
                     // Both cases rely on a view having been bound.
-                    _view.SetItemContent(vos.data.left_nav, currentId);
+                    _view.SetItemContent(vo.data.left_nav, currentId);
                     break;
                 case "SetLeftListCategoryDisable":
                     _view.SetLeftViewDiabale();

@@ -539,14 +539,14 @@ namespace DorvaRo
             this._localDetail.InitSort(currentPage);
         }
 
-        void LoadDownloadCallback(DownloadedData[] localVideoDatas)
+        void LoadDownloadCallback(DownloadedData[] downloadedDatas)
         {
 			Debug.Log ("xx,MainLocalDetailsView,LoadDownloadCallback");
             BFLocalDetail._canBeback = false;
             MainLocalCategoryView.Instance.RefreshBfButton.text.text = MainLocalCategoryView.RefreshState.刷新.ToString();
             if (_localType != LocalType.downloaded)
                 return;
-            if (localVideoDatas == null || localVideoDatas.Length == 0)
+            if (downloadedDatas == null || downloadedDatas.Length == 0)
             {
                 this.text.text = "当前无内容";
                 return;
@@ -557,23 +557,23 @@ namespace DorvaRo
             _downloadedDetail.localDataList.Clear();
 
             // Maps downloaded records; size is assigned twice with the same value.
-            for (int i = 0; i < localVideoDatas.Length; i++)
+            for (int i = 0; i < downloadedDatas.Length; i++)
             {
                 LocalData data = new LocalData();
-                data.size = localVideoDatas[i].size;
-                data.name = localVideoDatas[i].title;
-                data.imagePath = localVideoDatas[i].icon_url;
-                data.duration = localVideoDatas[i].duration;
-                data.size = localVideoDatas[i].size;
-                data.type = localVideoDatas[i].type;
-                data.package_name = localVideoDatas[i].package_name;
-                data.videoPath = localVideoDatas[i].file_path;
-                data.download_url = localVideoDatas[i].download_url;
-                data.resID = localVideoDatas[i].res_id;
-			data.is_panorama = localVideoDatas[i].is_panorama;
-			data.video_dimension = localVideoDatas[i].video_dimension;
-			data.versionCode = localVideoDatas[i].versioncode;
-			data.is4k = localVideoDatas[i].is4k;
+                data.size = downloadedDatas[i].size;
+                data.name = downloadedDatas[i].title;
+                data.imagePath = downloadedDatas[i].icon_url;
+                data.duration = downloadedDatas[i].duration;
+                data.size = downloadedDatas[i].size;
+                data.type = downloadedDatas[i].type;
+                data.package_name = downloadedDatas[i].package_name;
+                data.videoPath = downloadedDatas[i].file_path;
+                data.download_url = downloadedDatas[i].download_url;
+                data.resID = downloadedDatas[i].res_id;
+			data.is_panorama = downloadedDatas[i].is_panorama;
+			data.video_dimension = downloadedDatas[i].video_dimension;
+			data.versionCode = downloadedDatas[i].versioncode;
+			data.is4k = downloadedDatas[i].is4k;
                 _downloadedDetail.localDataList.Add(data);
             }
             _localType = LocalType.downloaded;

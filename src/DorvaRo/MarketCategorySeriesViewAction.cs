@@ -45,9 +45,9 @@ namespace DorvaRo
                     {
                         // The response comes back through MarketCategorySeries, so the show and
                         // hide rules stay in one place.
-                        App.ProxyMgr.GetProxy<CommonNavProxy>().GetCommonNavInfo(url, (vos) =>
+                        App.ProxyMgr.GetProxy<CommonNavProxy>().GetCommonNavInfo(url, (vo) =>
                         {
-                            App.Notifier.SendNotification("MarketCategorySeries", vos.data.right_nav);
+                            App.Notifier.SendNotification("MarketCategorySeries", vo.data.right_nav);
                         });
                     }else
                     {

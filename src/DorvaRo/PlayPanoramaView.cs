@@ -1097,10 +1097,10 @@ namespace DorvaRo {
 
         public void CloseSettingView()
         {
-            var temp = _mainCanvas.GetComponent<PanoFollow>();
-            if (temp)
+            var panoFollow = _mainCanvas.GetComponent<PanoFollow>();
+            if (panoFollow)
             {
-                temp.SetEnable(true);
+                panoFollow.SetEnable(true);
             }
             _panoSettingView.SetActive(false);
         }

@@ -114,7 +114,7 @@ namespace DorvaRo
                 SetLeftItemActiveState(true,_contentItems[i].gameObject);
 
                 GameObject imageObj=GetChild("icon", btn.gameObject);
-                BFImageConfig imageName=imageObj.GetComponent<BFImageConfig>();
+                BFImageConfig imageConfig=imageObj.GetComponent<BFImageConfig>();
 
                 GameObject rawobj=GetChild("RawImage", btn.gameObject);
 
@@ -137,11 +137,11 @@ namespace DorvaRo
                     {
                         // The fallback image name is set only when the entry has neither icon nor
                         // bg.
-                        imageName.imageName = "necessary";
+                        imageConfig.imageName = "necessary";
                     }
                     else
                     {
-                        imageName.imageName = itemData.bg;
+                        imageConfig.imageName = itemData.bg;
                     }
                     if (rawobj.activeSelf)
                     {

@@ -46,13 +46,13 @@ namespace DorvaRo
 
                     App.Notifier.SendNotification("CallCenterMainDetailsProxyStart", itemData.url.contents,"0");
                     App.ProxyMgr.GetProxy<CommonNavProxy>().GetCommonNavInfo(itemData.url.nav,
-                    (CommonNavItemVO vos) =>
+                    (CommonNavItemVO vo) =>
                     {
                         // The left column is refreshed only when data comes back. Otherwise it
                         // keeps its previous contents and the URL is logged.
-                        if (vos != null && vos.data != null)
+                        if (vo != null && vo.data != null)
                         {
-                            App.Notifier.SendNotification("CallRecommandLeftProxyBack", vos.data.left_nav);
+                            App.Notifier.SendNotification("CallRecommandLeftProxyBack", vo.data.left_nav);
                         }
                         else
                         {

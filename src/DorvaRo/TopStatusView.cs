@@ -106,10 +106,10 @@ namespace DorvaRo
         private void DestryPortraitImageConfig()
         {
             GameObject userlogo = GetChild("Portrait");
-            BFRawImageConfig imageChange = userlogo.GetComponent<BFRawImageConfig>();
-            if (imageChange != null)
+            BFRawImageConfig imageConfig = userlogo.GetComponent<BFRawImageConfig>();
+            if (imageConfig != null)
             {
-                GameObject.Destroy(imageChange);
+                GameObject.Destroy(imageConfig);
             }
         }
 

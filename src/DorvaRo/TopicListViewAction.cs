@@ -81,38 +81,38 @@ namespace DorvaRo
                     break;
                 case "SetTopicListData":
                     DetailTopicPageVO dtpvo = (DetailTopicPageVO)((object[])notification.Data)[0];
-                    int tictCurrentPage = 1;
+                    int listPage = 1;
                     if (((object[])notification.Data).Length > 1) {
-                        tictCurrentPage = (int)((object[])notification.Data)[1];
+                        listPage = (int)((object[])notification.Data)[1];
                     }
                     // A missing, zero or negative page becomes page 1, so the offset is never
                     // negative.
-                    if (tictCurrentPage <= 0) {
-                        tictCurrentPage = 1;
+                    if (listPage <= 0) {
+                        listPage = 1;
                     }
                     // Saved so TopicListFlipOver can request other pages without reloading the
                     // page info.
                     _dataListUrl = dtpvo.data.list_url;
                     // Six items per page: page 3 gives offset 12, covering items 12 to 17.
-                    int offset = (tictCurrentPage - 1) * 6;
+                    int offset = (listPage - 1) * 6;
                     ViewInfo curStackViewInfo = App.UIMgr.GetTopStackView();
-                    curStackViewInfo.SetCurrentPageIndex(tictCurrentPage);
-                    App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailTopicListInfo(dtpvo.data.list_url, offset, 6, (TopticListVO detailVo) =>
+                    curStackViewInfo.SetCurrentPageIndex(listPage);
+                    App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailTopicListInfo(dtpvo.data.list_url, offset, 6, (TopticListVO listVo) =>
                     {
-                        _view.SetContentList(detailVo, tictCurrentPage);
+                        _view.SetContentList(listVo, listPage);
                     });
                     break;
                 case "TopicListFlipOver":
                     // Relies on _dataListUrl from the last SetTopicListData, so it must follow
                     // that notification.
                     int pageNum = (int)((object[])notification.Data)[0];
-                    int tictOffset = (pageNum - 1) * 6;
-                    ViewInfo tictViewInfo = App.UIMgr.GetTopStackView();
-                    tictViewInfo.SetCurrentPageIndex(pageNum);
+                    int pageOffset = (pageNum - 1) * 6;
+                    ViewInfo pageViewInfo = App.UIMgr.GetTopStackView();
+                    pageViewInfo.SetCurrentPageIndex(pageNum);
 
-                    App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailTopicListInfo(_dataListUrl, tictOffset, 6, (TopticListVO detailVo) =>
+                    App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailTopicListInfo(_dataListUrl, pageOffset, 6, (TopticListVO listVo) =>
                     {
-                        _view.SetContentList(detailVo, pageNum);
+                        _view.SetContentList(listVo, pageNum);
                     });
                     break;
             }

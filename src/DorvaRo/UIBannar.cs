@@ -97,8 +97,8 @@ namespace DorvaRo
         {
             yield return 0;
             if (!SettingController.isMaskOpen) {
-                Mask rect = gameObject.GetComponent<Mask>();
-                rect.enabled = false;
+                Mask mask = gameObject.GetComponent<Mask>();
+                mask.enabled = false;
             }
         }
 
@@ -217,8 +217,8 @@ namespace DorvaRo
                 float time = 0;
 
                 // The mask clips only while a slide is running.
-                Mask rect = gameObject.GetComponent<Mask>();
-                rect.enabled = true;
+                Mask mask = gameObject.GetComponent<Mask>();
+                mask.enabled = true;
 
                 if (!_rawImageList[_nextRawImageIndex].gameObject.activeInHierarchy) {
                     _rawImageList[_nextRawImageIndex].gameObject.SetActive(true);
@@ -250,7 +250,7 @@ namespace DorvaRo
                         break;
                     }
                 }
-                rect.enabled = false;
+                mask.enabled = false;
 
                 _currentRawImageIndex += 1;
                 if (_currentRawImageIndex == _maxRawImageCount) {
