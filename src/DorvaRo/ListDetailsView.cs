@@ -209,9 +209,9 @@ namespace DorvaRo
         }
 
         /// <summary>
-        /// Sets the item content active.
+        /// Hides every item, goes back to page 1 and shows the empty background.
         /// </summary>
-        public void SetItemContentActive()
+        public void ClearItemContent()
         {
             for (int i = 0; i < _contentItems.Count; i++)
             {

@@ -39,7 +39,7 @@ namespace DorvaRo
                     LoadPage((int)args[0]);
                     break;
                 case "ClearListDetailsView":
-                    _view.SetItemContentActive();
+                    _view.ClearItemContent();
                     break;
                 case "SetRightListFilter":
                     // Data: the list's navigation address and its content type.

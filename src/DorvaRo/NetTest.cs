@@ -22,7 +22,7 @@ namespace DorvaRo
         {
         }
 
-        public IEnumerator ff()
+        public IEnumerator CheckTokenCor()
         {
             while (true)
             {
