@@ -90,7 +90,7 @@ namespace DorvaRo
 
                     ViewInfo info = App.UIMgr.GetTopStackView();
                     // 更新 nav info
-                    if (int.Parse(itemData.type) != 8)
+                    if (int.Parse(itemData.type) != (int)GlobalContentype.Topic)
                     {
                         info.SetCurrentNavId(itemData.nav_id);
                     }

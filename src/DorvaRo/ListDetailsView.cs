@@ -172,7 +172,7 @@ namespace DorvaRo
                 // Types 11 and 14 open a list; all others open detail. The button and its
                 // DetailBtn child get the same handler, and int.Parse throws on a non-numeric
                 // type.
-                if (type == 11 || type == 14)
+                if (type == (int)GlobalContentype.Category || type == (int)GlobalContentype.Bangdan)
                 {
                     SetBtnClickMethod(btn.gameObject, "ListViewCenterProcess", _currentDataList[i]);
                     SetBtnClickMethod("DetailBtn", btn.gameObject, "ListViewCenterProcess", _currentDataList[i]);

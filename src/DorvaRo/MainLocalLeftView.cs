@@ -94,8 +94,8 @@ namespace DorvaRo
             ViewInfo topViewInf = App.UIMgr.GetTopStackView();
             // The sub-type strings 3, 35, 34 and 15 are the same codes that
             // MainLocalLeftViewAction maps back to focus indexes 0 to 3.
-            topViewInf.SetSubType(3.ToString());
-            topViewInf.SetHorizonalVersionData(-1, 3);//本地视频
+            topViewInf.SetSubType(((int)GlobalContentSubtype.UserOwnLocal).ToString());
+            topViewInf.SetHorizonalVersionData((int)GlobalContentype.ClientContent, (int)GlobalContentSubtype.UserOwnLocal);//本地视频
             downloadBtn.SetNormal();
             downloadedBtn.SetNormal();
             flyBtn.SetNormal();
@@ -114,8 +114,8 @@ namespace DorvaRo
         private void DownloadBtnClick()
         {
             ViewInfo topViewInf = App.UIMgr.GetTopStackView();
-            topViewInf.SetSubType(35.ToString());
-            topViewInf.SetHorizonalVersionData(-1, 35);
+            topViewInf.SetSubType(((int)GlobalContentSubtype.UserOwnLocal_Downloading).ToString());
+            topViewInf.SetHorizonalVersionData((int)GlobalContentype.ClientContent, (int)GlobalContentSubtype.UserOwnLocal_Downloading);
             localBtn.SetNormal();
             downloadedBtn.SetNormal();
             flyBtn.SetNormal();
@@ -131,8 +131,8 @@ namespace DorvaRo
         {
             BFLocalDetail._forwarding = false;
             ViewInfo topViewInf = App.UIMgr.GetTopStackView();
-            topViewInf.SetSubType(34.ToString());
-            topViewInf.SetHorizonalVersionData(-1, 34);
+            topViewInf.SetSubType(((int)GlobalContentSubtype.UserOwnLocal_Download).ToString());
+            topViewInf.SetHorizonalVersionData((int)GlobalContentype.ClientContent, (int)GlobalContentSubtype.UserOwnLocal_Download);
 
             localBtn.SetNormal();
             downloadBtn.SetNormal();
@@ -150,7 +150,7 @@ namespace DorvaRo
             UnityEngine.Debug.Log("xx,MainLocalLeftView,FlyBtnClick");
             Debug.Log("dev: ========This is Fly Btn Click");
             ViewInfo topViewInf = App.UIMgr.GetTopStackView();
-            topViewInf.SetSubType(15.ToString());
+            topViewInf.SetSubType(((int)GlobalContentSubtype.ComputerFeiping).ToString());
 
             localBtn.SetNormal();
             downloadBtn.SetNormal();

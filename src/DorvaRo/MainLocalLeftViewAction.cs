@@ -23,26 +23,26 @@ namespace DorvaRo
                     {
                         pageNumber = 1;
                     }
-                    int index;
+                    int subType;
                     // A non-numeric type falls back to 3, which is the local tab.
-                    if (!int.TryParse(type, out index))
+                    if (!int.TryParse(type, out subType))
                     {
-                        index = 3;
+                        subType = (int)GlobalContentSubtype.UserOwnLocal;
                     }
                     // Codes map as 3→0, 35→1, 34→2, 15→3; any other code opens the local tab.
-                    if (index == 3)
+                    if (subType == (int)GlobalContentSubtype.UserOwnLocal)
                     {
                         App.Instance.StartCoroutine(_view.InitLocalBtn(0,pageNumber));
                     }
-                    else if (index == 35)
+                    else if (subType == (int)GlobalContentSubtype.UserOwnLocal_Downloading)
                     {
                         App.Instance.StartCoroutine(_view.InitLocalBtn(1, pageNumber));
                     }
-                    else if (index == 34)
+                    else if (subType == (int)GlobalContentSubtype.UserOwnLocal_Download)
                     {
                         App.Instance.StartCoroutine(_view.InitLocalBtn(2, pageNumber));
                     }
-                    else if (index == 15)
+                    else if (subType == (int)GlobalContentSubtype.ComputerFeiping)
                     {
                         App.Instance.StartCoroutine(_view.InitLocalBtn(3, pageNumber));
                     }

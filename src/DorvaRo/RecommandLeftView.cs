@@ -162,13 +162,13 @@ namespace DorvaRo
                 // handler here.
                 int type = int.Parse(itemData.type);
                 // 8一级目录进入二级目录，10二级->二级，11二级-》三级列表：type_nav_id加进度 , 9 type_home是三级目录update或category。-1 是type_web
-                if (type == 8)
+                if (type == (int)GlobalContentype.Topic)
                 {
                     SetBtnClickMethod(btn.gameObject,"DetailViewCenterProcess",itemData);
                 }
-                else if (type == -1)
+                else if (type == (int)GlobalContentype.ClientContent)
                 {
-                    if(int.Parse(itemData.subtype)==22)
+                    if(int.Parse(itemData.subtype)==(int)GlobalContentSubtype.OpenGame)
                     {
                         // The launch handler is wired only when url.contents names an installed
                         // package.
@@ -178,17 +178,17 @@ namespace DorvaRo
                         }
                     }
                     //个人中心点击
-                    else if(int.Parse(itemData.subtype)==2)
+                    else if(int.Parse(itemData.subtype)==(int)GlobalContentSubtype.History)
                     {
                         SetBtnClickMethod(btn.gameObject, ()=>App.Notifier.SendNotification("OpenUserInformationView"));
 
                     }
                 }
-                else if (type == 11||type==10)
+                else if (type == (int)GlobalContentype.Category||type==(int)GlobalContentype.CollumnNav)
                 {
                     SetBtnClickMethod(btn.gameObject,"OpenListView",itemData);
                 }
-                else if (type == 9)
+                else if (type == (int)GlobalContentype.Channel)
                 {
                     SetBtnClickMethod(btn.gameObject,"OpenHomeVideoView",itemData);
                 }

@@ -175,7 +175,7 @@ namespace DorvaRo
 
                 // type must parse as an int. Types 11 and 14 route to the list handler, and every
                 // other type routes to the detail handler.
-                if (int.Parse(_currentDataList[i].type) == 11 || int.Parse(_currentDataList[i].type) == 14)
+                if (int.Parse(_currentDataList[i].type) == (int)GlobalContentype.Category || int.Parse(_currentDataList[i].type) == (int)GlobalContentype.Bangdan)
                 {
                     SetBtnClickMethod("DetailBtn", bfBtn.gameObject, "ListViewCenterProcess", _currentDataList[i]);
                     SetBtnClickMethod(bfBtn.gameObject, "ListViewCenterProcess", _currentDataList[i]);

@@ -27,7 +27,7 @@ namespace DorvaRo
                     ViewInfo viewInfo = App.UIMgr.OpenView("UserInformationView");
                     // -1 is ClientContent and History is subtype 2. This marks the view as the
                     // history entry.
-                    viewInfo.SetHorizonalVersionData(-1, (int) GlobalContentSubtype.History);
+                    viewInfo.SetHorizonalVersionData((int)GlobalContentype.ClientContent, (int) GlobalContentSubtype.History);
                     if (_view!=null)
                     {
                         _view.Init();
