@@ -22,13 +22,13 @@ namespace DorvaRo{
 				// Payload layout: [0] resource id string, [1] a value whose text parses as an int
 				// type, [2] title string. A wrong type or a shorter array throws.
 				App.UIMgr.OpenPopup ("InstallConfirmView");
-				JumpAdditionalData jd = new JumpAdditionalData (JumpAdditionalData.JumpAddtionType.InstallAPK);
+				JumpAdditionalData jumpData = new JumpAdditionalData (JumpAdditionalData.JumpAddtionType.InstallAPK);
 
-				jd.resId = (string)((object[])notification.Data) [0];
-				jd.resType = int.Parse(((object[])notification.Data) [1].ToString());
-				jd.resTitle = (string)((object[])notification.Data) [2];
-				ViewInfo v = App.UIMgr.GetTopStackView ();
-				v.SetHorizonalVersionAdditionalData (jd);
+				jumpData.resId = (string)((object[])notification.Data) [0];
+				jumpData.resType = int.Parse(((object[])notification.Data) [1].ToString());
+				jumpData.resTitle = (string)((object[])notification.Data) [2];
+				ViewInfo topView = App.UIMgr.GetTopStackView ();
+				topView.SetHorizonalVersionAdditionalData (jumpData);
                 break;
             }
         }
