@@ -16,7 +16,7 @@ namespace DorvaRo
         /// </summary>
         [SerializeField]
         private MeshRenderer meshRenderer;
-        private SkinManager skinChange;
+        private SkinManager skinManager;
 
 	    [SerializeField]
 	    private float blackTime = 0.2f;
@@ -33,7 +33,7 @@ namespace DorvaRo
 	    void Start ()
 	    {
             //得到皮肤
-		    skinChange = App.SkinMgr;
+		    skinManager = App.SkinMgr;
 
             // Button order here defines the skin index sent on click, so child order must match
             // the skin table.
