@@ -429,19 +429,19 @@ namespace DorvaRo
         /// Progress observer; the first update after switching rebuilds the list, every update
         /// refreshes progress.
         /// </summary>
-        public void OnUpdate(System.Object obj)
+        public void OnUpdate(System.Object progress)
         {
             // Set even when another panel is active, which stops the 3 s empty message.
             _updating = true;
             if (_localType != LocalType.download)
                 return;
-            if (obj == null)
+            if (progress == null)
             {
                 text.text = "当前无内容";
                 return;
             }
-            System.Collections.Generic.Dictionary<string, DownloadingData> downloadingData = (System.Collections.Generic.Dictionary<string, DownloadingData>)obj;
-            // Returns before the cast check could help; a non-dictionary obj throws at the cast.
+            System.Collections.Generic.Dictionary<string, DownloadingData> downloadingData = (System.Collections.Generic.Dictionary<string, DownloadingData>)progress;
+            // Returns before the cast check could help; a non-dictionary value throws at the cast.
             if (downloadingData == null || downloadingData.Count == 0)
             {
                 text.text = "当前无内容";
@@ -456,8 +456,7 @@ namespace DorvaRo
                     LocalData data = new LocalData();
                     // Size shows "current/total"; entries are looked up by res_id, so each res_id
                     // must also be a key.
-                    string size = downloadingData[downloadingData[key].res_id].current_size + "/" + downloadingData[downloadingData[key].res_id].size; ;
-                    data.size = size;
+                    data.size = downloadingData[downloadingData[key].res_id].current_size + "/" + downloadingData[downloadingData[key].res_id].size;
                     data.resID = downloadingData[key].res_id;
                     // Progress becomes text, e.g. 45 gives "45%".
                     data.precent = downloadingData[key].download_progress + "%";
@@ -486,9 +485,9 @@ namespace DorvaRo
         }
 
 
-        public void OnFinish(System.Object obj)
+        public void OnFinish(System.Object completed)
         {
-            DownLoadCompletedData downloadCompletedData = (DownLoadCompletedData)obj;
+            DownLoadCompletedData downloadCompletedData = (DownLoadCompletedData)completed;
             Debug.LogError("DownloadFinish : " + downloadCompletedData.res_id);
             _downloadDetail.OnFinish(downloadCompletedData);
             // Stops observing once no downloads remain.
@@ -540,14 +539,14 @@ namespace DorvaRo
             this._localDetail.InitSort(currentPage);
         }
 
-        void LoadDownloadCallback(DownloadedData[] localVideoDatas)
+        void LoadDownloadCallback(DownloadedData[] downloadedDatas)
         {
 			Debug.Log ("xx,MainLocalDetailsView,LoadDownloadCallback");
             BFLocalDetail._canBeback = false;
             MainLocalCategoryView.Instance.RefreshBfButton.text.text = MainLocalCategoryView.RefreshState.刷新.ToString();
             if (_localType != LocalType.downloaded)
                 return;
-            if (localVideoDatas == null || localVideoDatas.Length == 0)
+            if (downloadedDatas == null || downloadedDatas.Length == 0)
             {
                 this.text.text = "当前无内容";
                 return;
@@ -558,23 +557,23 @@ namespace DorvaRo
             _downloadedDetail.localDataList.Clear();
 
             // Maps downloaded records; size is assigned twice with the same value.
-            for (int i = 0; i < localVideoDatas.Length; i++)
+            for (int i = 0; i < downloadedDatas.Length; i++)
             {
                 LocalData data = new LocalData();
-                data.size = localVideoDatas[i].size;
-                data.name = localVideoDatas[i].title;
-                data.imagePath = localVideoDatas[i].icon_url;
-                data.duration = localVideoDatas[i].duration;
-                data.size = localVideoDatas[i].size;
-                data.type = localVideoDatas[i].type;
-                data.package_name = localVideoDatas[i].package_name;
-                data.videoPath = localVideoDatas[i].file_path;
-                data.download_url = localVideoDatas[i].download_url;
-                data.resID = localVideoDatas[i].res_id;
-			data.is_panorama = localVideoDatas[i].is_panorama;
-			data.video_dimension = localVideoDatas[i].video_dimension;
-			data.versionCode = localVideoDatas[i].versioncode;
-			data.is4k = localVideoDatas[i].is4k;
+                data.size = downloadedDatas[i].size;
+                data.name = downloadedDatas[i].title;
+                data.imagePath = downloadedDatas[i].icon_url;
+                data.duration = downloadedDatas[i].duration;
+                data.size = downloadedDatas[i].size;
+                data.type = downloadedDatas[i].type;
+                data.package_name = downloadedDatas[i].package_name;
+                data.videoPath = downloadedDatas[i].file_path;
+                data.download_url = downloadedDatas[i].download_url;
+                data.resID = downloadedDatas[i].res_id;
+			data.is_panorama = downloadedDatas[i].is_panorama;
+			data.video_dimension = downloadedDatas[i].video_dimension;
+			data.versionCode = downloadedDatas[i].versioncode;
+			data.is4k = downloadedDatas[i].is4k;
                 _downloadedDetail.localDataList.Add(data);
             }
             _localType = LocalType.downloaded;
@@ -732,13 +731,13 @@ namespace DorvaRo
 			currentPage = page;
 		}
 
-		private object[] tempObj;
+		private object[] _playArgs;
 		/// <summary>
 		/// Stores the play arguments so the confirm callback can forward them.
 		/// </summary>
-		public void Show4k(System.Object[] obj)
+		public void Show4k(System.Object[] args)
 		{
-			tempObj = obj;
+			_playArgs = args;
 			// Without HD support, playback runs only after the user confirms the warning.
 			if (!Services.PublicService.GetHDAbility ()) 
 			{
@@ -750,7 +749,7 @@ namespace DorvaRo
 			}
 			else
 			{
-				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
 			}
 		}
 
@@ -762,7 +761,7 @@ namespace DorvaRo
 			case BasePopupView.CALLBACK_BUTTON.OK:
 
 				Singleton<PlayViewDataController>.Instance.IsLock4K=false;
-				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+				App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
 
 				break; 
 			}

@@ -569,8 +569,7 @@ namespace DorvaRo {
             {
                 _settingButton.gameObject.SetActive(false);
                 panoramaDetailMoviePageVO = notificationData.Data[0] as PanoramaDetailMoviePageVO;
-               VideoViewparam dataEx=panoramaDetailMoviePageVO.dataEx;
-                _videoPlayerManager.SetExtraData(dataEx);
+                _videoPlayerManager.SetExtraData(panoramaDetailMoviePageVO.dataEx);
                 _onlinePanel.gameObject.SetActive(true);
                 OLVideoDetail decode = VideoDataUtils.DecodePanoramaDetail(notificationData.Data[0] as PanoramaDetailMoviePageVO);
                 decode.isPano = true;
@@ -612,10 +611,10 @@ namespace DorvaRo {
                 _videoPlayerManager.DefaultQuality = "1080";
                 // The live setup runs only when the decode callback arrives. Mesh building and
                 // StartLive therefore happen asynchronously, after StartPlay has already returned.
-                VideoDataUtils.DecodeLiveVO(url, (obj) =>
+                VideoDataUtils.DecodeLiveVO(url, (liveVO) =>
                 {
-                    OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(obj));
-                    detailLivePageVO = obj;
+                    OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(liveVO));
+                    detailLivePageVO = liveVO;
                     //视频类型默认为空,服务器如果没有记录 也应为空。 
                     VideoParameter videoParameter = new VideoParameter();
                     _videoViewParam = VideoDataUtils.JudgeVideoViewparam(detailLivePageVO.data.video_dimension.ToString(), detailLivePageVO.data.is_panorama.ToString());
@@ -772,9 +771,9 @@ namespace DorvaRo {
         }
         private void OnRequestLiveInfo()
         {
-            VideoDataUtils.DecodeLiveVO(url, (obj) =>
+            VideoDataUtils.DecodeLiveVO(url, (liveVO) =>
             {
-                OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(obj));
+                OnLiveSteamInfo(VideoDataUtils.DecodeLiveStream(liveVO));
             });
         }
         private void OnLiveSteamInfo(LiveSteamInfo info)
@@ -1098,10 +1097,10 @@ namespace DorvaRo {
 
         public void CloseSettingView()
         {
-            var temp = _mainCanvas.GetComponent<PanoFollow>();
-            if (temp)
+            var panoFollow = _mainCanvas.GetComponent<PanoFollow>();
+            if (panoFollow)
             {
-                temp.SetEnable(true);
+                panoFollow.SetEnable(true);
             }
             _panoSettingView.SetActive(false);
         }
@@ -1336,7 +1335,7 @@ namespace DorvaRo {
             base.OnClose();
            
         }
-        private void NetworkCallback(NetworkType obj)
+        private void NetworkCallback(NetworkType networkType)
         {
             // Network changes only matter for online on-demand playback. Live and local playback
             // ignore them.
@@ -1345,10 +1344,9 @@ namespace DorvaRo {
                 return;
             }
 
-            NetworkType _networkType = (NetworkType)(int)Enum.ToObject(typeof(NetworkType), obj);
             // With no network, playback pauses and a popup opens. Head following is turned off so
             // the popup stays in view.
-            if (_networkType == NetworkType.None)
+            if (networkType == NetworkType.None)
             {
                 OnPause();
                 _netPopupInfo = App.UIMgr.OpenPopup("OnlineDespDetailPopView");
@@ -1375,13 +1373,13 @@ namespace DorvaRo {
                 }
 
                 // On any network other than Wi-Fi, playback pauses and the no-Wi-Fi tip is shown.
-                if (_networkType != NetworkType.Wifi)
+                if (networkType != NetworkType.Wifi)
                 {
                     ShowTips(VideoTipsType.NoWifi);
                     OnPause();
                 }
             }
-            if (_networkType == NetworkType.Wifi && _netPopupInfo != null)
+            if (networkType == NetworkType.Wifi && _netPopupInfo != null)
             {
                 App.UIMgr.ClosePopup(_netPopupInfo.viewPanel);
                 _netPopupInfo = null;
@@ -1443,13 +1441,12 @@ namespace DorvaRo {
         private GameObject CreateSphere(float realAngle,bool isBlack = false,int dir=0,Texture tex=null)
         {
             GameObject sphere = new GameObject();
-            SphereMeshCreater _sphereMeshCreater = null;
-            _sphereMeshCreater=sphere.AddComponent<SphereMeshCreater>();
-            _sphereMeshCreater.angle = realAngle;
+            SphereMeshCreater meshCreater = sphere.AddComponent<SphereMeshCreater>();
+            meshCreater.angle = realAngle;
             // Each sphere gets its own new material. Destroying the object does not release that
             // material.
-            _sphereMeshCreater.widthSize = 40;
-            _sphereMeshCreater.CreateMesh();
+            meshCreater.widthSize = 40;
+            meshCreater.CreateMesh();
             sphere.transform.parent = _sceneObject.transform;
             sphere.transform.localEulerAngles = new Vector3(dir, 0, 0);
             Material material = new Material(Shader.Find("video/clip"));
@@ -1514,10 +1511,10 @@ namespace DorvaRo {
             isUpdate = true;
             _videoPlayerManager.StopSeekRepick();
         }
-        object[] tempObj;
-        public void Show4k(object[] obj) {
-            tempObj = obj;
-            // Without HD ability the user must confirm first, and the request is kept in tempObj
+        object[] _playArgs;
+        public void Show4k(object[] args) {
+            _playArgs = args;
+            // Without HD ability the user must confirm first, and the request is kept in _playArgs
             // for the callback.
             if (!PublicService.GetHDAbility()) {
                 if (!transform.gameObject.activeSelf)
@@ -1530,7 +1527,7 @@ namespace DorvaRo {
                     BasePopupView.PopupView_Type.OK_CANCEL, "确认", "取消", ConfirmHandleCallBack);
             }
             else {
-                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
             }
         }
 
@@ -1544,7 +1541,7 @@ namespace DorvaRo {
             if (type == BasePopupView.CALLBACK_BUTTON.OK)
             {
                 Singleton<PlayViewDataController>.Instance.IsLock4K = false;
-                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", tempObj);
+                App.Notifier.SendNotification("OpenPanoramaVideoPlayView", _playArgs);
             }
             else {
                 Back(false);
