@@ -1271,7 +1271,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
         param["vvtype"] = type.ToString();
         param["tpos"] = m_param.mTpos.ToString();
 		param["pagetype"] = m_param.pageType;
-        param["is_ol"] = (int)CurVideoType == (int)VIDEO_TYPE.PlayLocalVideo ? "0" : "1";
+        param["is_ol"] = CurVideoType == VIDEO_TYPE.PlayLocalVideo ? "0" : "1";
 
         param["roundid"] = m_roundId.ToString();//唯一id
         param["is_slice"] = IsPlaySliceVideo ? "1" : "0";//是不是切片

@@ -297,7 +297,7 @@ public class Online360MovieDetailView : BaseView
             // Play stays hidden here until the download has completed.
             downloadController.gameObject.SetActive(true);
             playBtn.SetActive(false);
-            DownloadStateType state = Services.DownloadService.GetDownloadState((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
+            DownloadStateType state = Services.DownloadService.GetDownloadState(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
             if (state == DownloadStateType.Unload)
             {
                 bfDownloadBtn.SetNormalType();
@@ -318,7 +318,7 @@ public class Online360MovieDetailView : BaseView
                     localVideoVO.mVideoData.name = vo.data.title;
                     localVideoVO.mVideoData.is_panorama = int.Parse(vo.data.is_panorama);
                     localVideoVO.mVideoData.video_dimension = int.Parse(vo.data.video_dimension);
-                    localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
+                    localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
                     App.Notifier.SendNotification(NotificationNames.OpenPanoramaVideoPlayView, localVideoVO, null, 0);
                 });
             }
@@ -340,7 +340,7 @@ public class Online360MovieDetailView : BaseView
                 downloadData.res_id = vo.data.res_id;
                 downloadData.size = videoInfo.size;
                 downloadData.title = vo.data.title;
-                downloadData.type = (int)int.Parse(vo.data.type);
+                downloadData.type = int.Parse(vo.data.type);
                 downloadData.package_name = string.Empty;
                 downloadData.is_panorama = int.Parse(vo.data.is_panorama);
                 downloadData.video_dimension = int.Parse(vo.data.video_dimension);
@@ -361,7 +361,7 @@ public class Online360MovieDetailView : BaseView
 
             downloadController.gameObject.SetActive(true);
 
-            DownloadStateType state = Services.DownloadService.GetDownloadState((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
+            DownloadStateType state = Services.DownloadService.GetDownloadState(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
             if (state == DownloadStateType.Unload)
             {
                 bfDownloadBtn.SetNormalType();
@@ -380,7 +380,7 @@ public class Online360MovieDetailView : BaseView
                     localVideoVO.mVideoData.name = vo.data.title;
                     localVideoVO.mVideoData.is_panorama = int.Parse(vo.data.is_panorama);
                     localVideoVO.mVideoData.video_dimension = int.Parse(vo.data.video_dimension);
-                    localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL((int)int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
+                    localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
                     App.Notifier.SendNotification(NotificationNames.OpenPanoramaVideoPlayView, localVideoVO, null, 0);
                 });
             }
@@ -400,7 +400,7 @@ public class Online360MovieDetailView : BaseView
                 downloadData.res_id = vo.data.res_id;
                 downloadData.size = videoInfo.size;
                 downloadData.title = vo.data.title;
-                downloadData.type = (int)int.Parse(vo.data.type);
+                downloadData.type = int.Parse(vo.data.type);
                 downloadData.package_name = string.Empty;
                 downloadData.is_panorama = int.Parse(vo.data.is_panorama);
                 downloadData.video_dimension = int.Parse(vo.data.video_dimension);
@@ -449,7 +449,7 @@ public class Online360MovieDetailView : BaseView
             localVideoVO.mVideoData.name = _vo.data.title;
             localVideoVO.mVideoData.is_panorama = int.Parse(_vo.data.is_panorama);
             localVideoVO.mVideoData.video_dimension = int.Parse(_vo.data.video_dimension);
-            localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL((int)int.Parse(_vo.data.type), _vo.data.res_id, _vo.data.title, videoInfo.download_url);
+            localVideoVO.mVideoData.videoPath = Services.DownloadService.GetDownloadedDataURL(int.Parse(_vo.data.type), _vo.data.res_id, _vo.data.title, videoInfo.download_url);
             App.Notifier.SendNotification(NotificationNames.OpenPanoramaVideoPlayView, localVideoVO, null, 0);
         }
         );

@@ -17,7 +17,7 @@ public  class Online360MovieDetailViewAction : BaseViewAction
         switch (notification.Name)
         {
             case NotificationNames.OpenOnline360MovieDetailView:
-                CommonListItemVO itemVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemVO = (CommonListItemVO)notification.Data[0];
                 Debug.LogError("url0 = ");
                 // Opens the view, then sends SetOnline360MovieDetailViewData with the same
                 // payload, so loading always goes through that case.
@@ -28,13 +28,13 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                 if(this._view == null)
                     _view = (Online360MovieDetailView)ViewComponent;
 
-                App.Notifier.SendNotification (NotificationNames.SetOnline360MovieDetailViewData, (object[])notification.Data);
+                App.Notifier.SendNotification (NotificationNames.SetOnline360MovieDetailViewData, notification.Data);
 
                 break;
 
             
             case NotificationNames.SetOnline360MovieDetailViewData:
-                CommonListItemVO itemboVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
                 VideoViewparam viewparam = new VideoViewparam();
                 viewparam.SetReportData(itemboVO.url.contents, "detail", 0);
 
@@ -85,8 +85,8 @@ public  class Online360MovieDetailViewAction : BaseViewAction
             case NotificationNames.RefreshDownloadBtn:
                 // The payload is [type, id], and only panorama downloads refresh this view, while
                 // it is open.
-                int type = (int)((object[])notification.Data)[0];
-                int id = (int)((object[])notification.Data)[1];
+                int type = (int)notification.Data[0];
+                int id = (int)notification.Data[1];
                 if(type == (int)DownloadType.Panorama && _view != null)
                     _view.Refresh(id);
                 break;

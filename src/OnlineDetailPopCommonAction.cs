@@ -27,7 +27,7 @@ public class OnlineDetailPopCommonAction : BaseViewAction
                     // Init must come first, because it looks up the text fields that SetParameters
                     // writes to.
                     popView.Init();
-                    popView.SetParameters((string)notification.Data[0], (string)notification.Data[1], (Action<object>)notification.Callback, true);
+                    popView.SetParameters((string)notification.Data[0], (string)notification.Data[1], notification.Callback, true);
                 }
 
                 break;

@@ -17,17 +17,17 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
 		switch (notification.Name) {
 
             case NotificationNames.OpenLiveDetailView:
-                CommonListItemVO itemVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemVO = (CommonListItemVO)notification.Data[0];
                 App.UIMgr.OpenView(GlobalUIVariables.OnlineLiveDetailView, null, false, false).SetBindRequestData(itemVO, NotificationNames.SetLiveDetailViewData, true, true);
                 if(this._view == null)
                     _view = (OnlineLiveDetailView)ViewComponent;
                 // Sends the data notification itself with the same payload, so loading always goes
                 // through the case below.
-                App.Notifier.SendNotification(NotificationNames.SetLiveDetailViewData, (object[])notification.Data);
+                App.Notifier.SendNotification(NotificationNames.SetLiveDetailViewData, notification.Data);
                 break;
 
             case NotificationNames.SetLiveDetailViewData:
-                CommonListItemVO itemboVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
                 // Captured before the request, so the reply can tell whether this view is still on
                 // top.
                 ViewInfo curViewInfo = App.UIMgr.GetTopStackView();

@@ -16,7 +16,7 @@ public  class OnlineMovieDetailViewAction : BaseViewAction
         switch (notification.Name)
         {
             case NotificationNames.OpenOnlineMovieDetailView:
-                CommonListItemVO itemVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemVO = (CommonListItemVO)notification.Data[0];
                 // Opens the view and binds the request data; the data itself is then loaded by
                 // re-sending the payload below.
                 App.UIMgr.OpenView(GlobalUIVariables.OnlineMovieDetailView, null, false, false).SetBindRequestData(itemVO, NotificationNames.SetOnlineMovieDetailData, true, true);
@@ -24,13 +24,13 @@ public  class OnlineMovieDetailViewAction : BaseViewAction
                 if(this._view == null)
                     _view = (OnlineMovieDetailView)ViewComponent;
 
-                App.Notifier.SendNotification (NotificationNames.SetOnlineMovieDetailData, (object[])notification.Data);
+                App.Notifier.SendNotification (NotificationNames.SetOnlineMovieDetailData, notification.Data);
 
                 break;
 
             
             case NotificationNames.SetOnlineMovieDetailData:
-                CommonListItemVO itemboVO = (CommonListItemVO)(((object[])notification.Data)[0]);
+                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
                 VideoViewparam viewparam = new VideoViewparam();
                 viewparam.SetReportData(itemboVO.url.contents, "detail", 0);
 
@@ -64,8 +64,8 @@ public  class OnlineMovieDetailViewAction : BaseViewAction
             case NotificationNames.ClickOnlineMovieDetailMoreBtn:
                 // The payload is [title, description], as sent by the views' "more" buttons, and
                 // is forwarded to the description popup.
-                string title = (string)(((object[])notification.Data)[0]);
-                string desp=(string)(((object[])notification.Data)[1]);
+                string title = (string)notification.Data[0];
+                string desp=(string)notification.Data[1];
                 App.Notifier.SendNotification(NotificationNames.OpenOnlineDespDetailPopView, title, desp);
                 break;
 

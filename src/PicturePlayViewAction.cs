@@ -28,7 +28,7 @@ public class PicturePlayViewAction : BaseViewAction
                     // open.
                     _view = (PicturePlayView)this.ViewComponent;
                 }
-                object[] data = (object[])notification.Data;
+                object[] data = notification.Data;
                 if (data[0] is object[])
                 {
                     data = (object[])data[0];

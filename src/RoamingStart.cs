@@ -52,7 +52,7 @@ public class RoamingStart : MonoBehaviour
     {
        // GetTagbundle rewrites download_url, so it must run before anything else reads that field.
        _resMgr.GetAssetAsync(GetTagbundle() + ".prefab", new AssetLoadListener(this, "OnAssetLoaded"));
-        HotSpotShowText = Instantiate(PicturePlayView.Instance.HotSpotShowText) as GameObject;
+        HotSpotShowText = Instantiate(PicturePlayView.Instance.HotSpotShowText);
         HotSpotShowText.SetActive(true);
         m_HotSpot = PicturePlayView.Instance.m_HotSpot;
         
@@ -87,7 +87,7 @@ public class RoamingStart : MonoBehaviour
     /// </summary>
     private string GetTagbundle() {
         string[] splitKeyStrs = download_url.Split('/');
-        download_url = splitKeyStrs[splitKeyStrs.Length - 1].ToString();
+        download_url = splitKeyStrs[splitKeyStrs.Length - 1];
         return download_url = download_url.Replace(".zip", string.Empty);
     }
 
@@ -169,7 +169,7 @@ public class RoamingStart : MonoBehaviour
             m_NextSenceId = HotSpots[i].nextSceneId;
             m_ShowText = HotSpots[i].showText;
 
-            GameObject go = Instantiate(m_HotSpot) as GameObject;
+            GameObject go = Instantiate(m_HotSpot);
             go.SetActive(true);
             // The loop index is passed as the hotspot's name, so hotspots are told apart by their
             // order in the scene data.

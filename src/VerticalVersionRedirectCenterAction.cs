@@ -87,7 +87,7 @@ public class VerticalVersionRedirectCenterAction : BaseViewAction
                 }
                 {
                     // Data[0] must be a VerticalVersionData.
-                    VerticalVersionData cData = (VerticalVersionData)((object[])notification.Data)[0];
+                    VerticalVersionData cData = (VerticalVersionData)notification.Data[0];
 
                     // A null type cannot be parsed, so the home head view opens instead.
                     if (cData.type == null)
