@@ -25,8 +25,8 @@ public class PicturePlayFllow : MonoBehaviour {
 
         // The head position is taken at this object's height so only horizontal distance counts.
         _verticalPoint = new Vector3(_alroliaVRHead.position.x, transform.position.y, _alroliaVRHead.position.z);
-        _xDistance = Vector3.Distance(_verticalPoint, transform.transform.position);
-        _targetDefaultPosition = new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z);
+        _xDistance = Vector3.Distance(_verticalPoint, transform.position);
+        _targetDefaultPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
     }
 
     // Update is called once per frame

@@ -7,7 +7,7 @@ public class PopupViewBaseAnim : BaseSwitchViewAnim {
 			Sequence _seq = DOTween.Sequence();
 			// Opens collapsed on X and expands to scale 1 over 1s. Any earlier scale is
 			// overwritten.
-			transform.transform.localScale = new Vector3(0f, 0.8f, 1f);
+			transform.localScale = new Vector3(0f, 0.8f, 1f);
 			_seq.Append( transform.DOScale( new Vector3( 1f, 1f, 1f ), 1f )// 放大
 				.SetEase(Ease.OutExpo)
 				.SetAutoKill( false ) );

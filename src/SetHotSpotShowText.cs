@@ -20,7 +20,7 @@ public class SetHotSpotShowText : MonoBehaviour
 
         if (m_MainCamera != null)
         {
-            transform.SetParent(m_MainCamera.transform, false);
+            transform.SetParent(m_MainCamera, false);
         }
 
         // The start position is the fixed offset that FlipScreen rotates each frame.
@@ -59,9 +59,9 @@ public class SetHotSpotShowText : MonoBehaviour
     {
         // The offset (0, y, z) is rotated by the head roll: at 90 degrees it becomes (y, 0, z).
         float mAngle = mMvr.transform.localEulerAngles.z;
-        mTargert.transform.localEulerAngles = new Vector3(0, 0, -mAngle);
+        mTargert.localEulerAngles = new Vector3(0, 0, -mAngle);
 
-        mTargert.transform.localPosition = new Vector3(Mathf.Sin(mAngle * Mathf.Deg2Rad) * TargetP.y, Mathf.Cos(mAngle * Mathf.Deg2Rad) * TargetP.y, TargetP.z);
+        mTargert.localPosition = new Vector3(Mathf.Sin(mAngle * Mathf.Deg2Rad) * TargetP.y, Mathf.Cos(mAngle * Mathf.Deg2Rad) * TargetP.y, TargetP.z);
     }
 
     public void DeleteItSelf()
