@@ -249,8 +249,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
         _isFirstVideo = true;
         _FirstShowTime = Time.time;
         _LocalPause = false;
-        var his = Services.HistoryService.ReadLocalHistoryByName(_localData.videoPath);
-        OnLocalHistory(his);
+        OnLocalHistory(Services.HistoryService.ReadLocalHistoryByName(_localData.videoPath));
         ReportLog((int)LogType.eLocalStart);
     }
 
@@ -286,8 +285,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
 
         CheckNetwork();
 
-        var his = Services.HistoryService.ReadOnlineHistoryById(_movieId.ToString());
-        OnHistoryReady(his);
+        OnHistoryReady(Services.HistoryService.ReadOnlineHistoryById(_movieId.ToString()));
 
 
         InvokeRepeating("CheckStuck", 0, 1);
@@ -385,8 +383,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
             }
             else if (currenturl.EndsWith(".m3u8"))
             {
-                string m3u8url = "m3u8live:" + currenturl;
-                PlayLive(m3u8url);
+                PlayLive("m3u8live:" + currenturl);
             }
             else
             {

@@ -95,8 +95,7 @@ public class OnlineMovieDetailView : BaseView
                     vo.dataEx.mPlaySet = splitIndex;
                 }
 
-                object[] obj = new object[] { vo, splitIndex };
-                App.Notifier.SendNotification(NotificationNames.OpenVideoPlayView, obj);
+                App.Notifier.SendNotification(NotificationNames.OpenVideoPlayView, new object[] { vo, splitIndex });
             });
         }
         else

@@ -15,8 +15,7 @@ public class PanoramaPictureDetailViewAction : BaseViewAction
             // same data as SetPanoramaPictureDetail, so loading always goes through that case.
             case "OpenPanoramaPictureDetailView":
                 CommonListItemVO openVo0 = (CommonListItemVO)notification.Data[0];
-                ViewInfo openView = App.UIMgr.OpenView("PanoramaPictureDetailView");
-                openView.SetBindRequestData(openVo0, "SetPanoramaPictureDetail", true, true);
+                App.UIMgr.OpenView("PanoramaPictureDetailView").SetBindRequestData(openVo0, "SetPanoramaPictureDetail", true, true);
                 if (_view == null)
                 {
                     _view = (PanoramaPictureDetailView)ViewComponent;

@@ -15,8 +15,7 @@ public class PanoramaRoamDetailViewAction : BaseViewAction
             // loading goes through SetPanoramaRoamDetailData.
             case "OpenPanoramaRoamDetailView":
                 CommonListItemVO openVo0 = (CommonListItemVO)notification.Data[0];
-                ViewInfo openView = App.UIMgr.OpenView("PanoramaRoamDetailView");
-                openView.SetBindRequestData(openVo0, "SetPanoramaRoamDetailData", true, true);
+                App.UIMgr.OpenView("PanoramaRoamDetailView").SetBindRequestData(openVo0, "SetPanoramaRoamDetailData", true, true);
                 if (_view == null)
                 {
                     _view = (PanoramaRoamDetailView)ViewComponent;

@@ -96,8 +96,7 @@ public class SkinManager : MonoBehaviour
     public void ChangeSkin(int index, float blackTime, bool isBlack)
     {
         // Integers are cast without a range check; values outside the table throw when looked up.
-        SkinType i = (SkinType) index;
-        ChangeSkin(i, blackTime, isBlack);
+        ChangeSkin((SkinType)index, blackTime, isBlack);
     }
 
 	public void ChangeSkin(SkinType index, float blackTime, bool isBlack)
@@ -114,8 +113,7 @@ public class SkinManager : MonoBehaviour
 
     public void ChangeSkin(int index, bool isStore = true)
     {
-        SkinType i = (SkinType)index;
-        ChangeSkin(i,isStore);
+        ChangeSkin((SkinType)index,isStore);
     }
     //第二个参数用来判断是否进行保存
     public void ChangeSkin(SkinType index, bool isStore = true)

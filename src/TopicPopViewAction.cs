@@ -12,7 +12,7 @@ public class TopicPopViewAction : BaseViewAction
         switch (notification.Name)
         {
             case "TopicPop":
-                ViewInfo openView = App.UIMgr.OpenPopup("TopicPopView");
+                App.UIMgr.OpenPopup("TopicPopView");
 
                 if (_view == null)
                 {

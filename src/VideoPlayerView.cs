@@ -1438,9 +1438,8 @@ public class VideoPlayerView : BaseView
     {
         if (m_localData != null)
         {
-            LocalData curData = m_localData;
             // The 360 view opens only for local videos, reusing the current parameters.
-            App.Notifier.SendNotification("OpenPanoramaVideoPlayView",curData, m_param);
+            App.Notifier.SendNotification("OpenPanoramaVideoPlayView",m_localData, m_param);
         }
     }
 
