@@ -415,7 +415,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
         int pos = 0;
         _localHistory = history;
         BraneTroType type = BraneTroType.GPU_PLUS_PLAYER;
-        Video3DType _3d = _localData.video3Dtype;
+        Video3DType video3D = _localData.video3Dtype;
 
         if (history != null)
         {
@@ -434,7 +434,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
             }
             if (history.video3dType > 0)
             {
-                _3d = VideoDataUtils.HistoryTo3DType(history.video3dType);
+                video3D = VideoDataUtils.HistoryTo3DType(history.video3dType);
             }
 
             _audioSteamIndex = history.audioTrack;
@@ -446,7 +446,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
             type = BraneTroType.CPU_PLAYER;
         }
 
-        StartPlay(type,_localData.videoPath, _3d, pos);
+        StartPlay(type,_localData.videoPath, video3D, pos);
     }
 
     private void OnHistoryReady(HistoryData onlineVideoPlayHistory)
@@ -465,8 +465,8 @@ public class OLVideoPlayerManager : VideoPlayerManager
         {
             if (_currentSetIndex.HasValue )
             {
-                var _set = _currentSetIndex.Value;
-                if (_set != _olHistory.lastSetIndex || _currentSetIndex == null)
+                var setIndex = _currentSetIndex.Value;
+                if (setIndex != _olHistory.lastSetIndex || _currentSetIndex == null)
                 {
                     _olHistory = null;
                 }
@@ -652,14 +652,14 @@ public class OLVideoPlayerManager : VideoPlayerManager
     private void PlayLive(string url)
     {
         UnityEngine.Debug.Log(">Live Play " + url + " . " + LiveMode);
-        Video3DType _3d = _LiveSteam.Is3D;
+        Video3DType video3D = _LiveSteam.Is3D;
         // Partner live 3D is forced to left-right with no zoom, the same as partner on-demand
         // playback.
-        if (_3d != Video3DType.None && CurVideoType == VIDEO_TYPE.partnerLive)
+        if (video3D != Video3DType.None && CurVideoType == VIDEO_TYPE.partnerLive)
         {
-            _3d = Video3DType.VideoLR3DNoZoom;
+            video3D = Video3DType.VideoLR3DNoZoom;
         }
-        StartPlay(BraneTroType.GPU_PLUS_PLAYER, url, _3d, 0);
+        StartPlay(BraneTroType.GPU_PLUS_PLAYER, url, video3D, 0);
     }
 
     public void LiveRefreshSteam(bool force)
@@ -814,9 +814,9 @@ public class OLVideoPlayerManager : VideoPlayerManager
             setIndex = 0;
         }
         _currentSetIndex = setIndex;
-        VideosData d = TargetAlbum.VideoDatas[setIndex];
-        IsPlaySliceVideo = d.IsSlice;
-        var url = d.PlayUrl;
+        VideosData videoData = TargetAlbum.VideoDatas[setIndex];
+        IsPlaySliceVideo = videoData.IsSlice;
+        var url = videoData.PlayUrl;
         if (string.IsNullOrEmpty(url))
         {
             UnityEngine.Debug.LogError("cur quality " + quality + " play url is null !");
@@ -842,11 +842,11 @@ public class OLVideoPlayerManager : VideoPlayerManager
     /// </summary>
     public void PlayMovie(string url)
     {
-        var _3d = _detail.video3DType;
+        var video3D = _detail.video3DType;
         // Partner content that is 3D in any layout is always played as left-right 3D with no zoom.
-        if (_3d != Video3DType.None && CurVideoType == VIDEO_TYPE.partnerVideo)
+        if (video3D != Video3DType.None && CurVideoType == VIDEO_TYPE.partnerVideo)
         {
-            _3d = Video3DType.VideoLR3DNoZoom;
+            video3D = Video3DType.VideoLR3DNoZoom;
         }
 
         BraneTroType type = BraneTroType.GPU_PLUS_PLAYER;
@@ -859,7 +859,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
             url = "m3u8:" + url;
         }
         //video start
-        StartPlay(type, url, _3d, _startPoistion);
+        StartPlay(type, url, video3D, _startPoistion);
     }
     /// <summary>
     /// Positions are in milliseconds and the result is in seconds, counted from the resume point.
@@ -962,19 +962,19 @@ public class OLVideoPlayerManager : VideoPlayerManager
         if (IsPlaySliceVideo)
         {
             _currentQuality = quality;
-            int[] audios = null;
+            int[] sliceBits = null;
 
-            audios = GetSliceQualitys();
+            sliceBits = GetSliceQualitys();
 
             // A parsed index of 0 or below selects slice quality -1.
-            var index = VideoDataUtils.ParseSliceBits(audios, quality);
-            if (index <= 0)
+            var bits = VideoDataUtils.ParseSliceBits(sliceBits, quality);
+            if (bits <= 0)
             { 
                 SetSliceQuality(-1);
             }
             else
             {
-                SetSliceQuality(index);
+                SetSliceQuality(bits);
             }
 
             if (ChangeQualityCallback != null)
@@ -988,8 +988,8 @@ public class OLVideoPlayerManager : VideoPlayerManager
         {
             return;
         }
-        var v = _detail.Albums.FirstOrDefault(p => p.HdType == quality);
-        if (!IsPlaySliceVideo && v == null)
+        var album = _detail.Albums.FirstOrDefault(p => p.HdType == quality);
+        if (!IsPlaySliceVideo && album == null)
         {
             return;
         }
@@ -1137,18 +1137,18 @@ public class OLVideoPlayerManager : VideoPlayerManager
             }
             // When no album matches the current quality, the first album is used only for slice
             // videos. Otherwise nothing is saved.
-            var v = _detail.Albums.FirstOrDefault(p => p.HdType == _currentQuality);
-            if (v == null)
+            var album = _detail.Albums.FirstOrDefault(p => p.HdType == _currentQuality);
+            if (album == null)
             {
-                v = _detail.Albums[0];
-                if (!IsPlaySliceVideo || v == null)
+                album = _detail.Albums[0];
+                if (!IsPlaySliceVideo || album == null)
                 {
                     return;
                 }
             }
             _olHistory.videoType = (int)mModelType;
             _olHistory.totalDuration = curDuration;
-            _olHistory.videoSet = v.SetCount;
+            _olHistory.videoSet = album.SetCount;
             _olHistory.video3dType = VideoDataUtils.ToHistory3DType(_detail.video3DType);
 
             _olHistory.videoClarity = CurQuality;
@@ -1166,7 +1166,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
             }
             // An out-of-range index saves episode 0. The URL is stored only when the index is
             // within the album.
-            if (_currentSetIndex.Value < 0 || _currentSetIndex.Value > v.VideoDatas.Count)
+            if (_currentSetIndex.Value < 0 || _currentSetIndex.Value > album.VideoDatas.Count)
             {
                 _olHistory.lastSetIndex = 0;
             }
@@ -1175,9 +1175,9 @@ public class OLVideoPlayerManager : VideoPlayerManager
                 _olHistory.lastSetIndex = _currentSetIndex.Value;
 
                 var index = _olHistory.lastSetIndex;
-                if (index >= 0 && index < v.VideoDatas.Count)
+                if (index >= 0 && index < album.VideoDatas.Count)
                 {
-                    _olHistory.videoPlayUrl = v.VideoDatas[index].PlayUrl;
+                    _olHistory.videoPlayUrl = album.VideoDatas[index].PlayUrl;
                 }
             }
             _olHistory.playFinished = isEnd ? 1 : 0;
@@ -1534,9 +1534,9 @@ public class OLVideoPlayerManager : VideoPlayerManager
         ChangeSetCallback(index);
     }
 
-    private void ChangeSetCallback(int i)
+    private void ChangeSetCallback(int setIndex)
     {
-        ChangeSet(i);
+        ChangeSet(setIndex);
         SavePlayHistory(false);
 
     }
@@ -1660,10 +1660,10 @@ public class OLVideoPlayerManager : VideoPlayerManager
         }
     }
 
-    protected override void OnInfoCallBack(int i,object obj)
+    protected override void OnInfoCallBack(int what,object extra)
     {
-        base.OnInfoCallBack(i,obj);
-        switch (i)
+        base.OnInfoCallBack(what,extra);
+        switch (what)
         {
             case (int)SDKConsts.PlayerMessage.MEDIA_INFO_BUFFERING_START:
             case (int)SDKConsts.PlayerMessage.MEDIA_INFO_HTTP_BUFFERING_START:

@@ -462,12 +462,12 @@ public class VideoPlayerManager : MonoBehaviour {
 
 	}
 
-	protected virtual void OnInfoCallBack(int i, System.Object obj)
+	protected virtual void OnInfoCallBack(int what, System.Object extra)
 	{
 		Loom.QueueOnMainThread(() => {
 			
 			if (VideoInfoCallback != null)
-				VideoInfoCallback(i, obj);
+				VideoInfoCallback(what, extra);
 		});
 	}
 
