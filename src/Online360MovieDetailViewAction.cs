@@ -34,22 +34,22 @@ public  class Online360MovieDetailViewAction : BaseViewAction
 
             
             case NotificationNames.SetOnline360MovieDetailViewData:
-                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
+                CommonListItemVO listItemVO = (CommonListItemVO)notification.Data[0];
                 VideoViewparam viewparam = new VideoViewparam();
-                viewparam.SetReportData(itemboVO.url.contents, "detail", 0);
+                viewparam.SetReportData(listItemVO.url.contents, "detail", 0);
 
                 // The top view is captured before the request, so the reply can tell whether the
                 // user has moved to another view.
                 ViewInfo curViewInfo = App.UIMgr.GetTopStackView();
-                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo(itemboVO.url.contents, (PanoramaDetailMoviePageVO vo)=>
+                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetPanoramaDetailMoviePageInfo(listItemVO.url.contents, (PanoramaDetailMoviePageVO vo)=>
                 {
-                    ViewInfo _viewInfo = App.UIMgr.GetTopStackView();
+                    ViewInfo topViewInfo = App.UIMgr.GetTopStackView();
                     // With no view on the stack the reply is dropped and SetContent is not called.
-                    if (_viewInfo == null)
+                    if (topViewInfo == null)
                     {
                         return;
                     }
-                    else if (curViewInfo.viewId == _viewInfo.viewId)
+                    else if (curViewInfo.viewId == topViewInfo.viewId)
                     {
                         if (vo != null && vo.data != null && vo.data.landscape_url != null)
                         {
@@ -57,7 +57,7 @@ public  class Online360MovieDetailViewAction : BaseViewAction
                         }
                         else
                         {
-                            Debug.LogError("url = " + itemboVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
+                            Debug.LogError("url = " + listItemVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
                         }
                     }
                     

@@ -27,18 +27,18 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
                 break;
 
             case NotificationNames.SetLiveDetailViewData:
-                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
+                CommonListItemVO listItemVO = (CommonListItemVO)notification.Data[0];
                 // Captured before the request, so the reply can tell whether this view is still on
                 // top.
                 ViewInfo curViewInfo = App.UIMgr.GetTopStackView();
 
-                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailLivePageInfo(itemboVO.url.contents, (DetailLivePageVO vo)=>
+                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailLivePageInfo(listItemVO.url.contents, (DetailLivePageVO vo)=>
                 {
-                    ViewInfo _viewInfo = App.UIMgr.GetTopStackView();
+                    ViewInfo topViewInfo = App.UIMgr.GetTopStackView();
 
                    // Landscape data is set only when the top view id is unchanged; SetContent runs
                    // whichever view is on top.
-                   if (curViewInfo.viewId == _viewInfo.viewId)
+                   if (curViewInfo.viewId == topViewInfo.viewId)
                    {
                        if (vo != null && vo.data != null && vo.data.landscape_url != null)
                         {
@@ -46,7 +46,7 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
                         }
                        else
                         {
-                            Debug.LogError("url = " + itemboVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
+                            Debug.LogError("url = " + listItemVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
                         }
                     }
                    
@@ -58,7 +58,7 @@ public  class OnlineLiveDetailViewAction : BaseViewAction
                     }
                     // The list item's url is passed on as the default play target for the live
                     // stream.
-                    _view.SetContent(vo, itemboVO.url.contents);
+                    _view.SetContent(vo, listItemVO.url.contents);
                 });
 
                 break;             

@@ -30,20 +30,20 @@ public  class OnlineMovieDetailViewAction : BaseViewAction
 
             
             case NotificationNames.SetOnlineMovieDetailData:
-                CommonListItemVO itemboVO = (CommonListItemVO)notification.Data[0];
+                CommonListItemVO listItemVO = (CommonListItemVO)notification.Data[0];
                 VideoViewparam viewparam = new VideoViewparam();
-                viewparam.SetReportData(itemboVO.url.contents, "detail", 0);
+                viewparam.SetReportData(listItemVO.url.contents, "detail", 0);
 
                 // Captured before the request, so the reply can tell whether the user has moved to
                 // another view.
                 ViewInfo curViewInfo = App.UIMgr.GetTopStackView();
-                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailMoviePageInfo(itemboVO.url.contents, (DetailMoviePageVO detailVo)=>
+                App.ProxyMgr.GetProxy<CommonDetailViewProxy>().GetDetailMoviePageInfo(listItemVO.url.contents, (DetailMoviePageVO detailVo)=>
                 {
-                    ViewInfo _viewInfo = App.UIMgr.GetTopStackView();
+                    ViewInfo topViewInfo = App.UIMgr.GetTopStackView();
 
                     // Landscape data is set only when the same view is still on top; SetContent
                     // always runs.
-                    if (curViewInfo.viewId == _viewInfo.viewId)
+                    if (curViewInfo.viewId == topViewInfo.viewId)
                     {
                         if (detailVo.data != null && detailVo.data.landscape_url != null)
                         {
@@ -51,7 +51,7 @@ public  class OnlineMovieDetailViewAction : BaseViewAction
                         }
                         else
                         {
-                            Debug.LogError("url = " + itemboVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
+                            Debug.LogError("url = " + listItemVO.url.contents + ", vo.data == null || vo.data.landscape_url == null ");
                         }
                     }
                     

@@ -14,8 +14,8 @@ public class PanoramaPictureDetailViewAction : BaseViewAction
             // Opens the page and caches the view component on first open. It then re-sends the
             // same data as SetPanoramaPictureDetail, so loading always goes through that case.
             case "OpenPanoramaPictureDetailView":
-                CommonListItemVO openVo0 = (CommonListItemVO)notification.Data[0];
-                App.UIMgr.OpenView("PanoramaPictureDetailView").SetBindRequestData(openVo0, "SetPanoramaPictureDetail", true, true);
+                CommonListItemVO itemVO = (CommonListItemVO)notification.Data[0];
+                App.UIMgr.OpenView("PanoramaPictureDetailView").SetBindRequestData(itemVO, "SetPanoramaPictureDetail", true, true);
                 if (_view == null)
                 {
                     _view = (PanoramaPictureDetailView)ViewComponent;

@@ -14,8 +14,8 @@ public class PanoramaRoamDetailViewAction : BaseViewAction
             // Opens the page and caches the view on first open. It then re-sends the data so
             // loading goes through SetPanoramaRoamDetailData.
             case "OpenPanoramaRoamDetailView":
-                CommonListItemVO openVo0 = (CommonListItemVO)notification.Data[0];
-                App.UIMgr.OpenView("PanoramaRoamDetailView").SetBindRequestData(openVo0, "SetPanoramaRoamDetailData", true, true);
+                CommonListItemVO itemVO = (CommonListItemVO)notification.Data[0];
+                App.UIMgr.OpenView("PanoramaRoamDetailView").SetBindRequestData(itemVO, "SetPanoramaRoamDetailData", true, true);
                 if (_view == null)
                 {
                     _view = (PanoramaRoamDetailView)ViewComponent;

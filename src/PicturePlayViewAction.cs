@@ -19,9 +19,9 @@ public class PicturePlayViewAction : BaseViewAction
         {
             case "PicturePlayView":
                 App.UIMgr.CloseAllPopups();
-                ViewInfo v = null;
+                ViewInfo viewInfo = null;
                 GALVETIXInputManager.Instance.EnableOnlyInputOK = false;
-                v = App.UIMgr.OpenView("PicturePlayView");
+                viewInfo = App.UIMgr.OpenView("PicturePlayView");
                 if (_view == null)
                 {
                     // The view component is cached only after OpenView, which creates it on first
@@ -52,9 +52,9 @@ public class PicturePlayViewAction : BaseViewAction
                     _view.RoamingPlay(myRoamData.download_url, data[2].ToString());
                     PicturePlayBtn.Instance.OpenBtn(PicturePlayBtn.BtnType._backButton);
                 }
-                if (v != null)
+                if (viewInfo != null)
                 {
-                    v.SetHorizonalVersionData(0, 0, string.Empty, string.Empty, string.Empty, null);
+                    viewInfo.SetHorizonalVersionData(0, 0, string.Empty, string.Empty, string.Empty, null);
                 }
                 break;
         }
