@@ -93,24 +93,24 @@ public class SkinChange : MonoBehaviour
 
 		if (isBlack)
 		{
-			Color ls = meshRenderer.material.color;
+			Color fadeColor = meshRenderer.material.color;
 			// The tween runs on a local copy and pushes each step to the material through
 			// OnUpdate.
-			var foo = DOTween.To(
-				() => ls,
-				r => ls = r,
+			var tween = DOTween.To(
+				() => fadeColor,
+				r => fadeColor = r,
 				Color.black,
 				blackTime
 				);
 
-			foo.OnUpdate(() =>
+			tween.OnUpdate(() =>
 					{
-						UpdateTween(ls);                  
+						UpdateTween(fadeColor);                  
 					});
 
 			// The texture is swapped only once the backdrop is fully black, then it fades back to
 			// white.
-			foo.OnComplete(CompleteFunction);     
+			tween.OnComplete(CompleteFunction);     
 			
 
 		}
@@ -142,18 +142,18 @@ public class SkinChange : MonoBehaviour
 			SetResource(tempIndex);
 		}
 
-		Color lss = meshRenderer.material.color;
-		var foo = DOTween.To(() => lss,
-			r => lss = r,
+		Color fadeColor = meshRenderer.material.color;
+		var tween = DOTween.To(() => fadeColor,
+			r => fadeColor = r,
 			Color.white,
 			blackTime);
 
-		foo.OnUpdate(() =>
+		tween.OnUpdate(() =>
 		{
-			UpdateTween(lss);
+			UpdateTween(fadeColor);
 		});
 
-		foo.OnComplete(CompleteAndRelease);
+		tween.OnComplete(CompleteAndRelease);
 	}
 
 	private void CompleteAndRelease()

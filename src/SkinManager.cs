@@ -144,20 +144,20 @@ public class SkinManager : MonoBehaviour
 		// new texture can arrive after the fade back has begun.
 		if (isBlack)
 		{
-			Color ls = meshRenderer.material.color;
-			var foo = DOTween.To(
-				() => ls,
-				r => ls = r,
+			Color fadeColor = meshRenderer.material.color;
+			var tween = DOTween.To(
+				() => fadeColor,
+				r => fadeColor = r,
 				Color.black,
 				blackTime
 				);
 
-			foo.OnUpdate(() =>
+			tween.OnUpdate(() =>
 					{
-						UpdateTween(ls);                  
+						UpdateTween(fadeColor);                  
 					});
 
-			foo.OnComplete(CompleteFunction);     
+			tween.OnComplete(CompleteFunction);     
 			
 
 		}
@@ -190,18 +190,18 @@ public class SkinManager : MonoBehaviour
 			SetResource(tempIndex);
 		}
 
-		Color lss = meshRenderer.material.color;
-		var foo = DOTween.To(() => lss,
-			r => lss = r,
+		Color fadeColor = meshRenderer.material.color;
+		var tween = DOTween.To(() => fadeColor,
+			r => fadeColor = r,
 			Color.white,
 			blackTime);
 
-		foo.OnUpdate(() =>
+		tween.OnUpdate(() =>
 		{
-			UpdateTween(lss);
+			UpdateTween(fadeColor);
 		});
 
-		foo.OnComplete(CompleteAndRelease);
+		tween.OnComplete(CompleteAndRelease);
 	}
 
 	private void CompleteAndRelease()
