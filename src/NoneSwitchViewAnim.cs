@@ -9,11 +9,11 @@ public class NoneSwitchViewAnim : BaseSwitchViewAnim {
             Sequence seq = DOTween.Sequence();
 			// Opening takes its size from a sibling BringBack component, which saved the scale
 			// before shrinking. A view shrunk from 1.2 grows back to 1.2.
-			NoneSwitchViewAnim[] NSVAs = gameObject.GetComponents<NoneSwitchViewAnim> ();
-			if (NSVAs != null && NSVAs.Length > 0) {
-				for (int i = 0; i < NSVAs.Length; i++) {
-					if (NSVAs [i]._BFViewAnimType == BFViewAnimType.BringBack)
-						fromScale = NSVAs [i].fromScale;
+			NoneSwitchViewAnim[] anims = gameObject.GetComponents<NoneSwitchViewAnim> ();
+			if (anims != null && anims.Length > 0) {
+				for (int i = 0; i < anims.Length; i++) {
+					if (anims [i]._BFViewAnimType == BFViewAnimType.BringBack)
+						fromScale = anims [i].fromScale;
 				}
 			}
 			seq.Append( transform.DOScale( fromScale, 0.5f).SetEase( Ease.OutSine ) ).SetAutoKill( false );

@@ -75,18 +75,18 @@ public class PanoFollow : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 vec = _alroliaVRHead.eulerAngles;
+        Vector3 headAngles = _alroliaVRHead.eulerAngles;
         // Yaw in degrees turns into a point on the circle; yaw 90 with radius 2 gives x 2, z 0.
         // The circle is centered at the world origin, not at the head.
-        float z = _xDistance * Mathf.Cos((vec.y / 180) * Mathf.PI);
-        float x = _xDistance * Mathf.Sin((vec.y / 180) * Mathf.PI);
+        float z = _xDistance * Mathf.Cos((headAngles.y / 180) * Mathf.PI);
+        float x = _xDistance * Mathf.Sin((headAngles.y / 180) * Mathf.PI);
 
         _targetPositionChange.x = x;
         _targetPositionChange.y = _targetDefaultPosition.y;
         _targetPositionChange.z = z;
 
-        vec.x = 0;
-        vec.z = 0;
+        headAngles.x = 0;
+        headAngles.z = 0;
         // Local pitch between 0 and 30, or above 200 (Unity reports angles 0..360, so this is
         // looking up), makes the panel follow and hides the buttons and cross.
         if ((_alroliaVRHead.localEulerAngles.x < 30 && _alroliaVRHead.localEulerAngles.x > 0) || _alroliaVRHead.localEulerAngles.x > 200)
@@ -100,7 +100,7 @@ public class PanoFollow : MonoBehaviour
 
             _target.position = _targetPositionChange;
             // Pitch and roll are zeroed so the panel only turns around the vertical axis.
-            _target.localRotation = Quaternion.Euler(vec);
+            _target.localRotation = Quaternion.Euler(headAngles);
         }
         else if (!_buttons.gameObject.activeSelf)
         {

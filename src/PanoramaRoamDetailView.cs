@@ -55,16 +55,16 @@ public class PanoramaRoamDetailView : BaseView
             }
             else
             {
-                DownloadData dd = new DownloadData();
-                dd.download_url = vo.data.download_url;
-                dd.icon_url = vo.data.thumb_pic_url[0];
-                dd.res_id = vo.data.res_id;
-                dd.size = vo.data.size;
-                dd.title = vo.data.title;
-                dd.type = int.Parse(vo.data.type);
-                dd.package_name = string.Empty;
+                DownloadData downloadData = new DownloadData();
+                downloadData.download_url = vo.data.download_url;
+                downloadData.icon_url = vo.data.thumb_pic_url[0];
+                downloadData.res_id = vo.data.res_id;
+                downloadData.size = vo.data.size;
+                downloadData.title = vo.data.title;
+                downloadData.type = int.Parse(vo.data.type);
+                downloadData.package_name = string.Empty;
 
-                Services.DownloadService.StartDownload(dd);
+                Services.DownloadService.StartDownload(downloadData);
 
                 // Switches the button state right after queuing, without waiting for any download
                 // callback.

@@ -181,20 +181,20 @@ public class PicturePlayView : BaseView
     public void NormalPlay(string path, float view)
     {
         Init();
-        ImageStart d_NormalPlay = PicturePlayView_Normal.AddComponent<ImageStart>();
-        d_NormalPlay.Init();
-        d_NormalPlay.AddTexture(path);
+        ImageStart imageStart = PicturePlayView_Normal.AddComponent<ImageStart>();
+        imageStart.Init();
+        imageStart.AddTexture(path);
         
 
         HeadRaycast.Instance.GetMainCameraView(view);
     }
 
-    public void RoamingPlay(string mDownLoadUrl, string RootPath)
+    public void RoamingPlay(string downloadUrl, string rootPath)
     {
         Init();
-        RoamingStart d_RoamingPlay = PicturePlayView_Roaming.AddComponent<RoamingStart>();
-        d_RoamingPlay.download_url = mDownLoadUrl;
-        d_RoamingPlay.RootPath = RootPath;
+        RoamingStart roamingStart = PicturePlayView_Roaming.AddComponent<RoamingStart>();
+        roamingStart.download_url = downloadUrl;
+        roamingStart.RootPath = rootPath;
     }
 
     /// <summary>

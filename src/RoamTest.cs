@@ -8,8 +8,8 @@ public class RoamTest : MonoBehaviour {
     public void Awake()
     {
         // Keeps the last URL segment and drops ".zip", giving the tour's folder name.
-        string[] _mLocalFormatUrl = download_url.Split('/');
-        download_url = _mLocalFormatUrl[_mLocalFormatUrl.Length - 1];
+        string[] segments = download_url.Split('/');
+        download_url = segments[segments.Length - 1];
         download_url = download_url.Replace(".zip", string.Empty);
         Debug.Log(download_url);
     }

@@ -60,8 +60,8 @@ public class RoamingStart : MonoBehaviour
 
     private void OnAssetLoaded(string name, AssetRef assetRef, int error) {
         if (assetRef != null && assetRef.Asset != null) {
-            var obj = assetRef.Asset as GameObject;
-            _RoamingDbEntity = obj.GetComponent<RoamingDB>();
+            var prefab = assetRef.Asset as GameObject;
+            _RoamingDbEntity = prefab.GetComponent<RoamingDB>();
             // The state machine is added disabled so it does not start before Init has set the
             // renderer and loaded the first scene.
             StateMachine fsm = FsmUtility.AddBehaviour(gameObject, _RoamingDbEntity.m_StateMachine);

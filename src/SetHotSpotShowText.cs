@@ -10,9 +10,9 @@ public class SetHotSpotShowText : MonoBehaviour
     public GameObject m_ShowText;
     HotSpotSetting m_HS;
 
-    GameObject go;
+    GameObject m_HitObject;
 
-    Vector3 tp;
+    Vector3 m_StartPosition;
 
     void Start()
     {
@@ -24,12 +24,12 @@ public class SetHotSpotShowText : MonoBehaviour
         }
 
         // The start position is the fixed offset that FlipScreen rotates each frame.
-        tp = transform.localPosition;
+        m_StartPosition = transform.localPosition;
     }
 
     void Update()
     {
-        go = HeadRaycast.Instance.curHitObj;
+        m_HitObject = HeadRaycast.Instance.curHitObj;
 
         if (HeadRaycast.Instance.curHitObj != null)
         {
@@ -51,17 +51,17 @@ public class SetHotSpotShowText : MonoBehaviour
         {
             return;
         }
-        FlipScreen(HeadRaycast.Instance.m_AlroliaVRHead, this.transform, tp);
+        FlipScreen(HeadRaycast.Instance.m_AlroliaVRHead, this.transform, m_StartPosition);
     }
 
 
-    public void FlipScreen(AlroliaVRHead mMvr, Transform mTargert, Vector3 TargetP)
+    public void FlipScreen(AlroliaVRHead head, Transform target, Vector3 offset)
     {
         // The offset (0, y, z) is rotated by the head roll: at 90 degrees it becomes (y, 0, z).
-        float mAngle = mMvr.transform.localEulerAngles.z;
-        mTargert.localEulerAngles = new Vector3(0, 0, -mAngle);
+        float angle = head.transform.localEulerAngles.z;
+        target.localEulerAngles = new Vector3(0, 0, -angle);
 
-        mTargert.localPosition = new Vector3(Mathf.Sin(mAngle * Mathf.Deg2Rad) * TargetP.y, Mathf.Cos(mAngle * Mathf.Deg2Rad) * TargetP.y, TargetP.z);
+        target.localPosition = new Vector3(Mathf.Sin(angle * Mathf.Deg2Rad) * offset.y, Mathf.Cos(angle * Mathf.Deg2Rad) * offset.y, offset.z);
     }
 
     public void DeleteItSelf()
@@ -73,11 +73,11 @@ public class SetHotSpotShowText : MonoBehaviour
     /// The hover branch expects HotSpotSetting on the hit object; leaving it resets the hotspot
     /// hovered before.
     /// </summary>
-    void SetHotSpot(bool _isHover)
+    void SetHotSpot(bool isHover)
     {
-        if (_isHover)
+        if (isHover)
         {
-            m_HS = go.GetComponent<HotSpotSetting>();
+            m_HS = m_HitObject.GetComponent<HotSpotSetting>();
             m_HS.SetHotSpotTexture(m_HS.m_HotSpotHover);
             m_HS.SharderSetting(false);
 
