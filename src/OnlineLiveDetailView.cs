@@ -25,8 +25,8 @@ public class OnlineLiveDetailView : BaseView {
         this.SetLabel(this.gameObject, "TitleText", vo.data.title);
         // Spaces are removed before truncation, but the "more" check below uses the original
         // length.
-        string tempStr = vo.data.desc.Replace(" ", string.Empty);
-        this.SetLabel(this.gameObject, "DetailDescriptionText", UtilsTools.FormatStringByMaxNum(tempStr, 88));
+        string desc = vo.data.desc.Replace(" ", string.Empty);
+        this.SetLabel(this.gameObject, "DetailDescriptionText", UtilsTools.FormatStringByMaxNum(desc, 88));
         AddTexture("BigDetailIcon", this.gameObject, vo.data.screenshot[0]);
         
         GameObject button = GetChild("PlayBtn", this.gameObject);

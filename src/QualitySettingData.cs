@@ -38,10 +38,10 @@ public class QualitySettingData  {
 
     public void GetCurrentDeviceInfo()
     {
-        string mDevices = SystemInfo.deviceModel;
-        if (_DeviceQualityDict.ContainsKey(mDevices))
+        string deviceModel = SystemInfo.deviceModel;
+        if (_DeviceQualityDict.ContainsKey(deviceModel))
         {
-            _curDeviceInfo = _DeviceQualityDict[mDevices];
+            _curDeviceInfo = _DeviceQualityDict[deviceModel];
             if (_curDeviceInfo.detail_memory_qs == null && _curDeviceInfo.memory_qs_name != null)
             {
                 if (_MemoryQsDefaultDict.ContainsKey(_curDeviceInfo.memory_qs_name))

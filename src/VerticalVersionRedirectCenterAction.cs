@@ -310,11 +310,11 @@ public class VerticalVersionRedirectCenterAction : BaseViewAction
                     .GetPanoramaDetailMoviePageInfo(cData.landscapeUrlBean.contents, (detailVo) =>
                     {
                         // Only the first video_attrs entry is used. An empty array throws.
-                        DownloadStateType s = Services.DownloadService.GetDownloadState(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, detailVo.data.video_attrs[0].download_url);
+                        DownloadStateType downloadState = Services.DownloadService.GetDownloadState(int.Parse(detailVo.data.type), detailVo.data.res_id, detailVo.data.title, detailVo.data.video_attrs[0].download_url);
 
                         // The downloaded copy plays only when online_resource_from is "1".
                         // Otherwise the online detail is passed to the player.
-                        if (s == DownloadStateType.Downloaded&&cData.online_resource_from== "1")
+                        if (downloadState == DownloadStateType.Downloaded&&cData.online_resource_from== "1")
                         {
                             LocalVideoVO localVideo =new LocalVideoVO();
 

@@ -290,23 +290,23 @@ public class VideoPlayerView : BaseView
             // Captures the system brightness before the player value is applied, so that
             // ResetBright(false) on close can restore it.
             SystemBright = PublicService.GetBrightnessUser();
-            int v;
+            int brightness;
             if (PlayerPrefs.HasKey(BrightnessKey))
             {
-                v = PlayerPrefs.GetInt(BrightnessKey);
+                brightness = PlayerPrefs.GetInt(BrightnessKey);
                 // Turns the stored 0–100 value back into 0–255. Integer math makes the round trip
                 // lossy: 128 is saved as 50 and comes back as 127.
-                v = (v * 255) / 100;
+                brightness = (brightness * 255) / 100;
             }
             else
             {
                 // If no player brightness has ever been saved, the player starts at the current
                 // system brightness.
-                v = SystemBright;
+                brightness = SystemBright;
             }
 
-            PublicService.SetBrightnessUser(v);
-            m_brightness = VideoDataUtils.GetBrightType(v);
+            PublicService.SetBrightnessUser(brightness);
+            m_brightness = VideoDataUtils.GetBrightType(brightness);
         }
         else
         {
@@ -662,14 +662,14 @@ public class VideoPlayerView : BaseView
         yield return new WaitForSeconds(0.5f);
         string detailInfo = m_videoPlayMgr.GetVideoDetialInfo();
         VideoDataUtils.AudioSteamInfo[] streamList = VideoDataUtils.ParseVideoSteamInfo(detailInfo);
-        // n stays 0 when parsing yields null or an empty array. In that case every existing menu
-        // item is removed below.
-        int n = 0;
+        // streamCount stays 0 when parsing yields null or an empty array. In that case every
+        // existing menu item is removed below.
+        int streamCount = 0;
         if(streamList !=null)
         {
             if (streamList.Length > 0)
             {
-                n = streamList.Length;
+                streamCount = streamList.Length;
                 int curIndex = m_videoPlayMgr.AudioSteamIndex;
                 // An index of -1 means no audio stream is chosen yet, so the first parsed stream
                 // is selected.
@@ -687,7 +687,7 @@ public class VideoPlayerView : BaseView
         RectTransform titleList = GetChild("subList", curMenu.gameObject).GetComponent<RectTransform>();
         //先创建
         //检测数量
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < streamCount; i++)
         {
             VideoDataUtils.AudioSteamInfo steam = streamList[i];
             MenuSubItem curButton = null;
@@ -726,9 +726,9 @@ public class VideoPlayerView : BaseView
 
         // DestroyImmediate is what makes childCount drop within this loop. With a deferred
         // Destroy, the count would not change and the loop would not end.
-        while (titleList.childCount > n)
+        while (titleList.childCount > streamCount)
         {
-            GameObject discard = titleList.GetChild(n).gameObject;
+            GameObject discard = titleList.GetChild(streamCount).gameObject;
             BFButton discardButton = discard.GetComponent<BFButton>();
             curMenu.items.Remove(discardButton);
             GameObject.DestroyImmediate(discard);
@@ -1235,8 +1235,8 @@ public class VideoPlayerView : BaseView
                 // equals the passed text stays visible.
                 for (int i = 0; i < 4; i++)
                 {
-                    Transform tt = m_curTips.transform.GetChild(i);
-                    tt.gameObject.SetActive(tt.name.Equals(text));
+                    Transform child = m_curTips.transform.GetChild(i);
+                    child.gameObject.SetActive(child.name.Equals(text));
                 }
 
                 m_autoHidTip = true;
@@ -1575,13 +1575,13 @@ public class VideoPlayerView : BaseView
         }
 
         m_progressBar.CanSeek = false;
-        float wT = 0;
+        float delay = 0;
         // For sourceType 1 the load is delayed 3 s. Otherwise it runs on the main thread with no
         // delay.
         if (localDetail.sourceType == 1)
         {
             //因为本地文件，无法进行更好的skinview和videoplayerview之间的过度
-            wT = 3.0f;
+            delay = 3.0f;
         }
 
         Loom.QueueOnMainThread(() =>
@@ -1599,7 +1599,7 @@ public class VideoPlayerView : BaseView
                 UpdatePlayBtn();
             }
 
-        }, wT);
+        }, delay);
     }
     #endregion
 
