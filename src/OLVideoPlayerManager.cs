@@ -441,7 +441,7 @@ public class OLVideoPlayerManager : VideoPlayerManager
         }
 
         // sourceType 1 always uses the CPU player, even over a saved decoder choice.
-        if (_localData.sourceType == 1)
+        if (_localData.sourceType == (int)DorvaRo.LocalVideoSouceType.Scoket)
         {
             type = BraneTroType.CPU_PLAYER;
         }

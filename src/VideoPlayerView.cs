@@ -605,7 +605,7 @@ public class VideoPlayerView : BaseView
     {
         VideoPlayerMenu curMenu = GetChildWight<VideoPlayerMenu>("SceneBtn", m_controlPanel);
 
-        int titleSize = 6;
+        int titleSize = (int)SkinManager.SkinType.TotalNum;
         for (int i = 1; i < titleSize; i++)
         {
             MenuSubItem curButton = GetChildWight<MenuSubItem>("node" + i, curMenu.gameObject);
@@ -1578,7 +1578,7 @@ public class VideoPlayerView : BaseView
         float delay = 0;
         // For sourceType 1 the load is delayed 3 s. Otherwise it runs on the main thread with no
         // delay.
-        if (localDetail.sourceType == 1)
+        if (localDetail.sourceType == (int)LocalVideoSouceType.Scoket)
         {
             //因为本地文件，无法进行更好的skinview和videoplayerview之间的过度
             delay = 3.0f;
