@@ -13,7 +13,7 @@ public class NetErrorViewAction : BaseViewAction
             case "OpenNetErrorViewAction":
                 // If the prompt is already showing, it is brought to the front and no second
                 // prompt opens.
-                if (_viewObj != null && _viewObj.gameObject.activeInHierarchy)
+                if (_viewObj != null && _viewObj.activeInHierarchy)
                 {
                     _viewObj.transform.SetAsLastSibling();
                     break;

@@ -295,7 +295,7 @@ public class Online360MovieDetailView : BaseView
         if (vo.data.operation_type.Equals("2"))
         {
             // Play stays hidden here until the download has completed.
-            downloadController.gameObject.SetActive(true);
+            downloadController.SetActive(true);
             playBtn.SetActive(false);
             DownloadStateType state = Services.DownloadService.GetDownloadState(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
             if (state == DownloadStateType.Unload)
@@ -359,7 +359,7 @@ public class Online360MovieDetailView : BaseView
                     App.Notifier.SendNotification(NotificationNames.OpenPanoramaVideoPlayView, vo);
                 });
 
-            downloadController.gameObject.SetActive(true);
+            downloadController.SetActive(true);
 
             DownloadStateType state = Services.DownloadService.GetDownloadState(int.Parse(vo.data.type), vo.data.res_id, vo.data.title, videoInfo.download_url);
             if (state == DownloadStateType.Unload)
@@ -413,7 +413,7 @@ public class Online360MovieDetailView : BaseView
         else
         {
             playBtn.SetActive(true);
-            downloadController.gameObject.SetActive(false);
+            downloadController.SetActive(false);
             SetBtnClickMethod(playBtn.name, this.gameObject, ()=>
                 {
                     App.Notifier.SendNotification(NotificationNames.OpenPanoramaVideoPlayView, vo);

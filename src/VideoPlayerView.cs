@@ -352,7 +352,7 @@ public class VideoPlayerView : BaseView
         if (m_curLiveMode)
         {
             m_controlPanel = GetChild("livePanel", m_bottomPanel);
-            m_controlPanel.gameObject.SetActive(true);
+            m_controlPanel.SetActive(true);
             InitLiveBottom(m_controlPanel);
             GameObject other = GetChild("commonPanel", m_bottomPanel);
             other.SetActive(false);
@@ -360,7 +360,7 @@ public class VideoPlayerView : BaseView
         else
         {
             m_controlPanel = GetChild("commonPanel", m_bottomPanel);
-            m_controlPanel.gameObject.SetActive(true);
+            m_controlPanel.SetActive(true);
             InitVideoBottom(m_controlPanel);
             GameObject other = GetChild("livePanel", m_bottomPanel);
             other.SetActive(false);
@@ -704,7 +704,7 @@ public class VideoPlayerView : BaseView
             }
             else
             {
-                curButton = titleList.transform.GetChild(i).GetComponent<MenuSubItem>();
+                curButton = titleList.GetChild(i).GetComponent<MenuSubItem>();
             }
             curButton.gameObject.SetActive(true);
             Text menuTitle = GetChildWight<Text>("text", curButton.gameObject);
@@ -758,7 +758,7 @@ public class VideoPlayerView : BaseView
             }
             else
             {
-                curButton = titleList.transform.GetChild(i).GetComponent<MenuSubItem>();
+                curButton = titleList.GetChild(i).GetComponent<MenuSubItem>();
             }
             curButton.gameObject.SetActive(true);
             Text menuTitle = GetChildWight<Text>("text", curButton.gameObject);
@@ -843,7 +843,7 @@ public class VideoPlayerView : BaseView
         }
 
         GameObject qualityPanel = GetChild("QualityBtn", m_controlPanel);
-        qualityPanel.gameObject.SetActive(true);
+        qualityPanel.SetActive(true);
 
         for (int i = 1; i < qCount; i++)
         {
