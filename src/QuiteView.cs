@@ -5,16 +5,16 @@ using DorvaRo;
 
 public class QuiteView : MonoBehaviour
 {
-	BFButton _QuitView;
+	BFButton _QuitBtn;
 
 	/// <summary>
 	/// Hides the quit button, which is found by its exact name, when the view starts.
 	/// </summary>
 	void Start () {
 
-		_QuitView = Util.GetObjectExactMatch(gameObject, "QuitAppBtn").GetComponent<BFButton>() ;
+		_QuitBtn = Util.GetObjectExactMatch(gameObject, "QuitAppBtn").GetComponent<BFButton>() ;
 
-		_QuitView.gameObject.SetActive(false);
+		_QuitBtn.gameObject.SetActive(false);
 	}
 	void Update () {
 		
