@@ -19,16 +19,16 @@ public class PicturePlayViewAction : BaseViewAction
         {
             case "PicturePlayView":
                 App.UIMgr.CloseAllPopups();
-                ViewInfo v = null;
+                ViewInfo viewInfo = null;
                 GALVETIXInputManager.Instance.EnableOnlyInputOK = false;
-                v = App.UIMgr.OpenView("PicturePlayView");
+                viewInfo = App.UIMgr.OpenView("PicturePlayView");
                 if (_view == null)
                 {
                     // The view component is cached only after OpenView, which creates it on first
                     // open.
                     _view = (PicturePlayView)this.ViewComponent;
                 }
-                object[] data = (object[])notification.Data;
+                object[] data = notification.Data;
                 if (data[0] is object[])
                 {
                     data = (object[])data[0];
@@ -52,9 +52,9 @@ public class PicturePlayViewAction : BaseViewAction
                     _view.RoamingPlay(myRoamData.download_url, data[2].ToString());
                     PicturePlayBtn.Instance.OpenBtn(PicturePlayBtn.BtnType._backButton);
                 }
-                if (v != null)
+                if (viewInfo != null)
                 {
-                    v.SetHorizonalVersionData(0, 0, string.Empty, string.Empty, string.Empty, null);
+                    viewInfo.SetHorizonalVersionData(0, 0, string.Empty, string.Empty, string.Empty, null);
                 }
                 break;
         }

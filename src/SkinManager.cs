@@ -96,8 +96,7 @@ public class SkinManager : MonoBehaviour
     public void ChangeSkin(int index, float blackTime, bool isBlack)
     {
         // Integers are cast without a range check; values outside the table throw when looked up.
-        SkinType i = (SkinType) index;
-        ChangeSkin(i, blackTime, isBlack);
+        ChangeSkin((SkinType)index, blackTime, isBlack);
     }
 
 	public void ChangeSkin(SkinType index, float blackTime, bool isBlack)
@@ -114,8 +113,7 @@ public class SkinManager : MonoBehaviour
 
     public void ChangeSkin(int index, bool isStore = true)
     {
-        SkinType i = (SkinType)index;
-        ChangeSkin(i,isStore);
+        ChangeSkin((SkinType)index,isStore);
     }
     //第二个参数用来判断是否进行保存
     public void ChangeSkin(SkinType index, bool isStore = true)
@@ -146,20 +144,20 @@ public class SkinManager : MonoBehaviour
 		// new texture can arrive after the fade back has begun.
 		if (isBlack)
 		{
-			Color ls = meshRenderer.material.color;
-			var foo = DOTween.To(
-				() => ls,
-				r => ls = r,
+			Color fadeColor = meshRenderer.material.color;
+			var tween = DOTween.To(
+				() => fadeColor,
+				r => fadeColor = r,
 				Color.black,
 				blackTime
 				);
 
-			foo.OnUpdate(() =>
+			tween.OnUpdate(() =>
 					{
-						UpdateTween(ls);                  
+						UpdateTween(fadeColor);                  
 					});
 
-			foo.OnComplete(CompleteFunction);     
+			tween.OnComplete(CompleteFunction);     
 			
 
 		}
@@ -192,18 +190,18 @@ public class SkinManager : MonoBehaviour
 			SetResource(tempIndex);
 		}
 
-		Color lss = meshRenderer.material.color;
-		var foo = DOTween.To(() => lss,
-			r => lss = r,
+		Color fadeColor = meshRenderer.material.color;
+		var tween = DOTween.To(() => fadeColor,
+			r => fadeColor = r,
 			Color.white,
 			blackTime);
 
-		foo.OnUpdate(() =>
+		tween.OnUpdate(() =>
 		{
-			UpdateTween(lss);
+			UpdateTween(fadeColor);
 		});
 
-		foo.OnComplete(CompleteAndRelease);
+		tween.OnComplete(CompleteAndRelease);
 	}
 
 	private void CompleteAndRelease()
