@@ -269,11 +269,11 @@ namespace Games.Tests
         public void C6GameShowsItsScreenshotsInTheGallery()
         {
             Player.Session session = Start();
-            string screen = Click(session, Tiles + "5", "ContentItem2 | texture");
+            string screen = Click(session, Tiles + "5", "ContentItem2 | texture " + Program.ServerUri);
             Assert.Contains("GameDetailView/TypeText | text \"单手柄 , 头控    星游工作室    冒险\"", screen);
             Assert.Contains("TextureList/ContentItem1 | texture " + Program.ServerUri + "images/banner.png", screen);
 
-            screen = Click(session, Root + "GameDetailView/TextureList/ContentItem1", "TopicPopView/BigDetailIcon | texture");
+            screen = Click(session, Root + "GameDetailView/TextureList/ContentItem1", "TopicPopView/BigDetailIcon | texture " + Program.ServerUri);
             Assert.Contains("TopicPopView/BigDetailIcon | texture " + Program.ServerUri + "images/banner.png", screen);
             screen = Click(session, Popup + "TopicPopView/RightBtn", "images/icon.png");
             Assert.Contains("TopicPopView/BigDetailIcon | texture " + Program.ServerUri + "images/icon.png", screen);
